@@ -1,0 +1,18 @@
+namespace SyderRetro{
+	/// <summary>
+	/// Absorbed bullets from this level plus the global total, counted toward a limit of 1000.
+	/// </summary>
+	public class Achievement_Absorber_L1 : SyderRetroBadgeLogic_Achievement{
+	
+		public Achievement_Absorber_L1(){}
+		
+		//==================================================
+		//          CHECK
+		//==================================================
+		public override bool Check() {
+			float val = SyderRetroStats.Self.GetLevelStat("PlayerAbsorbedBullets").floatValue;
+			val += SyderRetroStats.Self.GetGlobalStat("PlayerAbsorbedBullets").floatValue;
+			return checkAndReportProgressive("Absorber_L1",val,1000);
+		}
+	}
+}

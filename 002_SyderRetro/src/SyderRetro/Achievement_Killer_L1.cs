@@ -1,0 +1,18 @@
+namespace SyderRetro{
+	/// <summary>
+	/// Player kills from this level plus the global total, counted toward a limit of 10.
+	/// </summary>
+	public class Achievement_Killer_L1 : SyderRetroBadgeLogic_Achievement{
+	
+		public Achievement_Killer_L1(){}
+		
+		//==================================================
+		//          CHECK
+		//==================================================
+		public override bool Check() {
+			float val = SyderRetroStats.Self.GetLevelStat("PlayerKills").floatValue;
+			val += SyderRetroStats.Self.GetGlobalStat("PlayerKills").floatValue;
+			return checkAndReportProgressive("Killer_L1",val,10);
+		}
+	}
+}

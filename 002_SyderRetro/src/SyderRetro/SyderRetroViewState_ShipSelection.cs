@@ -1,0 +1,618 @@
+using System;
+using System.Collections.Generic;
+using z4g0Lib.Accessibiliy;
+using UnityEngine;
+
+namespace SyderRetro
+{
+	public class SyderRetroViewState_ShipSelection : SyderRetroViewState
+	{
+		private ISyderInputManager _input;
+		protected List<UnityEngine.GameObject> _shipsGOs;
+		protected string[] _playerShipsNames;
+		protected int _nOfShips;
+		protected int _selectedIndex;
+		protected int _oldSelectedIndex;
+		protected float _animStep;
+		protected float _animStepEnd;
+		protected bool _readyGo;
+		protected PlayerViewShip _playerShipView;
+		protected string _selectedShipGUI;
+		protected EvilGuiLabel shipName;
+		protected EvilGuiButton titleBG;
+		protected EvilGuiImage btPrev;
+		protected EvilGuiImage btNext;
+		protected EvilGuiPanel mainPanel;
+		protected EvilGuiPanel rightPanel;
+		protected EvilGuiImage portrait;
+		protected EvilGuiButton okButton;
+		protected string _guiName;
+		private Vector3 currentTarget;
+		private Vector3 wantedTarget;
+		private Vector3 vpos;
+		private Vector3 vlook;
+		private Vector3 currentPos;
+		private Vector3 wantedPos;
+		private Vector3 randomPos;
+		private float currentFov;
+		private float wantedFov;
+		private float vFov;
+		private float wantedFovTime;
+		private bool arriving;
+		private float currentAngle;
+		private float wantedAngle;
+		private float v1;
+		private float v2;
+		private float v3;
+		private Vector3 _newCameraPos;
+		private bool started;
+		private bool choosen;
+		protected GameObject lightGO;
+		protected Transform _selecteShipHangarGOT;
+		protected EvilGuiLabel titleLabel;
+		protected EvilGuiPanel pnl;
+		protected bool _easedOut;
+		private Dictionary<string, EvilGuiLabel> labels;
+
+		public SyderRetroViewState_ShipSelection(SyderRetroView parentGameView) : base(parentGameView)
+		{
+			_shipsGOs = new List<UnityEngine.GameObject>();
+			_playerShipsNames = null;
+			_nOfShips = 0;
+			_selectedIndex = 0;
+			_oldSelectedIndex = 0;
+			_readyGo = false;
+			_selectedShipGUI = "SelectedShipGUI";
+			_guiName = "shipSelector";
+			_playerShipView = null;
+			_animStepEnd = 0f;
+			titleLabel = null;
+			pnl = null;
+			labels = new Dictionary<string, EvilGuiLabel>();
+		}
+
+		protected override void SetUpViewContainer()
+		{
+			UnityEngine.GameObject.DestroyImmediate(UnityEngine.GameObject.Find("MainMenu(Clone)"));
+			base.SetUpViewContainer();
+		}
+
+		public override void Initialize()
+		{
+			EvilGui.instance().destroyGui("ShipSelectionTransition");
+			EvilGui.instance().destroyGui("LevelOutroTransition");
+			GUIGameFadeInScript.IsLose = false;
+			ResourcesManager.Self.DestroyViewLevelPrefab();
+			base.Initialize();
+			logic.OnBack += hGoToPreviousState;
+			_input = ApplicationManager.Services.Get<ISyderInputManager>() as ISyderInputManager;
+			_input.OnSwipe += hSwipe;
+			_playerShipsNames = (SyderRetroDef.Self.Config.PlayerShipsString.Split(new char[1] { ',' }));
+			_nOfShips = _playerShipsNames.Length;
+			// Integer division: with 7 ships this gives 51, not 51.43; it throws when the list is
+			// empty.
+			float num = 360 / _nOfShips;
+			int num2 = 0;
+			float num3 = 51f;
+			// Ships are spaced evenly along negative x across 51 units; with 3 ships the step is
+			// -51/4 = -12.75, and the first ship already sits one step in.
+			float num4 = -(num3 / (_playerShipsNames.Length + 1));
+			Vector3 vector = new Vector3(num4, 8.2f, 0f);
+			foreach (string name in _playerShipsNames)
+			{
+				GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(name);
+				string name2 = "ShipSelector_" + shipDef.PrefabName + "2";
+				// Ship prefabs are loaded in config order, so _shipsGOs[i] matches
+				// _playerShipsNames[i]; Update and the GUI rely on that pairing.
+				UnityEngine.GameObject gameObject = ResourcesManager.Self.LoadViewPlayerShipPreafabForShipSelector(name2);
+				gameObject.transform.position = vector;
+				gameObject.transform.eulerAngles = new Vector3(0f, 45f, 0f);
+				vector += new Vector3(num4, 0f, 0f);
+				_shipsGOs.Add(gameObject);
+				num2++;
+			}
+			QuadFaderScript.CreateFadeIn();
+			// The camera starts far out and very wide (140 degrees) and eases to 40 over about 5 s
+			// for the arrival shot.
+			currentPos = new Vector3(-100f, 50f, -300f);
+			currentFov = 140f;
+			wantedFov = 40f;
+			wantedFovTime = 5f;
+			UnityEngine.Camera.main.transform.position = currentPos;
+			UnityEngine.Camera.main.fov = currentFov;
+			arriving = true;
+			int num5 = 32;
+			int num6 = UnityEngine.Screen.height / 8;
+			titleBG = EvilGuiButton.create(_guiName + ".titleBG", Localization.Self.Get("Select Ship"), 0, 0, UnityEngine.Screen.width / 2, Mathf.RoundToInt((float)num6 * 1.3f), null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle);
+			titleBG.labelScript.setFontSize(titleBG.h);
+			titleBG.setSkin("ButtonSimpleMenuMobile");
+			UnityEngine.Texture2D texture2D = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
+			UnityEngine.Texture2D texture2D2 = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
+			int num7 = titleBG.h;
+			// Keeps the texture's aspect ratio at the title's height.
+			int num8 = Mathf.RoundToInt((float)num7 * ((float)((UnityEngine.Texture)texture2D).width / (float)((UnityEngine.Texture)texture2D).height));
+			EvilGuiImage.create(_guiName + ".title_right", (UnityEngine.Texture)texture2D, -num8 / 2, 0, num8, num7, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			EvilGuiImage.create(_guiName + ".title_left", (UnityEngine.Texture)texture2D2, -num8 / 2, 0, num8, num7, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			titleBG.zorder = titleBG.zorder;
+			titleBG.registerDelegate("onMouseUp", hSelectShip);
+			int num9 = Mathf.RoundToInt((float)num6 * 1.6f);
+			btNext = EvilGuiImage.create(_guiName + ".next", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_r"), 1000, 0, num9, num9, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			btNext.registerDelegate("onMouseUp", hNext);
+			btNext.zorder = btNext.zorder - 3;
+			btPrev = EvilGuiImage.create(_guiName + ".prev", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_l"), 1000, 0, num9, num9, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			btPrev.registerDelegate("onMouseUp", hBack);
+			// Prev is placed three below Next's already lowered zorder.
+			btPrev.zorder = btNext.zorder - 3;
+			CreateSelecteShipGUI();
+			// Several easings drive titleBG.y; this one and the one at the end both run at once,
+			// and whichever updates last each frame wins.
+			Easing.easeFloat(-300f, 0f, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (titleBG != null)
+				{
+					titleBG.y = (int)val;
+				}
+			});
+			Easing.easeFloat(-50f, -5f, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (titleLabel != null)
+				{
+					titleLabel.y = (int)val;
+				}
+			});
+			// The arrow buttons slide in from x = 1000 only after a 0.2 s delay.
+			Easing.easeFloat(0f, 1f, 0.2f, EasingType.Linear).setOnEasingComplete(delegate
+			{
+				// Both arrows end at the same x; their opposite horizontal alignment is what
+				// places them on opposite sides.
+				Easing.easeFloat(1000f, (float)(UnityEngine.Screen.width - btPrev.w - 8), 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+				{
+					if (btNext != null)
+					{
+						btNext.x = (int)val;
+					}
+					if (btPrev != null)
+					{
+						btPrev.x = (int)val;
+					}
+				});
+			});
+			Easing.easeFloat(num5 - 100, num5, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (titleBG != null)
+				{
+					titleBG.y = (int)val;
+				}
+			});
+		}
+
+		public override void Update()
+		{
+			base.Update();
+			// _selectedIndex must stay in 0.._nOfShips-1; Back and Forward wrap it, and every
+			// per-frame access indexes _shipsGOs with it.
+			UnityEngine.GameObject gameObject = _shipsGOs[_selectedIndex];
+			// A fresh random offset is rolled only on the frame the selection changes, so the
+			// camera settles on one framing per ship instead of jittering every frame.
+			if (_selectedIndex != _oldSelectedIndex)
+			{
+				float num = 5f;
+				randomPos = new Vector3(UnityEngine.Random.Range(0f - num, num), UnityEngine.Random.Range((0f - num) / 2f, num / 2f), UnityEngine.Random.Range((0f - num) * 1.5f, num * 1.5f));
+			}
+			_oldSelectedIndex = _selectedIndex;
+			wantedTarget = _shipsGOs[_selectedIndex].transform.position;
+			if (!_readyGo)
+			{
+				// The camera drifts on a slow circle (period about 31 seconds, from Time.time / 5)
+				// and sits 4 units higher per index, so ships further down the row are viewed from
+				// above.
+				wantedPos = new Vector3(_shipsGOs[_selectedIndex].transform.position.x - 5f + Mathf.Sin(UnityEngine.Time.time / 5f), _shipsGOs[_selectedIndex].transform.position.y + 5f + (float)_selectedIndex * 4f, _shipsGOs[_selectedIndex].transform.position.z + 15f + Mathf.Cos(UnityEngine.Time.time / 5f)) + randomPos;
+			}
+			else if (!choosen)
+			{
+				int num2 = UnityEngine.Random.Range(0, 4);
+				if (num2 == 0)
+				{
+					_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(-40f, 0f, 40f);
+				}
+				else if (num2 == 1)
+				{
+					_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(20f, -5f, 40f);
+				}
+				else if (num2 == 2)
+				{
+					_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(-100f, 0f, -20f);
+					wantedFov = 30f;
+					wantedFovTime = 4f;
+				}
+				else if (num2 == 3)
+				{
+					// Unlike the other three shots, this one is a fixed world position, not
+					// relative to the ship.
+					_newCameraPos = new Vector3(-60f, -5f, 100f);
+					wantedFov = 50f;
+				}
+				wantedPos = _newCameraPos;
+				choosen = true;
+			}
+			// SmoothDamp keeps its velocity in vFov, vlook, vpos and v1 between frames; these
+			// fields must not be reset mid-move or the motion jumps.
+			currentFov = Mathf.SmoothDamp(currentFov, wantedFov, ref vFov, wantedFovTime);
+			currentTarget = Vector3.SmoothDamp(currentTarget, wantedTarget, ref vlook, 0.5f);
+			currentPos = Vector3.SmoothDamp(currentPos, wantedPos, ref vpos, 2f);
+			UnityEngine.Camera.main.transform.position = currentPos;
+			UnityEngine.Camera.main.transform.LookAt(currentTarget + new Vector3(0f, -1f, 0f));
+			UnityEngine.Camera.main.fov = currentFov;
+			if (AccessibilityManager.currentKeyb.OnLeft())
+			{
+				Back();
+			}
+			bool flag = AccessibilityManager.currentKeyb.OnRight();
+			if (flag)
+			{
+				Forward();
+			}
+			// The 0.5 s guard keeps an OK press held over from the previous screen from launching
+			// a ship at once.
+			if (_viewTime > 0.5f && AccessibilityManager.currentKeyb.OnOk())
+			{
+				ShipSelEngineController component = _shipsGOs[_selectedIndex].GetComponent<ShipSelEngineController>();
+				component.TurnOn();
+				hTap();
+			}
+			if (!_readyGo)
+			{
+				return;
+			}
+			_animStepEnd += UnityEngine.Time.deltaTime;
+			// Thrust grows with the cube of elapsed time: at 0 s the factor is 1, at 1 s it is 8,
+			// at 3 s it is 64, so the ship creeps and then shoots off.
+			_shipsGOs[_selectedIndex].transform.position -= _shipsGOs[_selectedIndex].transform.right * UnityEngine.Time.deltaTime * (_animStepEnd + 1f) * (_animStepEnd + 1f) * (_animStepEnd + 1f);
+			// Pitch goes to -35 for the first 1.5 s, then to -90 for the climb.
+			if (_animStepEnd <= 1.5f)
+			{
+				wantedAngle = -35f;
+			}
+			else
+			{
+				wantedAngle = -90f;
+			}
+			// After 4 s StartGame is called and started is set so the fade-out callback in
+			// EasingOut does not call StartGame a second time.
+			if (_animStepEnd > 4f)
+			{
+				((SyderRetroLogicState_ShipSelection)(object)logic).StartGame();
+				started = true;
+				return;
+			}
+			currentAngle = Mathf.SmoothDamp(currentAngle, wantedAngle, ref v1, 1f);
+			_shipsGOs[_selectedIndex].transform.eulerAngles = new Vector3(currentAngle, _shipsGOs[_selectedIndex].transform.eulerAngles.y, _shipsGOs[_selectedIndex].transform.eulerAngles.z);
+			// Adds a slow roll of 2 degrees per second while launching.
+			_shipsGOs[_selectedIndex].transform.localEulerAngles = new Vector3(_shipsGOs[_selectedIndex].transform.localEulerAngles.x, _shipsGOs[_selectedIndex].transform.localEulerAngles.y, _shipsGOs[_selectedIndex].transform.localEulerAngles.z - UnityEngine.Time.deltaTime * 2f);
+		}
+
+		/// <summary>
+		/// Ignored once a launch has begun, so the selection cannot change under the launch
+		/// animation.
+		/// </summary>
+		protected void Back()
+		{
+			if (!_readyGo)
+			{
+				_selectedIndex--;
+				if (_selectedIndex < 0)
+				{
+					_selectedIndex = _nOfShips - 1;
+				}
+				SelectLogicShip();
+				SyderRetroAudio.Self.PlaySound("Menu_Move");
+			}
+		}
+
+		protected void Forward()
+		{
+			if (!_readyGo)
+			{
+				_selectedIndex++;
+				if (_selectedIndex > _nOfShips - 1)
+				{
+					_selectedIndex = 0;
+				}
+				SelectLogicShip();
+				SyderRetroAudio.Self.PlaySound("Menu_Move");
+			}
+		}
+
+		protected void SelectLogicShip()
+		{
+			UpdateSelecteShipGUI();
+		}
+
+		/// <summary>
+		/// Relies on CreateSelecteShipGUI having run first: it fills labels by key and adds the
+		/// typing effect that restart needs.
+		/// </summary>
+		protected void UpdateSelecteShipGUI()
+		{
+			string text = _playerShipsNames[_selectedIndex];
+			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(text);
+			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(text);
+			string noLocalized = shipDef.Name;
+			noLocalized = Localization.Self.Get(noLocalized);
+			UpdateShipInfo(Localization.Self.Get("Speed"), Localization.Self.Get(shipDef.Info.Speed));
+			UpdateShipInfo(Localization.Self.Get("Armor"), Localization.Self.Get(shipDef.Info.Armor));
+			UpdateShipInfo(Localization.Self.Get("Weapon"), Localization.Self.Get(shipDef.Info.Weapon));
+			UpdateShipInfo(Localization.Self.Get("Special"), Localization.Self.Get(shipDef.Info.Special));
+			string text2 = Localization.Self.Get(shipDef.Info.FullName);
+			shipName.setText(text2);
+			shipName.gameObject.GetComponent<TextTypingFxNEWGUIScript>().restart(text2);
+		}
+
+		protected void CreateSelecteShipGUI()
+		{
+			string text = _playerShipsNames[_selectedIndex];
+			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(text);
+			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(text);
+			string noLocalized = shipDef.Name;
+			noLocalized = Localization.Self.Get(noLocalized);
+			// Any earlier instance of this GUI is removed first so the labels are not created
+			// twice.
+			EvilGui.instance().destroyGui(_selectedShipGUI);
+			int num = 32;
+			int num2 = UnityEngine.Screen.height / 8;
+			int num3 = Mathf.RoundToInt((float)num2 * 1.3f) + 4;
+			int num4 = UnityEngine.Screen.width - 64;
+			int num5 = UnityEngine.Screen.height;
+			// num5 and num6 are computed but unused by the panels shown; the height is clamped to
+			// 200..1024.
+			num5 = Mathf.FloorToInt((float)num5 * 1.2f);
+			num5 = Mathf.Clamp(num5, 200, 1024);
+			int num6 = num5 / 2;
+			mainPanel = EvilGuiPanel.create(_selectedShipGUI + ".footerMainPanel", num, num3, num4, num2, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Left);
+			mainPanel.setSkin("ButtonSimpleMenuMobile");
+			DrawShipInfo(mainPanel, Localization.Self.Get("Speed"), Localization.Self.Get(shipDef.Info.Speed), 0, 0);
+			DrawShipInfo(mainPanel, Localization.Self.Get("Armor"), Localization.Self.Get(shipDef.Info.Armor), 1, 0);
+			DrawShipInfo(mainPanel, Localization.Self.Get("Weapon"), Localization.Self.Get(shipDef.Info.Weapon), 0, 1);
+			DrawShipInfo(mainPanel, Localization.Self.Get("Special"), Localization.Self.Get(shipDef.Info.Special), 1, 1);
+			shipName = EvilGuiLabel.create(_selectedShipGUI + ".footerMainPanelTitle", Localization.Self.Get(shipDef.Info.FullName), 0, UnityEngine.Screen.height / 32, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
+			shipName.setSkin("menufont72");
+			shipName.setFontSize(num2);
+			shipName.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
+			shipName.gameObject.AddComponent<TextTypingFxNEWGUIScript>();
+			Easing.easeFloat(-20f, 24f, 1f, EasingType.OutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (portrait != null)
+				{
+					portrait.x = (int)val;
+				}
+			});
+			Easing.easeFloat(num3 + 256, num3, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (mainPanel != null)
+				{
+					mainPanel.y = (int)val;
+				}
+				if (rightPanel != null)
+				{
+					rightPanel.y = (int)val;
+				}
+			});
+		}
+
+		protected void DrawShipInfo(EvilGuiComponent parent, string key, string val, int px, int py)
+		{
+			UnityEngine.Color color = UnityEngine.Color.white;
+			// Values other than "poor", "average" and "good" stay white; the check is made on the
+			// localized text, so in other languages it only matches if the translation keeps these
+			// words.
+			switch (val)
+			{
+			case "poor":
+				color = new UnityEngine.Color(0.929f, 0.109f, 0.141f);
+				break;
+			case "average":
+				color = new UnityEngine.Color(1f, 0.666f, 0.333f);
+				break;
+			case "good":
+				color = new UnityEngine.Color(0.4f, 0.666f, 0f);
+				break;
+			}
+			int num = parent.w / 2;
+			int num2 = parent.h / 2;
+			int num3 = parent.h / 4;
+			// Lays out a 2x2 grid: px picks the left or right half and py the top or bottom half;
+			// the top row gets an extra 8 px offset.
+			EvilGuiLabel evilGuiLabel = EvilGuiLabel.create(_selectedShipGUI + "." + key + "_" + px + "_" + py + "_Label", key, num * px + 32, num2 * py + 8 * (1 - py), parent, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			evilGuiLabel.setSkin("karnivore28");
+			evilGuiLabel.setFontSize(num3);
+			evilGuiLabel.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			evilGuiLabel.setColor(new UnityEngine.Color(0f, 0.662f, 0.925f));
+			evilGuiLabel.Update();
+			// The value label is a child of its key label, placed 16 px after it.
+			EvilGuiLabel evilGuiLabel2 = EvilGuiLabel.create(_selectedShipGUI + "." + key + "_" + px + "_" + py + "_Value", val, evilGuiLabel.w + 16, 0, evilGuiLabel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			evilGuiLabel2.setSkin("karnivore28");
+			evilGuiLabel2.setFontSize(num3);
+			evilGuiLabel2.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			evilGuiLabel2.setColor(color);
+			// labels is keyed by the localized heading, which UpdateShipInfo must pass unchanged
+			// or the lookup throws.
+			labels[key] = evilGuiLabel2;
+			evilGuiLabel2.gameObject.AddComponent<TextTypingFxNEWGUIScript>();
+		}
+
+		protected void UpdateShipInfo(string key, string val)
+		{
+			UnityEngine.Color color = UnityEngine.Color.white;
+			switch (val)
+			{
+			case "poor":
+				color = new UnityEngine.Color(0.929f, 0.109f, 0.141f);
+				break;
+			case "average":
+				color = new UnityEngine.Color(1f, 0.666f, 0.333f);
+				break;
+			case "good":
+				color = new UnityEngine.Color(0.4f, 0.666f, 0f);
+				break;
+			}
+			labels[key].setColor(color);
+			labels[key].setText(val);
+			labels[key].gameObject.GetComponent<TextTypingFxNEWGUIScript>().restart(val);
+		}
+
+		/// <summary>
+		/// The named handlers are crossed over: hBack moves forward and hNext moves back, to match
+		/// which side each arrow ends up on.
+		/// </summary>
+		public void hBack(Vector3 coords, EvilGuiComponent sender)
+		{
+			Forward();
+		}
+
+		public void hNext(Vector3 coords, EvilGuiComponent sender)
+		{
+			Back();
+		}
+
+		/// <summary>
+		/// A negative swipe value moves forward and a positive one moves back; zero does nothing.
+		/// </summary>
+		public void hSwipe(float val)
+		{
+			if (val < 0f)
+			{
+				Forward();
+			}
+			if (val > 0f)
+			{
+				Back();
+			}
+		}
+
+		public void hSelectShip(Vector3 coords, EvilGuiComponent sender)
+		{
+			hTap();
+		}
+
+		/// <summary>
+		/// Can run more than once (key, button, tap), but EasingOut only runs once because of
+		/// _easedOut.
+		/// </summary>
+		public void hTap()
+		{
+			_readyGo = true;
+			_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(-100f, 0f, -20f);
+			wantedPos = _newCameraPos;
+			wantedFov = 30f;
+			wantedFovTime = 4f;
+			SyderRetroAudio.Self.PlaySound("Menu_Select");
+			EasingOut(false);
+		}
+
+		public void hGoToPreviousState()
+		{
+			EasingOut(true);
+		}
+
+		protected void EasingOut(bool prev_or_next_state)
+		{
+			// Guards against a second fade, which would stack black screens and fire the state
+			// change twice.
+			if (_easedOut)
+			{
+				return;
+			}
+			_easedOut = true;
+			Easing.easeFloat(0f, 1f, 4f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (pnl != null)
+				{
+					// val runs from 0 to 1, so (int)val is 0 until the end and pnl moves by at
+					// most 10.
+					pnl.y += (int)val * 10;
+				}
+				int num = -(int)(val * 30f);
+				if (titleBG != null)
+				{
+					// These shifts add to the position each frame, so elements speed up as val
+					// rises.
+					titleBG.y -= Mathf.RoundToInt(val * 40f);
+				}
+				if (titleLabel != null)
+				{
+					titleLabel.y += Mathf.RoundToInt(val * 40f);
+				}
+				if (mainPanel != null)
+				{
+					mainPanel.y -= Mathf.RoundToInt(val * 40f);
+				}
+				if (btNext != null)
+				{
+					btNext.x += Mathf.RoundToInt(val * 40f);
+				}
+				if (btPrev != null)
+				{
+					btPrev.x += Mathf.RoundToInt(val * 40f);
+				}
+			});
+			EvilGuiPanel blackScreen = EvilGuiPanel.create(_guiName + ".blackScreen", -4, -10, UnityEngine.Screen.width + 8, UnityEngine.Screen.height + 20);
+			blackScreen.setSkin("IntroFadeIn");
+			blackScreen.setColor(new UnityEngine.Color(0f, 0f, 0f, 0f));
+			blackScreen.zorder += 1000;
+			// Alpha runs from -1 to 1; the first half is clamped to transparent, so the screen
+			// only darkens in the last 2 s.
+			Easing easing = Easing.easeFloat(-1f, 1f, 4f, EasingType.InOutQuintic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			{
+				if (blackScreen != null)
+				{
+					blackScreen.setColor(new UnityEngine.Color(0f, 0f, 0f, val));
+				}
+			});
+			if (prev_or_next_state)
+			{
+				easing.setOnEasingComplete(delegate
+				{
+					SyderRetroViewState.GenericFadeIn();
+					((SyderRetroLogicState_ShipSelection)(object)logic).BackToMainMenu();
+				});
+			}
+			else
+			{
+				easing.setOnEasingComplete(delegate
+				{
+					// Update may already have started the game after its 4 s launch.
+					if (!started)
+					{
+						((SyderRetroLogicState_ShipSelection)(object)logic).StartGame();
+					}
+				});
+			}
+		}
+
+		public override void Destroy()
+		{
+			SyderRetroGame.current.view.DestroyAllSprite();
+			_input.OnSwipe -= hSwipe;
+			// hTap is unsubscribed from OnTap even though Initialize never subscribes it.
+			_input.OnTap -= hTap;
+			logic.OnBack -= hGoToPreviousState;
+			labels.Clear();
+			EvilGui.instance().destroyGui(_guiName);
+			EvilGui.instance().destroyGui(_selectedShipGUI);
+			foreach (UnityEngine.GameObject shipsGO in _shipsGOs)
+			{
+				UnityEngine.Object.Destroy(shipsGO);
+			}
+
+			// A black cover is left on top at zorder 1000 so the scene change is hidden;
+			// Initialize destroys the GUI named ShipSelectionTransition when this state is entered
+			// again.
+			EvilGuiPanel evilGuiPanel = EvilGuiPanel.create("ShipSelectionTransition.plane", -4, -20, UnityEngine.Screen.width + 8, UnityEngine.Screen.height + 20);
+			evilGuiPanel.setSkin("IntroFadeIn");
+			evilGuiPanel.setColor(UnityEngine.Color.black);
+			evilGuiPanel.zorder = 1000;
+			evilGuiPanel.Update();
+			base.Destroy();
+		}
+	}
+}
