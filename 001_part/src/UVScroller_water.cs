@@ -3,6 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public partial class UVScroller_water : MonoBehaviour
 {
+	public float scrollSpeed;
 	public UVScroller_water() {scrollSpeed = 0.1f;}
 	public void Update ()
 	{

@@ -3,6 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public partial class WaterShaderHelper : MonoBehaviour
 {
+	public Transform lightDir;
 	public WaterShaderHelper(){}
 	public void Update ()
 	{

@@ -20,6 +20,7 @@ public enum ConsoleLogLevel {
 	DebugMessage,
 }
 
+namespace z4g0Lib.Tween {
 public enum EasingLoopType {
 	None,
 	Loop,
@@ -50,6 +51,7 @@ public enum EasingType {
 	OutElasticBig,
 	InElasticSmall,
 	InElasticBig,
+}
 }
 
 public enum InputType {

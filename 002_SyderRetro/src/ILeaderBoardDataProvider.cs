@@ -1,7 +1,5 @@
 using LitJson;
 
-public delegate void LBReponseCallback (LeaderBoardResponse response);
-
 /// <summary>
 /// Save and Load return the provider so calls can be chained; each adds its callback for good.
 /// </summary>

@@ -24,18 +24,6 @@ public interface IElement2D : ISerializableElement {
 	Matrix4x4 WorldMatrix { get; set; }
 }
 
-/// <summary>
-/// Save and Load return the provider so calls can be chained; observers registered with the Observe
-/// methods stay until ClearObsevers.
-/// </summary>
-public interface ILeaderBoardDataProvider {
-	void ObserveOnSaveScoreResponse(LBReponseCallback callback);
-	ILeaderBoardDataProvider Save(LeaderBoardScore lbScore, LBReponseCallback defaulCallback);
-	void ObserveOnListScoreResponse(LBReponseCallback callback);
-	ILeaderBoardDataProvider Load(LeaderBoardList lbList, LBReponseCallback defaulCallback);
-	void ClearObsevers();
-}
-
 public interface ILogicTemplate {
 	void InitializeLogic(LogicItem item);
 	void CheckAll();

@@ -1,0 +1,5 @@
+/// <summary>
+/// Never instantiated: it only stands as a parameter type of IViewTemplate.InitializeView.
+/// </summary>
+public class ViewItem {
+}
