@@ -180,7 +180,9 @@ namespace UnityEngine
 				foreach (Transform child in go.transform._children.ToArray())
 					DestroyNow(child.gameObject);
 				foreach (Component c in go._components.ToArray())
-					DestroyNow(c);
+					if (!(c is Transform))
+						DestroyNow(c);
+				go.transform._destroyed = true;
 				if (go.transform._parent != null)
 					go.transform._parent._children.Remove(go.transform);
 				go._destroyed = true;

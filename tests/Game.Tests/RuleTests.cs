@@ -86,12 +86,12 @@ public class RuleTests
 		List<bool> answers = new List<bool>();
 		for (int i = 0; i < 8; i++)
 		{
-			answers.Add(every.ExecuteEvery(250, 0.125f, () => fired++));
-			toggle.ToggleEvery(250, 0.125f, () => seq += "a", () => seq += "b");
+			answers.Add(every.ExecuteEvery(1000, 0.75f, () => fired++));
+			toggle.ToggleEvery(1000, 0.75f, () => seq += "a", () => seq += "b");
 		}
-		Assert.Equal(new[] { false, true, false, true, false, true, false, true }, answers);
-		Assert.Equal(4, fired);
-		Assert.Equal("abab", seq);
+		Assert.Equal(new[] { false, true, true, true, false, true, true, true }, answers);
+		Assert.Equal(6, fired);
+		Assert.Equal("ababab", seq);
 	}
 
 	[Fact]

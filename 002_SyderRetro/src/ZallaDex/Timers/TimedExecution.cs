@@ -17,9 +17,8 @@ namespace ZallaDex.Timers
 			elapsed += deltaTime;
 		    if(elapsed * 1000.0f >= msec)
 			{
-				// This sets elapsed to interval minus elapsed, so the overshoot is carried in with
-				// its sign flipped.
-				elapsed = (msec/1000.0f) - elapsed;
+				// The time past the interval counts toward the next one.
+				elapsed -= msec/1000.0f;
 				toCall();
 				return true;
 			}
@@ -32,7 +31,7 @@ namespace ZallaDex.Timers
 			elapsed += deltaTime;
 		    if(elapsed * 1000.0f >= msec)
 			{
-				elapsed = (msec/1000.0f) - elapsed;
+				elapsed -= msec/1000.0f;
 				// Alternates the two callbacks on each firing, starting with the first.
 				if(pass%2 == 0) toCallFirst();
 				else toCallSecond();

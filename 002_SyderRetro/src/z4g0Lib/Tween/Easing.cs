@@ -29,7 +29,6 @@ namespace z4g0Lib.Tween
 		protected float _time;
 		protected string _group;
 
-		const float BACK_OVERSHOOT = 1.70158f;
 
 		protected Easing(Vector3 from, Vector3 to, float duration, EasingType type, string group, bool isVector3)
 		{
@@ -142,33 +141,17 @@ namespace z4g0Lib.Tween
 		}
 
 		/// <summary>
-		/// Progress along the curve for t in [0,1]: 0 at 0 and 1 at 1; Back and Elastic overshoot
-		/// in between.
+		/// Progress along the curve for t in [0,1]: 0 at 0 and 1 at 1. Only the curves the game uses
+		/// are drawn.
 		/// </summary>
 		protected static float Curve(EasingType type, float t)
 		{
 			switch (type)
 			{
 				case EasingType.Linear: return t;
-				case EasingType.InQuadratic: return In(t, 2);
-				case EasingType.InCubic: return In(t, 3);
-				case EasingType.InQuartic: return In(t, 4);
-				case EasingType.InQuintic: return In(t, 5);
 				case EasingType.OutCubic: return Out(t, 3);
-				case EasingType.OutQuartic: return Out(t, 4);
-				case EasingType.OutQuintic: return Out(t, 5);
 				case EasingType.InOutCubic: return t < 0.5f ? In(2f * t, 3) / 2f : 0.5f + Out(2f * t - 1f, 3) / 2f;
 				case EasingType.InOutQuintic: return t < 0.5f ? In(2f * t, 5) / 2f : 0.5f + Out(2f * t - 1f, 5) / 2f;
-				case EasingType.OutInCubic: return t < 0.5f ? Out(2f * t, 3) / 2f : 0.5f + In(2f * t - 1f, 3) / 2f;
-				case EasingType.OutInQuartic: return t < 0.5f ? Out(2f * t, 4) / 2f : 0.5f + In(2f * t - 1f, 4) / 2f;
-				case EasingType.BackInCubic: return BackIn(t, 3);
-				case EasingType.BackInQuartic: return BackIn(t, 4);
-				case EasingType.OutBackCubic: return 1f - BackIn(1f - t, 3);
-				case EasingType.OutBackQuartic: return 1f - BackIn(1f - t, 4);
-				case EasingType.OutElasticSmall: return OutElastic(t, 15f);
-				case EasingType.OutElasticBig: return OutElastic(t, 5f);
-				case EasingType.InElasticSmall: return 1f - OutElastic(1f - t, 15f);
-				case EasingType.InElasticBig: return 1f - OutElastic(1f - t, 5f);
 			}
 			throw new System.NotSupportedException("EasingType." + type);
 		}
@@ -181,19 +164,6 @@ namespace z4g0Lib.Tween
 		static float Out(float t, int power)
 		{
 			return 1f - In(1f - t, power);
-		}
-
-		// Penner's back: t^(power-1) * ((s+1)t - s), written so that 1 gives exactly 1; dips below 0 first.
-		static float BackIn(float t, int power)
-		{
-			return In(t, power - 1) * (t + BACK_OVERSHOOT * (t - 1f));
-		}
-
-		// A cosine of period 0.4 decaying by 2^-decay per unit and fading out linearly so that 1 gives
-		// exactly 1: the first overshoot is about 13% with decay 15 (small), 42% with decay 5 (big).
-		static float OutElastic(float t, float decay)
-		{
-			return 1f - (1f - t) * (float)System.Math.Pow(2.0, -decay * t) * Mathf.Cos(5f * Mathf.PI * t);
 		}
 	}
 }

@@ -1,0 +1,9 @@
+namespace SyderRetro
+{
+	/// <summary>
+	/// Marks the game-flow states of SyderRetroLogic.
+	/// </summary>
+	public interface ISyderRetroLogic
+	{
+	}
+}

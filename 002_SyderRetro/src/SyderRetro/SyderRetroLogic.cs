@@ -1,0 +1,71 @@
+using UnityEngine;
+using z4g0Lib.States;
+
+namespace SyderRetro
+{
+	/// <summary>
+	/// The game flow: the logic states, the player and the input manager. It starts in the
+	/// pre-loader state and tells the view of every change.
+	/// </summary>
+	public class SyderRetroLogic
+	{
+		public delegate void ChangeStateEvent();
+		public event ChangeStateEvent OnChangeState;
+
+		public SyderRetroGame game;
+		public StateManager StateManager = new StateManager();
+		public Player player;
+		public SyderRetroMetrics metrics = new SyderRetroMetrics();
+		public ISyderInputManager input;
+
+		public SyderRetroLogic( SyderRetroGame game ) {
+			this.game = game;
+			input = new SyderInputManager_PC();
+			StateManager.Change( new SyderRetroLogicState_PreLoader( this ) );
+		}
+
+		public void DispatchChangeState() {
+			if( OnChangeState != null )
+				OnChangeState();
+		}
+
+		public void Update() {
+			StateManager.Update();
+		}
+
+		public void Destroy() {
+			if( StateManager.Current != null )
+				StateManager.Current.Destroy();
+		}
+
+		public void NewGame() {
+			throw new System.NotImplementedException( "issue 6" );
+		}
+
+		public void NewGameSelectingLevelFromLEVELNAME() {
+			throw new System.NotImplementedException( "issue 6" );
+		}
+
+		public void LoseDo() {
+			throw new System.NotImplementedException( "issue 10" );
+		}
+	}
+
+	/// <summary>
+	/// Records the game's events in the log.
+	/// </summary>
+	public class SyderRetroMetrics
+	{
+		protected void Record( string message ) {
+			EvilLogger.log( "METRICS " + message );
+		}
+
+		public void InitGame( string levelName, string shipId ) { Record( "InitGame level=" + levelName + " ship=" + shipId ); }
+		public void GameOver( string shipId ) { Record( "GameOver ship=" + shipId ); }
+		public void PlayerWinsLevel( string shipId ) { Record( "PlayerWinsLevel ship=" + shipId ); }
+		public void PlayerDefeatLevel( string shipId ) { Record( "PlayerDefeatLevel ship=" + shipId ); }
+		public void LevelPlayTime( string levelName, float time ) { Record( "LevelPlayTime level=" + levelName + " time=" + time ); }
+		public void EndGame() { Record( "EndGame" ); }
+		public void Credits() { Record( "Credits" ); }
+	}
+}
