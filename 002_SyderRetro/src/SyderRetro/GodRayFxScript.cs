@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SyderRetro
+{
+	public class GodRayFxScript : MonoBehaviour
+	{
+		public float speed;
+	}
+}

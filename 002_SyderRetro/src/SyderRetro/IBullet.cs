@@ -1,0 +1,9 @@
+namespace SyderRetro
+{
+	public interface IBullet
+	{
+		void Initialize();
+		void Activate();
+		void Release();
+	}
+}

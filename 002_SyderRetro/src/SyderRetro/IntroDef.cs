@@ -1,0 +1,7 @@
+namespace SyderRetro
+{
+	public class IntroDef
+	{
+		public IntroStep[] steps;
+	}
+}

@@ -1,0 +1,8 @@
+namespace SyderRetro
+{
+	public class IntroStep
+	{
+		public string Image;
+		public string Text;
+	}
+}

@@ -1,0 +1,7 @@
+namespace SyderRetro
+{
+	public class LevelTimeLine
+	{
+		public float time;
+	}
+}

@@ -1,0 +1,6 @@
+namespace SyderRetro
+{
+	public class ShipGfxDef
+	{
+	}
+}

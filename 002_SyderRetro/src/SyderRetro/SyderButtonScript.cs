@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace SyderRetro
+{
+	public class SyderButtonScript : MonoBehaviour
+	{
+		public bool firstSelected;
+	}
+}

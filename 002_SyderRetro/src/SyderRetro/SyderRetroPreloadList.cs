@@ -1,0 +1,7 @@
+namespace SyderRetro
+{
+	public class SyderRetroPreloadList
+	{
+		public PoolDef[] BulletPools;
+	}
+}

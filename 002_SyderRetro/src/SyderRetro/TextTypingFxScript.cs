@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace SyderRetro
+{
+	public class TextTypingFxScript : MonoBehaviour
+	{
+	}
+}

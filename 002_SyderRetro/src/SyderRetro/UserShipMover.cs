@@ -1,0 +1,7 @@
+namespace SyderRetro
+{
+	public class UserShipMover
+	{
+		public bool flipFlag;
+	}
+}

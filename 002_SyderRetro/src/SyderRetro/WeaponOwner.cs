@@ -1,0 +1,7 @@
+namespace SyderRetro
+{
+	public class WeaponOwner
+	{
+		public string collisionTag;
+	}
+}

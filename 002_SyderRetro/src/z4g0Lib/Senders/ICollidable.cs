@@ -1,0 +1,6 @@
+namespace z4g0Lib.Senders
+{
+	public interface ICollidable
+	{
+	}
+}
