@@ -32,6 +32,12 @@ namespace UnityEngine
 		// Empties the scene and the loop's state: a new scene, as the host or a test starts one.
 		public static void Reset()
 		{
+			foreach (GameObject go in _scene.Where(go => !go._isAsset))
+			{
+				go._destroyed = true;
+				foreach (Component c in go._components)
+					c._destroyed = true;
+			}
 			_scene.Clear();
 			_toDestroy.Clear();
 			_coroutines.Clear();
