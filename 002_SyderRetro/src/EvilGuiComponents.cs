@@ -71,11 +71,15 @@ public class EvilGuiLabel : EvilGuiComponent
 		base.Update();
 	}
 
-	// A plain estimate: 0.6 of the font size per character, one font size high.
+	// A plain estimate: 0.6 of the font size per character of the longest line, one font size a line.
 	void fit()
 	{
-		w = Mathf.RoundToInt(0.6f * _fontSize * _text.Length);
-		h = _fontSize;
+		string[] lines = _text.Split('\n');
+		int longest = 0;
+		foreach (string line in lines)
+			longest = Mathf.Max(longest, line.Length);
+		w = Mathf.RoundToInt(0.6f * _fontSize * longest);
+		h = _fontSize * lines.Length;
 	}
 }
 

@@ -112,11 +112,9 @@ public class OptionsManager
 		//WINDOW
 		bool fullscreen = startingFullScreen;
 		EvilLogger.log("loadOptions: fullscreen");
-		// This key is "Fullscreen" but saveOptions writes "FullScreen"; the key lookup is
-		// case-sensitive, so a saved value is not found here.
-		if(EvilPlayerPrefs.HasKey("Fullscreen"))
+		if(EvilPlayerPrefs.HasKey("FullScreen"))
 		{
-			fullscreen = EvilPlayerPrefs.GetInt("Fullscreen")==1 
+			fullscreen = EvilPlayerPrefs.GetInt("FullScreen")==1 
 				? true: false;
 			
 		}
@@ -163,6 +161,7 @@ public class OptionsManager
 
 	public static void setResolution(int w, int h, bool fullScreen)
 	{
+		Screen.SetResolution(w, h, fullScreen);
 	}
 
 	public static void setQualityLevel(int quality)

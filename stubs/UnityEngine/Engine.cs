@@ -408,6 +408,13 @@ namespace UnityEngine
 		{
 			get { return new[] { currentResolution }; }
 		}
+
+		public static void SetResolution(int width, int height, bool fullscreen)
+		{
+			Screen.width = width;
+			Screen.height = height;
+			fullScreen = fullscreen;
+		}
 	}
 
 	public static class Application
