@@ -59,12 +59,19 @@ namespace SyderRetro
 			throw new System.NotImplementedException( "issue 6" );
 		}
 
+		/// <summary>
+		/// A "connecting" line at the bottom of the screen while a request is out; shown once.
+		/// </summary>
 		public static void CreateConnectingFeedback() {
-			throw new System.NotImplementedException( "issue 5" );
+			if( EvilGui.instance().getComponent( "ConnectingFeedback.label" ) != null )
+				return;
+			EvilGuiLabel label = EvilGuiLabel.create( "ConnectingFeedback.label", Localization.Self.Get( "Connecting" ), 0, 32, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle );
+			label.setSkin( "geo32" );
+			label.zorder = 2000;
 		}
 
 		public static void DestroyConnectingFeedback() {
-			throw new System.NotImplementedException( "issue 5" );
+			EvilGui.instance().destroyGui( "ConnectingFeedback" );
 		}
 	}
 }
