@@ -267,23 +267,23 @@ namespace UnityEngine
 		}
 	}
 
-	// An asset bundle read from a zip: Load(name) gives the entry of that name (without extension) as a clip.
+	// An asset bundle read from a zip: Load(name) gives the entry of that name (without extension) as a clip,
+	// the same clip each time.
 	public class AssetBundle : Object
 	{
-		readonly HashSet<string> _entries;
+		readonly Dictionary<string, AudioClip> _clips;
 
 		internal AssetBundle(string url, byte[] zip)
 		{
 			name = url;
 			using (ZipArchive archive = new ZipArchive(new MemoryStream(zip)))
-				_entries = new HashSet<string>(archive.Entries.Select(e => Path.GetFileNameWithoutExtension(e.FullName)));
+				_clips = archive.Entries.Select(e => Path.GetFileNameWithoutExtension(e.FullName)).Distinct().ToDictionary(n => n, n => new AudioClip { name = n });
 		}
 
 		public Object Load(string name)
 		{
-			if (!_entries.Contains(name))
-				return null;
-			return new AudioClip { name = name };
+			AudioClip clip;
+			return _clips.TryGetValue(name, out clip) ? clip : null;
 		}
 	}
 }
