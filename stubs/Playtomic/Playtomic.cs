@@ -1,13 +1,15 @@
 // Stand-in for the Playtomic SDK (analytics and online leaderboards, global namespace) that Init,
-// the level intro and LeaderBoardDataProvider_Playtomic call. Compile-only declarations so far.
+// the level intro and LeaderBoardDataProvider_Playtomic call. Log.Play counts and logs the plays; the rest is declarations so far.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 
 public class Playtomic
 {
+	static readonly PlaytomicLog _log = new PlaytomicLog();
+
 	public static PlaytomicLog Log {
-		get { throw new NotImplementedException("issue 6"); }
+		get { return _log; }
 	}
 
 	public static PlaytomicLeaderboards Leaderboards {
@@ -25,8 +27,12 @@ public class PlaytomicLog
 		throw new NotImplementedException("issue 14");
 	}
 
+	// The analytics' play count: a level started. Nothing is sent; the play is counted and logged.
+	public int plays { get; private set; }
+
 	public void Play() {
-		throw new NotImplementedException("issue 6");
+		plays++;
+		UnityEngine.Debug.Log("Playtomic: play " + plays);
 	}
 }
 

@@ -1,17 +1,40 @@
 using System;
+using System.Xml.Serialization;
 
 namespace SyderRetro
 {
+	/// <summary>
+	/// A ship file of DefsMobile/Ships: &lt;Ship&gt; with ID, Name (localization key), LogicClass (the
+	/// GenericLogicShip class that CreateFromFile makes, e.g. PlayerLogicShip_Dart), PrefabName and
+	/// Info.
+	/// </summary>
+	[XmlRoot("Ship")]
 	public class GenericShipDef
 	{
 		public string ID;
 		public string Name;
+		public string LogicClass;
 		public string PrefabName;
 		public ShipInfoDef Info;
 		public ShipGfxDef BombChargeAnimation;
 
+		/// <summary>
+		/// The class named by LogicClass, set by Initialize; null when the file names none.
+		/// </summary>
+		[XmlIgnore]
+		public Type LogicType;
+
+		/// <summary>
+		/// Resolves LogicClass; a name that is not a GenericLogicShip of the game throws.
+		/// </summary>
 		public void Initialize() {
-			throw new NotImplementedException("issue 6");
+			LogicType = null;
+			if( string.IsNullOrEmpty( LogicClass ) )
+				return;
+			Type type = typeof(GenericLogicShip).Assembly.GetType( "SyderRetro." + LogicClass.Trim() );
+			if( type == null || !typeof(GenericLogicShip).IsAssignableFrom( type ) )
+				throw new InvalidOperationException( "Ship " + ID + ": no ship logic class " + LogicClass );
+			LogicType = type;
 		}
 	}
 }

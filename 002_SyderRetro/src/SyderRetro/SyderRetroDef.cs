@@ -382,6 +382,20 @@ namespace SyderRetro {
 		}
 		
 		/// <summary>
+		/// The level names of a folder of Levels, in file order; each is added with
+		/// AddLevelNameOfFolder.
+		/// </summary>
+		public List<string> GetLevelNamesOfFolder( string folderName ) {
+			foreach( UnityEngine.Object o in Resources.LoadAll( _currentDefs+"Levels/"+folderName, typeof( TextAsset ) ) ) {
+				AddLevelNameOfFolder( folderName, o.name );
+			}
+			if( !_levelsNameByFolder.ContainsKey( folderName ) ) {
+				return new List<string>();
+			}
+			return new List<string>( _levelsNameByFolder[folderName] );
+		}
+
+		/// <summary>
 		/// Returns the name added right after the given one. An unknown name gives index -1, so the
 		/// first name of the folder comes back.
 		/// </summary>

@@ -38,12 +38,25 @@ namespace SyderRetro
 				StateManager.Current.Destroy();
 		}
 
+		/// <summary>
+		/// A run from the first level of the current level folder.
+		/// </summary>
 		public void NewGame() {
-			throw new System.NotImplementedException( "issue 6" );
+			string folder = SyderRetroDef.Self.GetLevelFolder();
+			System.Collections.Generic.List<string> levels = SyderRetroDef.Self.GetLevelNamesOfFolder( folder );
+			if( levels.Count == 0 )
+				throw new System.InvalidOperationException( "No level in the level folder " + folder );
+			SyderRetroLogicState_Game.LEVELNAME = levels[0];
+			NewGameSelectingLevelFromLEVELNAME();
 		}
 
+		/// <summary>
+		/// A run from the level named by SyderRetroLogicState_Game.LEVELNAME: the score starts from
+		/// zero and the level's intro comes first.
+		/// </summary>
 		public void NewGameSelectingLevelFromLEVELNAME() {
-			throw new System.NotImplementedException( "issue 6" );
+			player.currentGlobalScore = 0;
+			((SyderRetroLogicState)StateManager.Current).Change( new SyderRetroLogicState_LevelIntro( this ) );
 		}
 
 		public void LoseDo() {

@@ -55,8 +55,22 @@ namespace SyderRetro
 			Screen.showCursor = true;
 		}
 
+		/// <summary>
+		/// A black screen panel over the next screen that clears in a second, then goes.
+		/// </summary>
 		public static void GenericFadeIn() {
-			throw new System.NotImplementedException( "issue 6" );
+			EvilGui.instance().destroyGui( "GenericFadeIn" );
+			EvilGuiPanel panel = EvilGuiPanel.create( "GenericFadeIn.panel", -4, -10, Screen.width + 8, Screen.height + 20 );
+			panel.setSkin( "IntroFadeIn" );
+			panel.setColor( Color.black );
+			panel.zorder = 999;
+			Easing.easeFloat( 1f, 0f, 1f, EasingType.Linear ).setOnEasingProgressFloat( delegate( Easing es, float val ) {
+				if( panel != null )
+					panel.setColor( new Color( 0f, 0f, 0f, val ) );
+			} ).setOnEasingComplete( delegate {
+				if( panel != null )
+					EvilGui.instance().destroyGui( "GenericFadeIn" );
+			} );
 		}
 
 		/// <summary>
