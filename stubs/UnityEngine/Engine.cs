@@ -54,6 +54,7 @@ namespace UnityEngine
 		{
 			Time.Advance(deltaTime);
 			Input.BeginFrame();
+			GL.BeginFrame();
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b._started && b != null)
 				{

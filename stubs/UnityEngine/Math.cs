@@ -590,6 +590,11 @@ namespace UnityEngine
 			return (float)Math.Sin(f);
 		}
 
+		public static float Tan(float f)
+		{
+			return (float)Math.Tan(f);
+		}
+
 		public static float Cos(float f)
 		{
 			return (float)Math.Cos(f);

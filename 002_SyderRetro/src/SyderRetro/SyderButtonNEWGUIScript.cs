@@ -6,18 +6,17 @@ namespace SyderRetro
 	/// <summary>
 	/// Makes the EvilGuiButton on this GameObject reachable by keyboard through AccessibilityManager.
 	/// </summary>
-	public class SyderButtonNEWGUIScript : MonoBehaviour
+	public class SyderButtonNEWGUIScript : AccessibleButton
 	{
-		public bool firstSelected;
-
-		void Start()
+		public override void select(bool selected)
 		{
-			AccessibilityManager.Self.Add(GetComponent<EvilGuiButton>(), firstSelected);
+			GetComponent<EvilGuiButton>().setColor(selected ? SelectedColor : Color.white);
 		}
 
-		void Update()
+		public override void press()
 		{
-			AccessibilityManager.Self.Update();
+			EvilGuiButton button = GetComponent<EvilGuiButton>();
+			button.fire("onMouseUp", button.center);
 		}
 	}
 }

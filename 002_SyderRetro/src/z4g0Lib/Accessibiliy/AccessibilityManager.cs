@@ -11,8 +11,6 @@ namespace z4g0Lib.Accessibiliy
 	{
 		public static readonly KeyboardNavigation currentKeyb = new KeyboardNavigation();
 
-		static readonly Color SelectedColor = new Color(1f, 0.7f, 0f);
-
 		static AccessibilityManager _self;
 		public static AccessibilityManager Self
 		{
@@ -26,11 +24,11 @@ namespace z4g0Lib.Accessibiliy
 			}
 		}
 
-		protected List<EvilGuiComponent> _buttons = new List<EvilGuiComponent>();
-		protected EvilGuiComponent _selected;
+		protected List<AccessibleButton> _buttons = new List<AccessibleButton>();
+		protected AccessibleButton _selected;
 		protected int _checkedFrame = -1;
 
-		public EvilGuiComponent Selected
+		public AccessibleButton Selected
 		{
 			get { return _selected; }
 		}
@@ -44,12 +42,8 @@ namespace z4g0Lib.Accessibiliy
 		/// <summary>
 		/// The first button added, or one added as selected, takes the selection.
 		/// </summary>
-		public void Add(EvilGuiComponent button, bool selected)
+		public void Add(AccessibleButton button, bool selected)
 		{
-			if (button == null)
-			{
-				return;
-			}
 			_buttons.Add(button);
 			if (selected || _selected == null)
 			{
@@ -88,18 +82,18 @@ namespace z4g0Lib.Accessibiliy
 			}
 			else if (currentKeyb.OnOk())
 			{
-				_selected.fire("onMouseUp", _selected.center);
+				_selected.press();
 			}
 		}
 
-		void select(EvilGuiComponent button)
+		void select(AccessibleButton button)
 		{
 			if (_selected != null)
 			{
-				_selected.setColor(Color.white);
+				_selected.select(false);
 			}
 			_selected = button;
-			_selected.setColor(SelectedColor);
+			_selected.select(true);
 		}
 	}
 
