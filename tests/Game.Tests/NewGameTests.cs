@@ -6,110 +6,12 @@ using System.Xml.Linq;
 using SyderRetro;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 // New game: campaign selection, level selection, player creation, ship selection and the level intro,
 // driven as a player would through the host's scene.
 public class NewGameTests
 {
-	static readonly string Repo = FindRepo();
-
-	static string FindRepo()
-	{
-		string dir = AppContext.BaseDirectory;
-		while (!File.Exists(Path.Combine(dir, "Game.csproj")))
-			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-		return dir;
-	}
-
-	// The host's start scene over the given Assets folder (the repository's by default), run to the main menu.
-	static void Start(string assets = null)
-	{
-		Scene.New();
-		Directory.SetCurrentDirectory(Repo);
-		Application.dataPath = assets ?? Path.Combine(Repo, "Assets");
-		Application.persistentDataPath = Scene.TempDir();
-		Host.BuildScene("http://127.0.0.1:1/", Path.Combine(Repo, "stubs", "Player", "news.txt"));
-		Frames(120);
-	}
-
-	static void Frames(int n)
-	{
-		for (int i = 0; i < n; i++)
-			Engine.Step(1f / 60f);
-	}
-
-	static void Press(KeyCode key)
-	{
-		Input.SetKey(key, true);
-		Frames(1);
-		Input.SetKey(key, false);
-		Frames(1);
-	}
-
-	static void Click(string buttonText)
-	{
-		EvilGuiButton button = Buttons().First(b => b.text == buttonText);
-		Rect r = button.screenRect;
-		Input.mousePosition = new Vector3(r.x + r.width / 2, Screen.height - r.y - r.height / 2, 0);
-		Input.SetMouseButton(0, true);
-		Frames(1);
-		Input.SetMouseButton(0, false);
-		Frames(1);
-	}
-
-	// The visible buttons from the top of the screen down.
-	static EvilGuiButton[] Buttons()
-	{
-		return EvilGui.instance().components.OfType<EvilGuiButton>().Where(b => b.renderer.enabled).OrderBy(b => b.screenRect.y).ToArray();
-	}
-
-	static string[] ButtonTexts()
-	{
-		return Buttons().Select(b => b.text).ToArray();
-	}
-
-	static EvilGuiComponent Gui(string name)
-	{
-		return EvilGui.instance().components.FirstOrDefault(c => c.name == name);
-	}
-
-	static SyderRetroLogic Logic
-	{
-		get { return SyderRetroGame.current.logic; }
-	}
-
-	static object LogicState
-	{
-		get { return Logic.StateManager.Current; }
-	}
-
-	static object ViewState
-	{
-		get { return SyderRetroGame.current.view.StateManager.Current; }
-	}
-
-	static string LevelTitleOnScreen()
-	{
-		return GameObject.Find("LevelNameText").GetComponent<TextMesh>().text;
-	}
-
-	static void ToLevelSelection(string gameMode)
-	{
-		Click("New Game");
-		Frames(120);
-		Click(Localization.Self.Get("GameMode_" + gameMode));
-		Frames(120);
-	}
-
-	static void ToShipSelection(string gameMode, string levelTitle)
-	{
-		ToLevelSelection(gameMode);
-		Click(levelTitle);
-		Frames(40);
-		Press(KeyCode.Return);
-		Frames(60);
-	}
-
 	// The name, speed, armor, weapon and special labels of the ship selection, once typed out.
 	static void AssertShipShown(string fullName, string speed, string armor, string weapon, string special)
 	{
@@ -123,13 +25,6 @@ public class NewGameTests
 	static Texture ImageOf(EvilGuiComponent image)
 	{
 		return (Texture)typeof(EvilGuiImage).GetField("_texture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(image);
-	}
-
-	static void RunUntil(Func<bool> done, int maxFrames)
-	{
-		for (int i = 0; i < maxFrames && !done(); i++)
-			Frames(1);
-		Assert.True(done(), "not reached in " + maxFrames + " frames");
 	}
 
 	[Fact]

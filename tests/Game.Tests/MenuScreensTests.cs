@@ -1,0 +1,103 @@
+using System.IO;
+using System.Linq;
+using SyderRetro;
+using UnityEngine;
+using Xunit;
+using static Play;
+
+// Options and Credits, reached from the main menu as a player would.
+public class MenuScreensTests
+{
+	static void ClickEvery(string buttonStart, int times)
+	{
+		for (int i = 0; i < times; i++)
+		{
+			Click(ButtonTexts().First(t => t.StartsWith(buttonStart)));
+			Frames(20);
+		}
+	}
+
+	[Fact]
+	public void OptionsChangedOnScreenAreSavedAndReadBackAtTheNextStart()
+	{
+		string data = Scene.TempDir();
+		Start(data: data);
+		Click("Options");
+		Frames(60);
+		ClickEvery("difficulty", 2);
+		ClickEvery("music volume", 5);
+		Assert.Contains("music volume: 10", ButtonTexts());
+		ClickEvery("music volume", 3);
+		ClickEvery("fx volume", 1);
+		Assert.Equal(new[] { "difficulty: Easy", "music volume: 2", "fx volume: 6", "Back" }, ButtonTexts());
+		Assert.Equal(0.2f, GameObject.Find("_Music").audio.volume, 3);
+		Click("Back");
+		Frames(60);
+		Assert.IsType<SyderRetroLogicState_MainMenu>(LogicState);
+		string saved = File.ReadAllText(Directory.GetFiles(data).Single());
+		Assert.Contains("\"MusicVolume\":\"2\"", saved);
+		Assert.Contains("\"Difficulty\":\"0\"", saved);
+
+		Start(data: data);
+		Assert.Equal(0.2f, GameObject.Find("_Music").audio.volume, 3);
+		Click("Options");
+		Frames(60);
+		Assert.Equal(new[] { "difficulty: Easy", "music volume: 2", "fx volume: 6", "Back" }, ButtonTexts());
+	}
+
+	[Fact]
+	public void OptionValuesWrapBothWaysAndAStoredDifficultyOutsideTheLevelsStepsBackIn()
+	{
+		Start();
+		Click("Options");
+		Frames(60);
+		SyderRetroViewState_Options options = (SyderRetroViewState_Options)ViewState;
+		EvilGuiButton difficulty = Buttons()[0];
+		EvilGuiButton music = Buttons()[1];
+		OptionsManager.difficulty = 0;
+		options.hDifficultyCallbackLeft(Vector3.zero, difficulty);
+		options.hDifficultyCallbackLeft(Vector3.zero, difficulty);
+		Assert.Equal("difficulty: Hard", difficulty.text);
+		Frames(20);
+		OptionsManager.difficulty = 7;
+		options.hDifficultyCallbackRight(Vector3.zero, difficulty);
+		Assert.Equal("difficulty: Easy", difficulty.text);
+		for (int i = 0; i < 6; i++)
+		{
+			Frames(20);
+			options.hMusicCallBackLeft(Vector3.zero, music);
+		}
+		Assert.Equal("music volume: 10", music.text);
+	}
+
+	[Fact]
+	public void LoadFallsBackToTheDefaultDifficultyAndReadsTheFullScreenFlagBack()
+	{
+		Start();
+		OptionsManager.difficulty = 2;
+		OptionsManager.loadOptions(false);
+		Assert.Equal(SyderRetroDef.Self.Config.DifficultyDefault, OptionsManager.difficulty);
+		foreach (bool full in new[] { true, false })
+		{
+			OptionsManager.saveOptions(Screen.currentResolution, full, 5, 3, 4);
+			Screen.fullScreen = !full;
+			OptionsManager.loadOptions(true);
+			Assert.Equal(full, Screen.fullScreen);
+		}
+	}
+
+	[Fact]
+	public void CreditsShowTheTextAndEscapeGoesBackToTheMainMenu()
+	{
+		Start();
+		Click("Credits");
+		Frames(30);
+		Assert.IsType<SyderRetroViewState_Credits>(ViewState);
+		Assert.Equal(Localization.Self.Get("Credits_Text"), Gui("Credits.text").text);
+		Press(KeyCode.Escape);
+		Frames(60);
+		Assert.IsType<SyderRetroViewState_MainMenu>(ViewState);
+		Assert.Null(Gui("Credits.text"));
+		Assert.Contains("Credits", ButtonTexts());
+	}
+}

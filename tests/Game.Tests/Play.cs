@@ -1,0 +1,131 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using SyderRetro;
+using UnityEngine;
+using Xunit;
+
+// Playing the game as a user would: the host's start scene, frames, keys and clicks on the GUI.
+static class Play
+{
+	public static readonly string Repo = FindRepo();
+
+	static string FindRepo()
+	{
+		string dir = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(dir, "Game.csproj")))
+			dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
+		return dir;
+	}
+
+	// The host's start scene over the given Assets folder (the repository's by default) and settings
+	// folder (a new one by default), run to the main menu. The singletons that hold objects of an
+	// earlier test's scene start anew, as in a new run of the program.
+	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/")
+	{
+		Scene.New();
+		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager) })
+			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(EvilPlayerPrefs).GetField("alreadyRead", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		EvilPlayerPrefs.data.Clear();
+		OptionsManager.musicVolume = OptionsManager.sfxVolume = 5;
+		OptionsManager.difficulty = 1;
+		Directory.SetCurrentDirectory(Repo);
+		Application.dataPath = assets ?? Path.Combine(Repo, "Assets");
+		Application.persistentDataPath = data ?? Scene.TempDir();
+		Host.BuildScene(leaderboard, Path.Combine(Repo, "stubs", "Player", "news.txt"));
+		Frames(120);
+	}
+
+	public static void Frames(int n)
+	{
+		for (int i = 0; i < n; i++)
+			Engine.Step(1f / 60f);
+	}
+
+	public static void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Frames(1);
+		Input.SetKey(key, false);
+		Frames(1);
+	}
+
+	public static void Click(string buttonText)
+	{
+		Rect r = Buttons().First(b => b.text == buttonText).screenRect;
+		ClickAt(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	// A press and release at screen pixels, y from the top.
+	public static void ClickAt(float x, float y)
+	{
+		Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+		Input.SetMouseButton(0, true);
+		Frames(1);
+		Input.SetMouseButton(0, false);
+		Frames(1);
+	}
+
+	// The visible buttons from the top of the screen down.
+	public static EvilGuiButton[] Buttons()
+	{
+		return EvilGui.instance().components.OfType<EvilGuiButton>().Where(b => b.renderer.enabled).OrderBy(b => b.screenRect.y).ToArray();
+	}
+
+	public static string[] ButtonTexts()
+	{
+		return Buttons().Select(b => b.text).ToArray();
+	}
+
+	public static EvilGuiComponent Gui(string name)
+	{
+		return EvilGui.instance().components.FirstOrDefault(c => c.name == name);
+	}
+
+	public static SyderRetroLogic Logic
+	{
+		get { return SyderRetroGame.current.logic; }
+	}
+
+	public static object LogicState
+	{
+		get { return Logic.StateManager.Current; }
+	}
+
+	public static object ViewState
+	{
+		get { return SyderRetroGame.current.view.StateManager.Current; }
+	}
+
+	public static string LevelTitleOnScreen()
+	{
+		return GameObject.Find("LevelNameText").GetComponent<TextMesh>().text;
+	}
+
+	public static void ToLevelSelection(string gameMode)
+	{
+		Click("New Game");
+		Frames(120);
+		Click(Localization.Self.Get("GameMode_" + gameMode));
+		Frames(120);
+	}
+
+	public static void ToShipSelection(string gameMode, string levelTitle)
+	{
+		ToLevelSelection(gameMode);
+		Click(levelTitle);
+		Frames(40);
+		Press(KeyCode.Return);
+		Frames(60);
+	}
+
+
+	public static void RunUntil(Func<bool> done, int maxFrames)
+	{
+		for (int i = 0; i < maxFrames && !done(); i++)
+			Frames(1);
+		Assert.True(done(), "not reached in " + maxFrames + " frames");
+	}
+}
