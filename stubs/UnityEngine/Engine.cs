@@ -55,6 +55,7 @@ namespace UnityEngine
 			Time.Advance(deltaTime);
 			Input.BeginFrame();
 			GL.BeginFrame();
+			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Behaviours())
 				if (!b._started && b != null)
 				{

@@ -241,13 +241,8 @@ namespace UnityEngine
 			}
 		}
 
-		public static bool supportsImageEffects
-		{
-			get
-			{
-				return false;
-			}
-		}
+		// None without a graphics device; the host may say the machine it stands for has them.
+		public static bool supportsImageEffects { get; set; }
 
 		public static int supportedRenderTargetCount
 		{
