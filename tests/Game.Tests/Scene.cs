@@ -12,6 +12,7 @@ static class Scene
 	{
 		Engine.Reset();
 		typeof(EvilLogger).GetField("logger", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		((System.Collections.IList)typeof(z4g0Lib.Tween.EasingManager).GetField("_easings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 	}
 
 	public static string TempDir()

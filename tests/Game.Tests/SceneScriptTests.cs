@@ -9,15 +9,6 @@ using z4g0Lib.Tween;
 // Scene scripts on objects built as their scenes would build them.
 public class SceneScriptTests
 {
-	// The game's frame as Tester drives it: processes and tweens.
-	class GameFrame : MonoBehaviour
-	{
-		void Update()
-		{
-			ApplicationManager.Update();
-		}
-	}
-
 	class Lines : GenericLogger
 	{
 		public readonly List<string> lines = new List<string>();
@@ -77,7 +68,7 @@ public class SceneScriptTests
 		PathController round = Route("Ship", points, EasingLoopType.Loop);
 		round.type = EasingType.Linear;
 		Add<TestEasing>("Test").cnt = round;
-		Run(90, 1 / 60f);
+		Run(91, 1 / 60f);
 		Assert.Equal(15, back.target.position.x, 0.2);
 		Assert.Equal(15, round.target.position.x, 0.01);
 		Scene.Near(Vector3.right, back.target.forward);
@@ -303,7 +294,6 @@ public class SceneScriptTests
 	{
 		Scene.New();
 		ApplicationManager.Initialize();
-		Add<GameFrame>("Tester");
 	}
 
 	static Transform Point(float x, float y, float z)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using z4g0Lib.Events;
-using z4g0Lib.Tween;
 
 namespace z4g0Lib.Processes
 {
@@ -39,7 +38,7 @@ namespace z4g0Lib.Processes
 		}
 
 		/// <summary>
-		/// Updates the processes registered when the frame starts; tweens run even while paused.
+		/// Updates the processes registered when the frame starts.
 		/// </summary>
 		public static void Update()
 		{
@@ -48,7 +47,6 @@ namespace z4g0Lib.Processes
 				if (Processes.Contains(process) && (!PAUSE_PROCESSES || process.ignorePause))
 					process.Update();
 			}
-			EasingManager.Update();
 		}
 	}
 

@@ -4,11 +4,21 @@ using System.Collections.Generic;
 namespace z4g0Lib.Tween
 {
 	/// <summary>
-	/// Holds the live tweens and advances them by Time.deltaTime once a frame, paused or not.
+	/// Holds the live tweens and advances them by Time.deltaTime once a frame, paused or not: an
+	/// object of the scene, made with the first tween, drives it.
 	/// </summary>
 	public static class EasingManager
 	{
 		static readonly List<Easing> _easings = new List<Easing>();
+		static GameObject _driver;
+
+		class Driver : MonoBehaviour
+		{
+			void Update()
+			{
+				EasingManager.Update();
+			}
+		}
 
 		/// <summary>
 		/// Tweens created by a handler during this call start on the next one; tweens removed by
@@ -39,6 +49,11 @@ namespace z4g0Lib.Tween
 
 		internal static void Add(Easing easing)
 		{
+			if (_driver == null)
+			{
+				_driver = new GameObject("EasingManager");
+				_driver.AddComponent<Driver>();
+			}
 			_easings.Add(easing);
 		}
 
