@@ -54,7 +54,11 @@ static class Play
 
 	public static void Click(string buttonText)
 	{
-		Rect r = Buttons().First(b => b.text == buttonText).screenRect;
+		Click(Buttons().First(b => b.text == buttonText).screenRect);
+	}
+
+	public static void Click(Rect r)
+	{
 		ClickAt(r.x + r.width / 2, r.y + r.height / 2);
 	}
 
