@@ -25,7 +25,7 @@ static class Play
 	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/")
 	{
 		Scene.New();
-		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager) })
+		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager), typeof(SyderRetroStats) })
 			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		typeof(EvilPlayerPrefs).GetField("alreadyRead", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		EvilPlayerPrefs.data.Clear();
@@ -121,6 +121,35 @@ static class Play
 		Frames(60);
 	}
 
+	// From the main menu into the level of that title: the ship chosen by pressing the right arrow
+	// that many times, launched, its level intro read through, until the game state.
+	public static void ToLevel(string gameMode, string levelTitle, int shipsRight = 0)
+	{
+		ToShipSelection(gameMode, levelTitle);
+		for (int i = 0; i < shipsRight; i++)
+		{
+			Press(KeyCode.RightArrow);
+			Frames(20);
+		}
+		Press(KeyCode.Return);
+		RunUntil(() => ViewState is SyderRetroViewState_LevelIntro, 300);
+		for (int step = 0; step < 10 && LogicState is SyderRetroLogicState_LevelIntro; step++)
+		{
+			Frames(40);
+			Press(KeyCode.Return);
+		}
+		Assert.IsType<SyderRetroLogicState_Game>(LogicState);
+		Assert.IsType<SyderRetroViewState_Game>(ViewState);
+	}
+
+	// Holds a key down for that many frames, then lets it go.
+	public static void Hold(KeyCode key, int frames)
+	{
+		Input.SetKey(key, true);
+		Frames(frames);
+		Input.SetKey(key, false);
+		Frames(1);
+	}
 
 	public static void RunUntil(Func<bool> done, int maxFrames)
 	{

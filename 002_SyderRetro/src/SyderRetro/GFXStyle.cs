@@ -25,12 +25,16 @@ namespace SyderRetro
 		}
 		
 		public void SetCamera(Camera camera){
+			// The effect of the style chosen before goes, so only this style's effect (or none, as
+			// for MODERN) reduces the image.
+			foreach(ColorReductionEffect old in camera.transform.gameObject.GetComponents<ColorReductionEffect>())
+				Object.DestroyImmediate(old);
+			camera.rect=new Rect(0,0,1,1);
 			// The colour reduction effect is added only with a non-zero resolution and at least
 			// one ramp; otherwise only the GUI camera removal and quality component apply.
 			if(resolution!=Vector2.zero)
 			if(this.ramp!=null||this.monoRamp!=null)
 			{
-				// Adds a new component each time this runs on the same camera.
 				ColorReductionEffect cre=camera.transform.gameObject.AddComponent<ColorReductionEffect>();
 				cre.reductionShader=Shader.Find("JALVAVO/ColorReducer");
 				cre.textureRamp=ramp;

@@ -5,8 +5,9 @@ namespace SyderRetro
 {
 	/// <summary>
 	/// A ship file of DefsMobile/Ships: &lt;Ship&gt; with ID, Name (localization key), LogicClass (the
-	/// GenericLogicShip class that CreateFromFile makes, e.g. PlayerLogicShip_Dart), PrefabName and
-	/// Info.
+	/// GenericLogicShip class that CreateFromFile makes, e.g. PlayerLogicShip_Dart), PrefabName (the
+	/// ship's prefab under Prefabs/ViewPlayerShips), Info and the ship's Attributes (&lt;Attribute
+	/// Name="Speed" Type="Float"&gt;10&lt;/Attribute&gt;...).
 	/// </summary>
 	[XmlRoot("Ship")]
 	public class GenericShipDef
@@ -17,6 +18,8 @@ namespace SyderRetro
 		public string PrefabName;
 		public ShipInfoDef Info;
 		public ShipGfxDef BombChargeAnimation;
+		[XmlElement("Attributes")]
+		public AttributeGroupDef attributes;
 
 		/// <summary>
 		/// The class named by LogicClass, set by Initialize; null when the file names none.
