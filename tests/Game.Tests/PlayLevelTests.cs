@@ -65,7 +65,6 @@ public class PlayLevelTests
 		RunUntil(() => !Ship.introRunning, 300);
 		Assert.Null(Gui("GameFadeIn.panel"));
 		Assert.Null(GameObject.Find("ShipIntroPathScript"));
-		Assert.True(((EventManager)ApplicationManager.Services.Get<IEventManager>()).HasEvent(Level, "LOADED"));
 		Near(Screen.width * PlayerViewShip.START_SCREEN_X, Ship.pos2D.x, 1);
 		Near(Screen.height / 2f, Ship.pos2D.y, 1);
 

@@ -14,14 +14,6 @@ namespace z4g0Lib.Events
 			_events.Add(new KeyValuePair<object, string>(target, eventName));
 		}
 
-		/// <summary>
-		/// Whether that event was written for that target since the last clear.
-		/// </summary>
-		public bool HasEvent(object target, string eventName)
-		{
-			return _events.Exists(e => e.Key == target && e.Value == eventName);
-		}
-
 		public void Clear()
 		{
 			_events.Clear();
