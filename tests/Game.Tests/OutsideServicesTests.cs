@@ -14,21 +14,10 @@ public class OutsideServicesTests
 {
 	static List<string> log;
 
-	// The host's start scene, run from the repository root, with the expansion files looked for in obbFolder.
+	// The host's start scene with the expansion files looked for in obbFolder, its log kept from the first frame.
 	static void Start(string obbFolder)
 	{
-		string root = AppContext.BaseDirectory;
-		while (!Directory.Exists(Path.Combine(root, "Assets", "Resources")))
-			root = Path.GetDirectoryName(root);
-		Directory.SetCurrentDirectory(root);
-		Application.dataPath = Path.Combine(root, "Assets");
-		Application.persistentDataPath = Scene.TempDir();
-		GooglePlayDownloader.expansionFolder = obbFolder;
-		AssetBundleLoader.initialized = false;
-		AssetBundleLoader.assetBundle = null;
-		typeof(SyderRetroAudio).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		Scene.New();
-		Host.BuildScene("http://127.0.0.1:9/", Path.Combine(root, "stubs", "Player", "news.txt"));
+		Play.Start(obb: obbFolder, frames: 0);
 		log = new List<string>();
 		Application.RegisterLogCallback((text, trace, type) => log.Add(text));
 	}

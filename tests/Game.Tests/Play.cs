@@ -22,7 +22,7 @@ static class Play
 	// The host's start scene over the given Assets folder (the repository's by default) and settings
 	// folder (a new one by default), run to the main menu. The singletons that hold objects of an
 	// earlier test's scene start anew, as in a new run of the program.
-	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/")
+	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/", string obb = "", int frames = 120)
 	{
 		Scene.New();
 		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager), typeof(SyderRetroStats) })
@@ -31,11 +31,14 @@ static class Play
 		EvilPlayerPrefs.data.Clear();
 		OptionsManager.musicVolume = OptionsManager.sfxVolume = 5;
 		OptionsManager.difficulty = 1;
+		AssetBundleLoader.initialized = false;
+		AssetBundleLoader.assetBundle = null;
+		GooglePlayDownloader.expansionFolder = obb;
 		Directory.SetCurrentDirectory(Repo);
 		Application.dataPath = assets ?? Path.Combine(Repo, "Assets");
 		Application.persistentDataPath = data ?? Scene.TempDir();
 		Host.BuildScene(leaderboard, Path.Combine(Repo, "stubs", "Player", "news.txt"));
-		Frames(120);
+		Frames(frames);
 	}
 
 	public static void Frames(int n)
