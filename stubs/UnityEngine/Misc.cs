@@ -111,6 +111,14 @@ namespace UnityEngine
 		DontRequireReceiver = 1
 	}
 
+	// The players the host can stand for: this machine's desktop and the two touch devices.
+	public enum RuntimePlatform
+	{
+		IPhonePlayer = 8,
+		Android = 11,
+		LinuxPlayer = 13
+	}
+
 	public enum TouchPhase
 	{
 		Began = 0,

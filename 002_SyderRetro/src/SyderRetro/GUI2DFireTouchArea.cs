@@ -1,16 +1,27 @@
-using System;
 using UnityEngine;
 
 namespace SyderRetro
 {
+	/// <summary>
+	/// Fires while a touch that began inside it is held.
+	/// </summary>
 	public class GUI2DFireTouchArea : GUI2DTouchArea
 	{
+		protected bool _pressed = false;
+
 		public GUI2DFireTouchArea(Rect r) : base(r) {
-			throw new NotImplementedException("issue 11");
 		}
 
 		public bool IsPressed {
-			get { throw new NotImplementedException("issue 11"); }
+			get { return _pressed; }
+		}
+
+		public override void Down(Vector2 position) {
+			_pressed = true;
+		}
+
+		public override void Up(Vector2 position) {
+			_pressed = false;
 		}
 	}
 }

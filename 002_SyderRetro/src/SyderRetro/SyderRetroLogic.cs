@@ -4,8 +4,8 @@ using z4g0Lib.States;
 namespace SyderRetro
 {
 	/// <summary>
-	/// The game flow: the logic states, the player and the input manager. It starts in the
-	/// pre-loader state and tells the view of every change.
+	/// The game flow: the logic states, the player and the input manager (a touch one on iOS and
+	/// Android). It starts in the pre-loader state and tells the view of every change.
 	/// </summary>
 	public class SyderRetroLogic
 	{
@@ -20,7 +20,12 @@ namespace SyderRetro
 
 		public SyderRetroLogic( SyderRetroGame game ) {
 			this.game = game;
-			input = new SyderInputManager_PC();
+			if( Application.platform == RuntimePlatform.IPhonePlayer )
+				input = new SyderInputManager_IPHONE();
+			else if( Application.platform == RuntimePlatform.Android )
+				input = new SyderInputManager_MOBILE();
+			else
+				input = new SyderInputManager_PC();
 			StateManager.Change( new SyderRetroLogicState_PreLoader( this ) );
 		}
 

@@ -87,6 +87,7 @@ namespace SyderRetro
 			logic.OnBack += hGoToPreviousState;
 			_input = ApplicationManager.Services.Get<ISyderInputManager>() as ISyderInputManager;
 			_input.OnSwipe += hSwipe;
+			_input.OnTap += hTap;
 			_playerShipsNames = (SyderRetroDef.Self.Config.PlayerShipsString.Split(new char[1] { ',' }));
 			_nOfShips = _playerShipsNames.Length;
 			// Integer division: with 7 ships this gives 51, not 51.43; it throws when the list is
@@ -593,7 +594,6 @@ namespace SyderRetro
 		{
 			SyderRetroGame.current.view.DestroyAllSprite();
 			_input.OnSwipe -= hSwipe;
-			// hTap is unsubscribed from OnTap even though Initialize never subscribes it.
 			_input.OnTap -= hTap;
 			logic.OnBack -= hGoToPreviousState;
 			labels.Clear();
