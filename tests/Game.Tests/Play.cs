@@ -20,13 +20,19 @@ static class Play
 	}
 
 	// The host's start scene over the given Assets folder (the repository's by default) and settings
-	// folder (a new one by default), run to the main menu. The singletons that hold objects of an
-	// earlier test's scene start anew, as in a new run of the program.
-	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/")
+	// folder (a new one by default), on the given device, run to the main menu. The singletons that
+	// hold objects of an earlier test's scene start anew, as in a new run of the program, and so do
+	// the on-screen controls.
+	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/", RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
 	{
 		Scene.New();
-		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager), typeof(SyderRetroStats) })
+		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager), typeof(SyderRetroStats), typeof(GUI2DTouchAreaManager) })
 			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		foreach (string f in new[] { "enabled", "flipPress", "bombPress", "pausePress" })
+			typeof(MobileControls).GetField(f, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		VirtualJoystickRegion.gotPosition = false;
+		VirtualJoystickRegion.VJRnormals = Vector2.zero;
+		Application.platform = platform;
 		typeof(EvilPlayerPrefs).GetField("alreadyRead", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		EvilPlayerPrefs.data.Clear();
 		OptionsManager.musicVolume = OptionsManager.sfxVolume = 5;
@@ -60,6 +66,13 @@ static class Play
 	public static void Click(Rect r)
 	{
 		ClickAt(r.x + r.width / 2, r.y + r.height / 2);
+	}
+
+	// A finger going down, moving or lifting for a frame at screen pixels, y from the top, as the
+	// host's touch command.
+	public static void Touch(TouchPhase phase, float x, float y, int finger = 0)
+	{
+		Host.Touch(phase, x, y, finger);
 	}
 
 	// A press and release at screen pixels, y from the top.
@@ -136,6 +149,12 @@ static class Play
 			Frames(20);
 		}
 		Press(KeyCode.Return);
+		ThroughIntro();
+	}
+
+	// From the launch of the ship through the level intro, a Return for each page, to the game state.
+	public static void ThroughIntro()
+	{
 		RunUntil(() => ViewState is SyderRetroViewState_LevelIntro, 300);
 		for (int step = 0; step < 10 && LogicState is SyderRetroLogicState_LevelIntro; step++)
 		{
