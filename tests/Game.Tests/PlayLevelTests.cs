@@ -128,12 +128,13 @@ public class PlayLevelTests
 		effect = Assert.Single(Camera.main.gameObject.GetComponents<ColorReductionEffect>());
 		Assert.Equal("Grayscale_2bit_palette_color_test_chart", effect.textureRamp.name);
 
-		// With no wave in it, the level is won once it has scrolled to its last chunk (9 chunks of
-		// 20 at 5 a second): the logic goes to the win outro, which leads to the folder's next level.
+		// The level is won once it has scrolled to its last chunk (9 chunks of 20 at 5 a second) and
+		// its last wave, which starts there, is gone: the logic goes to the win outro, which leads to
+		// the folder's next level.
 		RunUntil(() => LogicState is SyderRetroLogicState_LevelOutro_Win, 60 * 40);
 		Assert.True(Level.won);
 		Assert.Equal(Level.scrollEnd, Level.scroll);
-		Near(36, Level.timeLine.time, 0.05f);
+		Near(40.45f, Level.timeLine.time, 0.05f);
 		Assert.Equal("E2-thelongwayhome", SyderRetroLogicState_LevelOutro_Win.NEXTLEVELNAME);
 		Assert.Equal("SyderRetroLogicState_LevelIntro", SyderRetroLogicState_LevelOutro_Win.NEXTSTATENAME);
 	}
@@ -349,7 +350,7 @@ public class PlayLevelTests
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(Path.Combine(folder, "L0-noscene.xml"), "<Level Title=\"No scene\" Scroll=\"5\" Length=\"3\"/>");
 		File.WriteAllText(Path.Combine(folder, "L1-withwave.xml"), "<Level Title=\"With a wave\" Scene=\"E1\" Scroll=\"40\" Length=\"2\">\n"
-			+ "\t<Wave wave=\"Fighters\" absoluteChunk=\"1\" direction=\"left\" powerUp=\"Shield\" />\n</Level>");
+			+ "\t<Wave wave=\"Fighters\" absoluteChunk=\"1\" direction=\"left\" powerUp=\"Bomb\" />\n</Level>");
 		File.WriteAllText(Path.Combine(folder, "L2-short.xml"), "<Level Title=\"Short\" Scene=\"E1\" Scroll=\"40\" Length=\"2\"/>");
 		Start(assets);
 		try
@@ -362,22 +363,22 @@ public class PlayLevelTests
 			Assert.Equal(1, entry.absoluteChunk);
 			Assert.Equal(-1, entry.relativeChunk);
 			Assert.Equal("left", entry.direction);
-			Assert.Equal("Shield", entry.powerUp);
+			Assert.Equal("Bomb", entry.powerUp);
 			Assert.Equal(string.Empty, entry.firstState);
 			Assert.Throws<InvalidOperationException>(() => LevelLogic.CreateFromXML("L0-noscene"));
 
 			Logic.player = new Player();
 			Logic.player.ship = (PlayerLogicShip)GenericLogicShip.CreateFromFile<PlayerLogicShip>("Dart");
 
-			// At its end, with a wave entry still to come, the level waits.
+			// At its end, with the wave that its last chunk starts still running, the level waits.
 			PlayLevel("L1-withwave");
 			LevelLogic level = Level;
 			Assert.False(level.IsWon());
 			RunUntil(() => level.isEndReached, 120);
 			Frames(60);
 			Assert.Equal(level.scrollEnd, level.scroll);
-			Assert.Single(level.pendingWaves);
-			Assert.Empty(level.waves);
+			Assert.Empty(level.pendingWaves);
+			Assert.Single(level.waves);
 			Assert.False(level.IsWon());
 			Assert.IsType<SyderRetroLogicState_Game>(LogicState);
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using z4g0Lib.Processes;
 
 namespace SyderRetro
@@ -30,6 +31,11 @@ namespace SyderRetro
 		/// DestroyAllComponents.
 		/// </summary>
 		protected List<IProcess> _components = new List<IProcess>();
+
+		/// <summary>
+		/// The ship's life time at which it pings (the level file's ping); -1 for none, or once done.
+		/// </summary>
+		protected float _pingTime = -1f;
 
 		public bool ignorePause { get { return false; } }
 
@@ -65,8 +71,12 @@ namespace SyderRetro
 			return ship;
 		}
 
+		/// <summary>
+		/// That many seconds into its life the ship pings: the incoming warning sounds (at most once
+		/// every 8 seconds, whichever ship pings).
+		/// </summary>
 		public void Ping(string time) {
-			throw new NotImplementedException("issue 8");
+			_pingTime = float.Parse(time, CultureInfo.InvariantCulture);
 		}
 
 		public void Target(string boolString, string targetName) {
@@ -108,6 +118,10 @@ namespace SyderRetro
 		/// </summary>
 		public virtual void Update() {
 			lifeTime += UnityEngine.Time.deltaTime;
+			if (_pingTime >= 0 && lifeTime >= _pingTime) {
+				_pingTime = -1f;
+				SyderRetroAudio.Self.PlayPingSound(UnityEngine.Time.time);
+			}
 		}
 
 		public virtual void DestroyShip() {

@@ -153,6 +153,11 @@ namespace SyderRetro
 				return;
 			timeLine.time += Time.deltaTime;
 			scroll = Mathf.Min( scroll + scrollSpeed * Time.deltaTime, scrollEnd );
+			while( _pendingWaves.Count > 0 && currentChunk >= StartChunk( _pendingWaves[0] ) ) {
+				LevelWaveDef entry = _pendingWaves[0];
+				_pendingWaves.RemoveAt( 0 );
+				StartWave( entry );
+			}
 			if( IsWon() )
 				Win();
 		}
@@ -199,8 +204,44 @@ namespace SyderRetro
 				ApplicationManager.Stop( ship );
 		}
 
+		/// <summary>
+		/// The chunk at which the scroll starts a wave entry: its absoluteChunk, or relativeChunk
+		/// chunks after the entry before it (none: with it).
+		/// </summary>
+		protected int StartChunk( LevelWaveDef entry ) {
+			if( entry.absoluteChunk >= 0 )
+				return entry.absoluteChunk;
+			int before = entry.index > 0 ? StartChunk( def.waveArray[entry.index - 1] ) : 0;
+			return before + Math.Max( entry.relativeChunk, 0 );
+		}
+
+		/// <summary>
+		/// The entry's wave starts: its ships run, its view comes in from the side that its direction
+		/// says, in the formation that firstState names (the wave's first by default), with the
+		/// power-up for its last ship to leave and the pings the entry asks for.
+		/// </summary>
+		protected void StartWave( LevelWaveDef entry ) {
+			WaveLogic wave = WaveLogic.CreateFromXML( entry.wave );
+			foreach( GenericLogicShip ship in wave.shipLogics )
+				ApplicationManager.Processes.Add( ship );
+			wave.view = new WaveView( wave, WaveView.Direction( entry.direction ) );
+			if( entry.powerUp != string.Empty )
+				wave.view.powerUp = SyderRetroDef.Self.GetPowerUpDef( entry.powerUp );
+			ApplicationManager.Processes.Add( wave.view );
+			wave.SetFormation( entry.firstState != string.Empty ? entry.firstState : wave.waveDef.info.formations[0].ID );
+			if( entry.Has( WaveDef.PINGSHIP ) )
+				wave.PingShip( entry.Get( WaveDef.PINGSHIP, null ), entry.Get( WaveDef.PING, "0" ) );
+			else if( entry.Has( WaveDef.PING ) )
+				wave.Ping( entry.Get( WaveDef.PING, null ) );
+			_waves.Add( wave );
+		}
+
+		/// <summary>
+		/// The wave is done (WaveLogic's own rules say when): it stops and leaves the level.
+		/// </summary>
 		public void DestroyWave( WaveLogic wave ) {
-			throw new NotImplementedException( "issue 8" );
+			_waves.Remove( wave );
+			ApplicationManager.Stop( wave );
 		}
 	}
 }
