@@ -80,7 +80,7 @@ namespace SyderRetro
 		}
 
 		public void Target(string boolString, string targetName) {
-			throw new NotImplementedException("issue 8");
+			throw new NotImplementedException("issue 9");
 		}
 
 		/// <summary>
