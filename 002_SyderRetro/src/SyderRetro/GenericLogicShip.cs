@@ -99,8 +99,16 @@ namespace SyderRetro
 			_components.Clear();
 		}
 
+		public delegate void ShipEvent(GenericLogicShip ship);
+
+		/// <summary>
+		/// Raised when the ship is destroyed (DestroyShip).
+		/// </summary>
+		public event ShipEvent OnDestroy;
+
 		protected void DispatchOnDestroy() {
-			throw new NotImplementedException("issue 9");
+			if (OnDestroy != null)
+				OnDestroy(this);
 		}
 
 		/// <summary>

@@ -128,9 +128,10 @@ namespace SyderRetro
 
 		/// <summary>
 		/// The clock and the scroll start from zero, every wave entry waits, and the player's ship
-		/// starts running.
+		/// and the level's achievements start running.
 		/// </summary>
 		public void Initialize() {
+			AchievementsManager.Self.StartLevel();
 			timeLine.time = 0;
 			scroll = 0;
 			_won = false;
@@ -187,10 +188,12 @@ namespace SyderRetro
 		}
 
 		/// <summary>
-		/// The level stops: its waves and the player's ship stop with it. It stays current.
+		/// The level stops: its waves, the player's ship and the level's achievements stop with it.
+		/// It stays current.
 		/// </summary>
 		public void Destroy() {
 			_running = false;
+			AchievementsManager.Self.StopLevel();
 			foreach( WaveLogic wave in _waves.ToArray() )
 				ApplicationManager.Stop( wave );
 			_waves.Clear();

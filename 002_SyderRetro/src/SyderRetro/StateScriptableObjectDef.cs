@@ -1,11 +1,12 @@
-using System;
-
 namespace SyderRetro
 {
 	public abstract class StateScriptableObjectDef
 	{
+		/// <summary>
+		/// Prepares the definition once it is read; a definition with nothing but attributes (the
+		/// achievements') needs nothing.
+		/// </summary>
 		public void Initialize() {
-			throw new NotImplementedException("issue 8");
 		}
 
 		protected abstract StateScriptableObjectDef GetDefOfSameType(string defName);

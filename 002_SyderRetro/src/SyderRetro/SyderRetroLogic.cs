@@ -21,6 +21,7 @@ namespace SyderRetro
 		public SyderRetroLogic( SyderRetroGame game ) {
 			this.game = game;
 			input = new SyderInputManager_PC();
+			AchievementsManager.Self.StartGlobal();
 			StateManager.Change( new SyderRetroLogicState_PreLoader( this ) );
 		}
 
@@ -55,12 +56,15 @@ namespace SyderRetro
 		/// zero and the level's intro comes first.
 		/// </summary>
 		public void NewGameSelectingLevelFromLEVELNAME() {
-			player.currentGlobalScore = 0;
+			SyderRetroStats.Self.NewMatch();
 			((SyderRetroLogicState)StateManager.Current).Change( new SyderRetroLogicState_LevelIntro( this ) );
 		}
 
+		/// <summary>
+		/// The level is lost: the logic goes to the lose outro.
+		/// </summary>
 		public void LoseDo() {
-			throw new System.NotImplementedException( "issue 10" );
+			((SyderRetroLogicState)StateManager.Current).Change( new SyderRetroLogicState_LevelOutro_Lose( this ) );
 		}
 	}
 
