@@ -267,6 +267,34 @@ public class SceneScriptTests
 	}
 
 	[Fact]
+	public void TheMiniMapShowsEachShipOfAWaveAsADotAtItsPlaceInTheLevelUntilItGoes()
+	{
+		Play.Start();
+		Play.ToLevel("2-Campaign", "Everyone has to die");
+		Assert.Empty(MiniMapDots());
+
+		// The level, 200 long and 14 across, over the frame's inside (32 pixels in from its edges):
+		// its start at the left, its middle across halfway down.
+		Play.RunUntil(() => LevelLogic.current.waves.Count == 1, 60 * 6);
+		Play.Frames(1);
+		List<EnemyViewShip> ships = LevelLogic.current.waves[0].view.ships;
+		Rect frame = HUDMiniMap.frame.screenRect;
+		Assert.Equal(5, MiniMapDots().Count);
+		foreach (EnemyViewShip ship in ships)
+		{
+			float x = frame.x + 32 + ship.position.x / 200 * (frame.width - 64);
+			float y = frame.y + 32 + (0.5f - ship.position.z / 14) * (frame.height - 64);
+			Assert.Contains(MiniMapDots(), d => Mathf.Abs(d.x - x) < 0.1f && Mathf.Abs(d.y - y) < 0.1f);
+		}
+
+		// A dot goes with each ship that goes, the last with the wave.
+		Play.RunUntil(() => ships.Count < 5, 60 * 8);
+		Assert.Equal(ships.Count, MiniMapDots().Count);
+		Play.RunUntil(() => LevelLogic.current.waves.Count == 0, 60 * 4);
+		Assert.Empty(MiniMapDots());
+	}
+
+	[Fact]
 	public void LoggerTestLogsTheTypedTextAtEachLevelAndTheSystemInfo()
 	{
 		Scene.New();
@@ -325,5 +353,23 @@ public class SceneScriptTests
 		for (int i = 0; i < 99 && !done(); i++)
 			Engine.Step(0.125f);
 		Assert.True(done());
+	}
+
+	// The dots that the minimap's camera shows inside its frame, in screen pixels from the top left;
+	// the particles are kept in their system's space.
+	static List<Vector2> MiniMapDots()
+	{
+		particle_minimap map = HUDMiniMap.dots;
+		ParticleSystem.Particle[] particles = new ParticleSystem.Particle[map.maxPart];
+		int count = map.particleSystem.GetParticles(particles);
+		List<Vector2> dots = new List<Vector2>();
+		for (int i = 0; i < count; i++)
+		{
+			Vector3 at = map.myCam.WorldToScreenPoint(map.transform.position + particles[i].position);
+			Vector2 dot = new Vector2(at.x, Screen.height - at.y);
+			if (HUDMiniMap.frame.screenRect.Contains(dot))
+				dots.Add(dot);
+		}
+		return dots;
 	}
 }

@@ -13,6 +13,12 @@ namespace SyderRetro
 		public Vector3 slot;
 		public Vector3 blendFrom;
 
+		/// <summary>
+		/// The minimap that shows the ship's dot, and the dot's id on it; null for none.
+		/// </summary>
+		protected particle_minimap _miniMap;
+		protected int _miniMapID;
+
 		public static EnemyViewShip CreateFromLogic( GenericLogicShip logic ) {
 			EnemyViewShip ship = new EnemyViewShip();
 			ship.logic = logic;
@@ -21,6 +27,9 @@ namespace SyderRetro
 				throw new InvalidOperationException( "Ship " + logic.shipDef.ID + ": no prefab " + logic.shipDef.PrefabName );
 			ship.gameObject.name = "Enemy " + logic.shipDef.ID + " " + logic.index;
 			logic.view = ship;
+			ship._miniMap = HUDMiniMap.dots;
+			if( ship._miniMap != null )
+				ship._miniMapID = ship._miniMap.registerMe( logic.index );
 			return ship;
 		}
 
@@ -29,6 +38,24 @@ namespace SyderRetro
 		/// </summary>
 		public void SetDirection( int direction ) {
 			gameObject.transform.rotation = Quaternion.Euler( 0f, direction > 0 ? 90f : 270f, 0f );
+		}
+
+		/// <summary>
+		/// The ship's dot follows it.
+		/// </summary>
+		public override void Update() {
+			if( _miniMap != null )
+				_miniMap.moveMe( _miniMapID, position );
+		}
+
+		/// <summary>
+		/// The ship's dot goes with it.
+		/// </summary>
+		public override void Destroy() {
+			if( _miniMap != null )
+				_miniMap.deregisterME( logic.index, _miniMapID );
+			_miniMap = null;
+			base.Destroy();
 		}
 	}
 }

@@ -35,6 +35,7 @@ namespace SyderRetro
 			_lives = Line( "lives", 24, EvilGuiComponent.Align.Right );
 			_bombs = Line( "bombs", 64, EvilGuiComponent.Align.Right );
 			_health = Line( "health", 104, EvilGuiComponent.Align.Right );
+			HUDMiniMap.Create();
 			Update();
 		}
 
@@ -93,6 +94,7 @@ namespace SyderRetro
 
 		public void Destroy() {
 			EvilGui.instance().destroyGui( GUI_NAME );
+			HUDMiniMap.Destroy();
 			_points = _lives = _bombs = _health = _bombUp = null;
 			if( current == this )
 				current = null;

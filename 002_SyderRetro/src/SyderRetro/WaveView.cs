@@ -185,6 +185,8 @@ namespace SyderRetro
 			if( _formation.MovementName == MOVEMENT_STRAIGHT || _formation.MovementName == MOVEMENT_SINE )
 				_anchor.x += _direction * _formationAttributes.GetFloat( AttributeDef.SPEED, 0f ) * Time.deltaTime;
 			Place();
+			foreach( EnemyViewShip ship in _ships )
+				ship.Update();
 			float far = LevelLogic.current.viewCentre + _direction * ( PlayerViewShip.ViewWidth / 2f + LEAVE_MARGIN );
 			foreach( EnemyViewShip ship in _ships.ToArray() )
 				if( ( ship.position.x - far ) * _direction > 0f )
