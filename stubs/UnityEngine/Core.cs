@@ -442,6 +442,19 @@ namespace UnityEngine
 			return _children[index];
 		}
 
+		// The descendant at a path of child names separated by '/'; null if there is none.
+		public Transform Find(string name)
+		{
+			Transform t = this;
+			foreach (string part in name.Split('/'))
+			{
+				t = t._children.Find(c => c.gameObject.name == part);
+				if (t == null)
+					return null;
+			}
+			return t;
+		}
+
 		public Vector3 localPosition
 		{
 			get { return _localPosition; }

@@ -382,6 +382,11 @@ namespace UnityEngine
 			return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
 		}
 
+		public static Quaternion LookRotation(Vector3 forward)
+		{
+			return LookRotation(forward, Vector3.up);
+		}
+
 		// Rotation whose +Z axis points along forward and whose +Y axis is as close to up as possible.
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{

@@ -35,11 +35,20 @@ public class EndOfRunTests
 		RunUntil(() => ViewState is SyderRetroViewState_SendScore, 240);
 	}
 
+	// The waves fire and ram: once its intro is flown the ship keeps to the top of the level, out of
+	// their way.
+	static void OutOfTheWaves()
+	{
+		RunUntil(() => PlayerViewShip.current != null && !PlayerViewShip.current.introRunning, 600);
+		Hold(KeyCode.UpArrow, 60);
+	}
+
 	[Fact]
 	public void WinningShowsPointsAndBadgesOkGoesToTheNextIntroAndAfterTheLastLevelTheEndThenTheScore()
 	{
 		Start();
 		ToLevel("1-Arcade", "Warm Up");
+		OutOfTheWaves();
 		SyderRetroStats.Self.LevelStatAdd("Points", 1000);
 		Ship("Health").floatValue = 10;
 		Ship("LifeNumber").floatValue = 2;
@@ -61,6 +70,7 @@ public class EndOfRunTests
 		Assert.Equal(60f, Ship("Health").floatValue);
 		Assert.Equal(2f, Ship("LifeNumber").floatValue);
 
+		OutOfTheWaves();
 		RunUntil(() => ViewState is SyderRetroViewState_LevelOutro_Win, 60 * 60);
 		Assert.Equal("0", Text("LevelOutro.points.value"));
 		Assert.Equal("2,500", Text("LevelOutro.total.value"));

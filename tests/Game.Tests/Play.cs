@@ -26,7 +26,7 @@ static class Play
 	public static void Start(string assets = null, string data = null, string leaderboard = "http://127.0.0.1:1/", string obb = "", int frames = 120, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
 	{
 		Scene.New();
-		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager), typeof(SyderRetroStats), typeof(GUI2DTouchAreaManager) })
+		foreach (Type t in new[] { typeof(SyderRetroAudio), typeof(LeaderBoardManager), typeof(SyderRetroStats), typeof(GUI2DTouchAreaManager), typeof(BulletFactory) })
 			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		foreach (string f in new[] { "enabled", "flipPress", "bombPress", "pausePress" })
 			typeof(MobileControls).GetField(f, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);

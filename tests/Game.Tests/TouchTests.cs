@@ -55,6 +55,9 @@ public class TouchTests
 		Assert.False(Logic.input.FireButtonPressed);
 		Assert.False(Logic.input.BombButtonPressed);
 
+		// The bomb fired the Mule's beam, which keeps the ship from turning for its two seconds.
+		Frames(125);
+
 		// The switch area turns the ship; the top corners change the style and pause.
 		Tap(300, 630);
 		Frames(1);
@@ -82,9 +85,12 @@ public class TouchTests
 		Press(KeyCode.M);
 		Assert.NotNull(Gui("Controls.btnFlip"));
 
+		// The special button's press drops a bomb (the game reads it once); the Dart's blast keeps
+		// the ship from turning for its two seconds.
 		ClickAt(1136, 672);
-		Assert.True(Logic.input.BombButtonPressed);
+		Assert.Equal(2f, Logic.player.ship.attributes.GetAttribute("BombNumber").floatValue);
 		Assert.False(Logic.input.BombButtonPressed);
+		Frames(125);
 		ClickAt(1232, 576);
 		Assert.Equal(-1, Ship.direction);
 		ClickAt(10, 10);

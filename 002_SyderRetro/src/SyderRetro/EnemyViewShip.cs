@@ -20,6 +20,7 @@ namespace SyderRetro
 			if( ship.gameObject == null )
 				throw new InvalidOperationException( "Ship " + logic.shipDef.ID + ": no prefab " + logic.shipDef.PrefabName );
 			ship.gameObject.name = "Enemy " + logic.shipDef.ID + " " + logic.index;
+			ship.AddCollider();
 			logic.view = ship;
 			return ship;
 		}

@@ -79,8 +79,17 @@ namespace SyderRetro
 			_pingTime = float.Parse(time, CultureInfo.InvariantCulture);
 		}
 
+		/// <summary>
+		/// "true": the ship's weapons aim at the object of that name (their bullets start facing it);
+		/// "false": they fire ahead again.
+		/// </summary>
 		public void Target(string boolString, string targetName) {
-			throw new NotImplementedException("issue 9");
+			UnityEngine.GameObject target = bool.Parse(boolString) ? UnityEngine.GameObject.Find(targetName) : null;
+			foreach (IProcess component in _components) {
+				WeaponLogic weapon = component as WeaponLogic;
+				if (weapon != null)
+					weapon.view.target = target != null ? target.transform : null;
+			}
 		}
 
 		/// <summary>
@@ -89,18 +98,40 @@ namespace SyderRetro
 		/// </summary>
 		public void SetupDefComponents() {
 			DestroyAllComponents();
-			foreach (IProcess component in CreateDefComponents()) {
-				_components.Add(component);
-				ApplicationManager.Processes.Add(component);
-			}
+			foreach (IProcess component in CreateDefComponents())
+				AddComponent(component);
 		}
 
 		/// <summary>
-		/// The components that the definition lists; a definition lists none yet (weapons and shields
-		/// come with "Weapons, bullets and hits").
+		/// The components that the definition lists: a WeaponLogic for each of its Weapons.
 		/// </summary>
 		protected virtual List<IProcess> CreateDefComponents() {
-			return new List<IProcess>();
+			List<IProcess> components = new List<IProcess>();
+			if (shipDef.Weapons != null)
+				foreach (string weapon in shipDef.Weapons)
+					components.Add(new WeaponLogic(this, weapon));
+			return components;
+		}
+
+		/// <summary>
+		/// The ship owns the component (a weapon, a shield), started as a process until the ship
+		/// stops it or removes it.
+		/// </summary>
+		public void AddComponent(IProcess component) {
+			_components.Add(component);
+			ApplicationManager.Processes.Add(component);
+		}
+
+		public void RemoveComponent(IProcess component) {
+			_components.Remove(component);
+			ApplicationManager.Stop(component);
+		}
+
+		/// <summary>
+		/// Whether a shield (ShieldLogic_Base) covers the ship.
+		/// </summary>
+		protected bool shielded {
+			get { return _components.Exists(c => c is ShieldLogic_Base); }
 		}
 
 		protected void DestroyAllComponents() {
@@ -132,8 +163,72 @@ namespace SyderRetro
 			}
 		}
 
+		/// <summary>
+		/// The side the ship is on: a bullet hits, and a body hurts, only the ships of the other side.
+		/// </summary>
+		public string collisionTag {
+			get { return this is PlayerLogicShip ? "Player" : "Enemy"; }
+		}
+
+		/// <summary>
+		/// A bullet of the other side hit the ship: its damage, unless a shield takes the bullet
+		/// (one whose definition says IgnoreShieldCollision goes through). The player's hits count,
+		/// and those that a shield absorbed.
+		/// </summary>
+		public void BulletHit(Bullet bullet) {
+			bool player = this is PlayerLogicShip;
+			if (player)
+				SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_HITSCOUNT, 1);
+			if (shielded && !bullet.myDef.ignoreShieldCollision) {
+				if (player)
+					SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_ABSORBEDBULLETS, 1);
+				return;
+			}
+			Damage(bullet.damage);
+		}
+
+		/// <summary>
+		/// The body of a ship of the other side touched the ship: the other's Damage, unless a shield
+		/// covers it. The player's body hits count, and the ships its body destroys.
+		/// </summary>
+		public void BodyHit(GenericLogicShip other) {
+			if (this is PlayerLogicShip)
+				SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_BODYHITS, 1);
+			if (shielded)
+				return;
+			if (Damage(other.attributes.GetFloat(AttributeDef.DAMAGE, 0)) && other is PlayerLogicShip)
+				SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_BODYKILLS, 1);
+		}
+
+		/// <summary>
+		/// The ship loses that damage times the difficulty's multiplier (DamageMultiplier for the
+		/// player's ship, PlayerDamageMultiplier for the others, which only the player hurts), less its
+		/// DamageReduction, from its Health; at 0 it is destroyed (DestroyShip), once. Returns whether
+		/// it was.
+		/// </summary>
+		protected bool Damage(float damage) {
+			AttributeLogic health = attributes.GetAttribute(AttributeDef.HEALTH);
+			if (health.floatValue <= 0)
+				return false;
+			DifficultyLevelDef difficulty = SyderRetroOptions.currentDifficulty;
+			float multiplier = this is PlayerLogicShip ? difficulty.DamageMultiplier : difficulty.PlayerDamageMultiplier;
+			health.SubFloat(Math.Max(0, damage * multiplier - attributes.GetFloat(AttributeDef.DAMAGEREDUCTION, 0)));
+			if (health.floatValue > 0)
+				return false;
+			DestroyShip();
+			return true;
+		}
+
+		/// <summary>
+		/// A ship of a wave destroyed by the player: its PointsOnDestroy go to the level's Points and
+		/// to the player's bomb charge, the level counts the kill, and whoever listens hears of it.
+		/// </summary>
 		public virtual void DestroyShip() {
-			throw new NotImplementedException("issue 9");
+			float points = attributes.GetFloat(AttributeDef.POINTSONDESTROY, 0);
+			SyderRetroStats.Self.LevelStatAdd(AttributeDef.POINTS, points);
+			SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_KILLS, 1);
+			SyderRetroGame.current.logic.player.ship.attributes.GetAttribute(AttributeDef.BOMBCHARGE).AddFloat(points);
+			DispatchOnDestroy();
 		}
 	}
 }

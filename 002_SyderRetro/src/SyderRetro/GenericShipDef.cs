@@ -6,8 +6,9 @@ namespace SyderRetro
 	/// <summary>
 	/// A ship file of DefsMobile/Ships: &lt;Ship&gt; with ID, Name (localization key), LogicClass (the
 	/// GenericLogicShip class that CreateFromFile makes, e.g. PlayerLogicShip_Dart), PrefabName (the
-	/// ship's prefab under Prefabs/ViewPlayerShips), Info and the ship's Attributes (&lt;Attribute
-	/// Name="Speed" Type="Float"&gt;10&lt;/Attribute&gt;...).
+	/// ship's prefab under Prefabs/ViewPlayerShips), Info, the ship's Attributes (&lt;Attribute
+	/// Name="Speed" Type="Float"&gt;10&lt;/Attribute&gt;...), its Weapons (&lt;Weapon&gt;, the name of a file of
+	/// DefsMobile/Weapons, each) and the BombChargeAnimation shown as a bomb is charged.
 	/// </summary>
 	[XmlRoot("Ship")]
 	public class GenericShipDef
@@ -18,6 +19,8 @@ namespace SyderRetro
 		public string PrefabName;
 		public ShipInfoDef Info;
 		public ShipGfxDef BombChargeAnimation;
+		[XmlArrayItem("Weapon")]
+		public string[] Weapons;
 		[XmlElement("Attributes")]
 		public AttributeGroupDef attributes;
 

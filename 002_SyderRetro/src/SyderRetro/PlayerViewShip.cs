@@ -50,6 +50,7 @@ namespace SyderRetro
 			ship.gameObject.name = "PlayerShip " + logic.shipDef.ID;
 			ship._userMover = new UserShipMover( ship, ApplicationManager.Services.Get<ISyderInputManager>() );
 			ship._mover = ship._userMover;
+			ship.AddCollider();
 			logic.view = ship;
 			current = ship;
 			ship.SetDirection( 1 );

@@ -21,8 +21,8 @@ namespace SyderRetro
 	/// The formation's Movement takes the wave along its direction at the formation's Speed: Straight,
 	/// or Sine, each ship swaying Amplitude across at Frequency a second, Phase radians after the slot
 	/// before; with none it holds its place on the screen.
-	/// A ship that has flown past the far edge of the screen goes; the last ship of the wave to go
-	/// leaves the wave's power-up where it was.
+	/// A ship that has flown past the far edge of the screen goes, and so does a ship destroyed; the
+	/// last ship of the wave to go leaves the wave's power-up where it was.
 	/// </summary>
 	public class WaveView : IProcess
 	{
@@ -82,8 +82,10 @@ namespace SyderRetro
 		/// One view a ship of the wave; SetFormation places them.
 		/// </summary>
 		public void Initialize() {
-			foreach( GenericLogicShip logic in _wave.shipLogics )
+			foreach( GenericLogicShip logic in _wave.shipLogics ) {
 				_ships.Add( EnemyViewShip.CreateFromLogic( logic ) );
+				logic.OnDestroy += hShipDestroyed;
+			}
 			_lastScroll = LevelLogic.current.scroll;
 		}
 
@@ -236,6 +238,10 @@ namespace SyderRetro
 				PowerUpView.Create( powerUp, at );
 				powerUp = null;
 			}
+		}
+
+		protected void hShipDestroyed( GenericLogicShip logic ) {
+			RemoveShip( (EnemyViewShip)logic.view );
 		}
 
 		/// <summary>

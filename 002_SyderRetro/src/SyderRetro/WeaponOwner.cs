@@ -1,7 +1,0 @@
-namespace SyderRetro
-{
-	public class WeaponOwner
-	{
-		public string collisionTag;
-	}
-}
