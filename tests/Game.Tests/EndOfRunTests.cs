@@ -122,24 +122,12 @@ public class EndOfRunTests
 		Assert.Equal("00001300", Text("SendScore.score"));
 	}
 
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
-
 	[Fact]
 	public void TheScoreGoesWithANameAndYesToTheServerAndTheLeaderboardHighlightsItNoSendsNothing()
 	{
-		int port = FreePort();
-		LeaderboardServer server = new LeaderboardServer(port, null);
-		server.Start();
+		LeaderboardServer server = StartWithServer();
 		try
 		{
-			Start(leaderboard: "http://127.0.0.1:" + port + "/");
 			foreach (KeyValuePair<string, int> other in new Dictionary<string, int> { { "Bob", 3400 }, { "Cid", 800 } })
 			{
 				LeaderBoardScore score = new LeaderBoardScore { table = "A1 Warm Up", points = other.Value, playerName = other.Key, shipName = "Wasp" };

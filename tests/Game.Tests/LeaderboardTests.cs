@@ -11,24 +11,6 @@ using static Play;
 // The leaderboard screen, served by the leaderboard server stand-in on a free local port.
 public class LeaderboardTests
 {
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
-
-	static LeaderboardServer StartWithServer()
-	{
-		int port = FreePort();
-		LeaderboardServer server = new LeaderboardServer(port, null);
-		server.Start();
-		Start(leaderboard: "http://127.0.0.1:" + port + "/");
-		return server;
-	}
-
 	// A score sent through the game's own provider, as the score screen sends it.
 	static LeaderBoardResponse Save(string table, string player, string ship, int points)
 	{

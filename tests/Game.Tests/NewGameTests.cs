@@ -210,8 +210,7 @@ public class NewGameTests
 	[Fact]
 	public void ALevelWithoutATitleIsListedByItsFileName()
 	{
-		string assets = Path.Combine(Scene.TempDir(), "Assets");
-		CopyDirectory(Path.Combine(Repo, "Assets"), assets);
+		string assets = CopyOfAssets();
 		string folder = Path.Combine(assets, "Resources", "DefsMobile", "Levels", "9-Untitled");
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(Path.Combine(folder, "L2-untitled.xml"), "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Level Intro=\"E1-intro\">\n</Level>\n");
@@ -257,12 +256,4 @@ public class NewGameTests
 		Assert.Null(Gui("Intro.image"));
 	}
 
-	static void CopyDirectory(string from, string to)
-	{
-		Directory.CreateDirectory(to);
-		foreach (string file in Directory.GetFiles(from))
-			File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-		foreach (string dir in Directory.GetDirectories(from))
-			CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
-	}
 }

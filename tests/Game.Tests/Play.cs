@@ -183,4 +183,40 @@ static class Play
 			Frames(1);
 		Assert.True(done(), "not reached in " + maxFrames + " frames");
 	}
+
+	// A copy of the repository's Assets folder that a test may add files to.
+	public static string CopyOfAssets()
+	{
+		string assets = Path.Combine(Scene.TempDir(), "Assets");
+		CopyDirectory(Path.Combine(Repo, "Assets"), assets);
+		return assets;
+	}
+
+	static void CopyDirectory(string from, string to)
+	{
+		Directory.CreateDirectory(to);
+		foreach (string file in Directory.GetFiles(from))
+			File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
+		foreach (string dir in Directory.GetDirectories(from))
+			CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
+	}
+
+	public static int FreePort()
+	{
+		System.Net.Sockets.TcpListener l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+		l.Start();
+		int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop();
+		return port;
+	}
+
+	// The start scene with the leaderboard server stand-in on a free local port.
+	public static LeaderboardServer StartWithServer()
+	{
+		int port = FreePort();
+		LeaderboardServer server = new LeaderboardServer(port, null);
+		server.Start();
+		Start(leaderboard: "http://127.0.0.1:" + port + "/");
+		return server;
+	}
 }

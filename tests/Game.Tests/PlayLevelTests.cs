@@ -325,15 +325,6 @@ public class PlayLevelTests
 		GUIGameFadeInScript.IsLose = false;
 	}
 
-	static void CopyDirectory(string from, string to)
-	{
-		Directory.CreateDirectory(to);
-		foreach (string file in Directory.GetFiles(from))
-			File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-		foreach (string dir in Directory.GetDirectories(from))
-			CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
-	}
-
 	static void PlayLevel(string name)
 	{
 		SyderRetroLogicState_Game.LEVELNAME = name;
@@ -344,8 +335,7 @@ public class PlayLevelTests
 	[Fact]
 	public void ALevelIsWonAtItsEndWithNoWaveLeftAndAfterTheFolderLastTheGameEnds()
 	{
-		string assets = Path.Combine(Scene.TempDir(), "Assets");
-		CopyDirectory(Path.Combine(Repo, "Assets"), assets);
+		string assets = CopyOfAssets();
 		string folder = Path.Combine(assets, "Resources", "DefsMobile", "Levels", "9-Rules");
 		Directory.CreateDirectory(folder);
 		File.WriteAllText(Path.Combine(folder, "L0-noscene.xml"), "<Level Title=\"No scene\" Scroll=\"5\" Length=\"3\"/>");

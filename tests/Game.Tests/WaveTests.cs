@@ -99,15 +99,6 @@ public class WaveTests
 		Assert.True(Level.timeLine.time > Level.scrollEnd / Level.scrollSpeed + 4);
 	}
 
-	static void CopyDirectory(string from, string to)
-	{
-		Directory.CreateDirectory(to);
-		foreach (string file in Directory.GetFiles(from))
-			File.Copy(file, Path.Combine(to, Path.GetFileName(file)));
-		foreach (string dir in Directory.GetDirectories(from))
-			CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
-	}
-
 	static string Wave(string attributes, string formations, string ships, string qty)
 	{
 		return "<WaveDef " + attributes + "><WaveInfo><Formations>" + formations + "</Formations><Ship Ref=\"" + ships + "\"><Qty " + qty + " /></Ship></WaveInfo></WaveDef>";
@@ -116,8 +107,7 @@ public class WaveTests
 	[Fact]
 	public void FormationsPlaceByTemplateParamsDefsBuildOnOthersAndDurationCountsFromContactWhenAsked()
 	{
-		string assets = Path.Combine(Scene.TempDir(), "Assets");
-		CopyDirectory(Path.Combine(Repo, "Assets"), assets);
+		string assets = CopyOfAssets();
 		string waves = Path.Combine(assets, "Resources", "DefsMobile", "Waves");
 		File.WriteAllText(Path.Combine(waves, "TLine.xml"), Wave("",
 			"<Formation ID=\"L\" Template=\"Line\" TemplateParams=\"FormationColSize=2;FormationDX=3;FormationDY=2;FormationOffset=1;FormationOffsetX=0.5;FormationOffsetY=-1;FormationDistance=2;VerticalPosition=0.25;ScaleMin=2;ScaleHealth=1\" />",
