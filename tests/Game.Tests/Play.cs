@@ -104,6 +104,16 @@ static class Play
 		return EvilGui.instance().components.FirstOrDefault(c => c.name == name);
 	}
 
+	public static PlayerViewShip Ship
+	{
+		get { return PlayerViewShip.current; }
+	}
+
+	public static LevelLogic Level
+	{
+		get { return LevelLogic.current; }
+	}
+
 	public static SyderRetroLogic Logic
 	{
 		get { return SyderRetroGame.current.logic; }

@@ -12,16 +12,6 @@ using static Play;
 // HUD, the graphics styles, the pause, and the win at the level's end.
 public class PlayLevelTests
 {
-	static PlayerViewShip Ship
-	{
-		get { return PlayerViewShip.current; }
-	}
-
-	static LevelLogic Level
-	{
-		get { return LevelLogic.current; }
-	}
-
 	// The ship's box (2 long, 1 wide, lying along x) is wholly on the screen: 60 pixels a world unit.
 	static void AssertWhollyOnScreen(Vector2 p)
 	{

@@ -6,11 +6,6 @@ using static Play;
 // Playing on a touch device: the touch areas of Android, the joystick and on-screen buttons of iOS.
 public class TouchTests
 {
-	static PlayerViewShip Ship
-	{
-		get { return PlayerViewShip.current; }
-	}
-
 	static void Tap(float x, float y, int finger = 0)
 	{
 		Touch(TouchPhase.Began, x, y, finger);

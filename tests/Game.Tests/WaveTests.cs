@@ -10,11 +10,6 @@ using static Play;
 // and direction, cross the screen and go; a power-up is left and picked; the rules of the waves.
 public class WaveTests
 {
-	static LevelLogic Level
-	{
-		get { return LevelLogic.current; }
-	}
-
 	static void Near(float expected, float actual, float tolerance = 0.01f)
 	{
 		Assert.InRange(actual, expected - tolerance, expected + tolerance);

@@ -8,16 +8,6 @@ using static Play;
 // destroyed, lives are lost; the rules of damage, shields, bomb charge, hits and the bullet pools.
 public class WeaponTests
 {
-	static PlayerViewShip Ship
-	{
-		get { return PlayerViewShip.current; }
-	}
-
-	static LevelLogic Level
-	{
-		get { return LevelLogic.current; }
-	}
-
 	static float Stat(string name)
 	{
 		return SyderRetroStats.Self.GetLevelStat(name).floatValue;
