@@ -101,7 +101,7 @@ public class PlayLevelTests
 		Assert.Equal(flips + 2, SyderRetroStats.Self.GetLevelStat("PlayerFlipCount").floatValue);
 
 		// The chunk colliders tell which chunk the ship is over.
-		Assert.Equal(Mathf.FloorToInt(Ship.position.x / 20), Level.playerChunk);
+		Assert.Equal(Mathf.FloorToInt(Ship.position.x / 20), ChunkColliderScript.CurrentPlayerChunk.index);
 
 		// V moves to the next graphics style, and the main camera takes that style's colour
 		// reduction in place of the last one.

@@ -74,14 +74,6 @@ namespace SyderRetro
 			get { return Mathf.Min( Mathf.FloorToInt( scroll / chunkWidth ), def.Length - 1 ); }
 		}
 
-		/// <summary>
-		/// The chunk that the player's ship is over, as the scene's chunk colliders tell; -1 before
-		/// it touches one.
-		/// </summary>
-		public int playerChunk {
-			get { return ChunkColliderScript.CurrentPlayerChunk != null ? ChunkColliderScript.CurrentPlayerChunk.index : -1; }
-		}
-
 		public bool isEndReached { get { return scroll >= scrollEnd; } }
 
 		public List<LevelWaveDef> pendingWaves { get { return _pendingWaves; } }
