@@ -58,6 +58,20 @@ namespace SyderRetro
 		/// <summary>
 		/// A black screen panel over the next screen that clears in a second, then goes.
 		/// </summary>
+		/// <summary>
+		/// A text screen: a panel of that skin with the localized title at its top and text in its
+		/// middle, all named after guiName.
+		/// </summary>
+		protected static EvilGuiPanel CreateTextScreen( string guiName, string panelSkin, string titleKey, string textKey ) {
+			EvilGuiPanel panel = EvilGuiPanel.create( guiName + ".panel", 0, 0, Screen.width * 3 / 4, Screen.height * 3 / 4, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle );
+			panel.setSkin( panelSkin );
+			EvilGuiLabel title = EvilGuiLabel.create( guiName + ".title", Localization.Self.Get( titleKey ), 0, 32, panel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle );
+			title.setSkin( "menufont72" );
+			EvilGuiLabel text = EvilGuiLabel.create( guiName + ".text", Localization.Self.Get( textKey ), 0, 0, panel, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle );
+			text.setSkin( "geo32" );
+			return panel;
+		}
+
 		public static void GenericFadeIn() {
 			EvilGui.instance().destroyGui( "GenericFadeIn" );
 			EvilGuiPanel panel = EvilGuiPanel.create( "GenericFadeIn.panel", -4, -10, Screen.width + 8, Screen.height + 20 );

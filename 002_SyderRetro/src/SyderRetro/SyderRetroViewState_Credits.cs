@@ -28,12 +28,7 @@ namespace SyderRetro
 		{
 			AccessibilityManager.Self.Clear();
 			base.Initialize();
-			EvilGuiPanel panel = EvilGuiPanel.create(_guiName + ".panel", 0, 0, Screen.width * 3 / 4, Screen.height * 3 / 4, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
-			panel.setSkin("PanelCredits");
-			EvilGuiLabel title = EvilGuiLabel.create(_guiName + ".title", Localization.Self.Get("Menu_Credits"), 0, 32, panel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
-			title.setSkin("menufont72");
-			EvilGuiLabel text = EvilGuiLabel.create(_guiName + ".text", Localization.Self.Get("Credits_Text"), 0, 0, panel, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
-			text.setSkin("geo32");
+			CreateTextScreen(_guiName, "PanelCredits", "Menu_Credits", "Credits_Text");
 			logic.OnBack += hBack;
 		}
 

@@ -20,12 +20,7 @@ namespace SyderRetro
 		{
 			AccessibilityManager.Self.Clear();
 			base.Initialize();
-			EvilGuiPanel panel = EvilGuiPanel.create(_guiName + ".panel", 0, 0, Screen.width * 3 / 4, Screen.height * 3 / 4, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
-			panel.setSkin("PanelDark");
-			EvilGuiLabel title = EvilGuiLabel.create(_guiName + ".title", Localization.Self.Get("EndGame_Title"), 0, 32, panel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
-			title.setSkin("menufont72");
-			EvilGuiLabel text = EvilGuiLabel.create(_guiName + ".text", Localization.Self.Get("EndGame_Text"), 0, 0, panel, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Middle);
-			text.setSkin("geo32");
+			EvilGuiPanel panel = CreateTextScreen(_guiName, "PanelDark", "EndGame_Title", "EndGame_Text");
 			EvilGuiButton ok = EvilGuiButton.create(_guiName + ".ok", Localization.Self.Get("OK"), 0, 32, 200, 96, panel, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle);
 			ok.setSkin("ButtonSimple");
 			ok.gameObject.AddComponent<SyderButtonNEWGUIScript>().firstSelected = true;
