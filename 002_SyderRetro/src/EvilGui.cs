@@ -152,12 +152,25 @@ public class EvilGui : MonoBehaviour
 		foreach (EvilGuiComponent c in _hitOrder)
 		{
 			if (c != null && !c._part && c.gameObject.active && c.renderer != null && c.renderer.enabled
-				&& receives(c) && c.screenRect.Contains(point))
+				&& receives(c) && c.screenRect.Contains(point) && !clipped(c, point))
 			{
 				return c;
 			}
 		}
 		return null;
+	}
+
+	// Outside the clip area of a panel that holds it (or is it), a component is not hit.
+	static bool clipped(EvilGuiComponent component, Vector2 point)
+	{
+		for (EvilGuiComponent c = component; c != null; c = c._parent)
+		{
+			if (c is EvilGuiPanel && ((EvilGuiPanel)c).clips(point))
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	// While a modal window is open only it and its descendants take input.
@@ -212,7 +225,7 @@ public class EvilGuiComponent : MonoBehaviour
 	internal EvilGuiComponent _parent;
 	internal EvilGui _gui;
 	internal int _order;
-	// Inner piece of a button or window: the mouse goes to its owner.
+	// Inner piece of a button or window, or a display alone: the mouse goes to what lies under it.
 	internal bool _part;
 
 	protected static T make<T>(string name, int x, int y, int w, int h, EvilGuiComponent parent, Align verticalAlign, Align horizontalAlign) where T : EvilGuiComponent

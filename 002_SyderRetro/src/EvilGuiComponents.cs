@@ -130,6 +130,13 @@ public class EvilGuiPanel : EvilGuiComponent
 	{
 		_clipArea = new Rect(x, y, w, h);
 	}
+
+	// True when a clip area is set (in the panel's pixels) and the point lies outside it.
+	internal bool clips(Vector2 point)
+	{
+		Rect r = screenRect;
+		return _clipArea.width > 0 && !new Rect(r.x + _clipArea.x, r.y + _clipArea.y, _clipArea.width, _clipArea.height).Contains(point);
+	}
 }
 
 /// <summary>

@@ -259,7 +259,18 @@ namespace UnityEngine
 
 		public AssetBundle assetBundle
 		{
-			get { return error == null ? new AssetBundle(_url, bytes) : null; }
+			get
+			{
+				try
+				{
+					return error == null ? new AssetBundle(_url, bytes) : null;
+				}
+				catch (InvalidDataException)
+				{
+					// The engine gives no bundle for a file it can't read.
+					return null;
+				}
+			}
 		}
 
 		public void Dispose()

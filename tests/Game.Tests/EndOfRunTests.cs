@@ -57,6 +57,7 @@ public class EndOfRunTests
 		Assert.Equal("1,000", Text("LevelOutro.points.value"));
 		Assert.Equal("Dodgy Dancer", Text("LevelOutro.Badge_DodgyDancer.name"));
 		Assert.Equal("x1.25", Text("LevelOutro.Badge_DodgyDancer.value"));
+		Assert.Null(Gui("LevelOutro.Badge_ArcadeMaster.name"));
 		// Normal's badge multiplier is 2.
 		Assert.Equal("2,500", Text("LevelOutro.total.value"));
 
@@ -70,8 +71,11 @@ public class EndOfRunTests
 		Assert.Equal(60f, Ship("Health").floatValue);
 		Assert.Equal(2f, Ship("LifeNumber").floatValue);
 
+		// Played in a retro style, it earns Arcade Master.
 		OutOfTheWaves();
+		Press(KeyCode.V);
 		RunUntil(() => ViewState is SyderRetroViewState_LevelOutro_Win, 60 * 60);
+		Assert.Equal("Arcade Master", Text("LevelOutro.Badge_ArcadeMaster.name"));
 		Assert.Equal("0", Text("LevelOutro.points.value"));
 		Assert.Equal("2,500", Text("LevelOutro.total.value"));
 		Press(KeyCode.Return);

@@ -37,6 +37,14 @@ public class GameTests
 		float x = label.screenRect.x;
 		Frames(10);
 		Assert.True(label.screenRect.x < x);
+
+		// The label runs past its panel, but outside the panel's clip area the icons take the clicks.
+		Rect info = Gui("MainMenuGuiTicker.Info").screenRect;
+		int clicks = 0;
+		Gui("MainMenuGuiTicker.Info").registerDelegate("onMouseUp", (coords, sender) => clicks++);
+		RunUntil(() => label.screenRect.Contains(new Vector2(info.x + info.width / 2, info.y + info.height / 2)), 600);
+		Click(info);
+		Assert.Equal(1, clicks);
 	}
 
 	[Fact]

@@ -37,6 +37,13 @@ public class OutsideServicesTests
 		Assert.False(GameObject.Find("_Music").audio.isPlaying);
 		Assert.Contains("OBB does not exists", log);
 
+		// A file that is not a zip gives no bundle: the game runs silent.
+		File.WriteAllText(Path.Combine(dir, "main.1.game.obb"), "not a zip");
+		Start(dir);
+		Steps(2);
+		Assert.Contains("Houston: empty assetbundle", log);
+		File.Delete(Path.Combine(dir, "main.1.game.obb"));
+
 		using (ZipArchive zip = ZipFile.Open(Path.Combine(dir, "main.1.game.obb"), ZipArchiveMode.Create))
 			foreach (string clip in new[] { SyderRetroAudio.MUSIC_MAINMENU, SyderRetroAudio.MUSIC_CREDITS })
 				zip.CreateEntry(clip + ".ogg");

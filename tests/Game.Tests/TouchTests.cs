@@ -88,7 +88,8 @@ public class TouchTests
 		Frames(125);
 		ClickAt(1232, 576);
 		Assert.Equal(-1, Ship.direction);
-		ClickAt(10, 10);
+		// Also where the HUD's points lie over it.
+		ClickAt(34, 34);
 		Assert.True(SyderRetroGame.current.paused);
 	}
 

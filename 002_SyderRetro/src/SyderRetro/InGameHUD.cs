@@ -43,6 +43,8 @@ namespace SyderRetro
 			EvilGuiLabel label = EvilGuiLabel.create( GUI_NAME + "." + name, string.Empty, 24, y, null, EvilGuiComponent.Align.Top, horizontalAlign );
 			label.setSkin( "geo32" );
 			label.zorder = 500;
+			// It only shows a value: touches go to the controls under it.
+			label._part = true;
 			return label;
 		}
 

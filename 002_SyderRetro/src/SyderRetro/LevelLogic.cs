@@ -145,6 +145,9 @@ namespace SyderRetro
 			if( !_running || _won )
 				return;
 			timeLine.time += Time.deltaTime;
+			// Time played in a retro style counts in the level's RetroStyle (the Arcade Master badge).
+			if( GameOptions.Self.retroFiltersOn )
+				SyderRetroStats.Self.LevelStatAdd( AttributeDef.RETROSTYLE, Time.deltaTime );
 			scroll = Mathf.Min( scroll + scrollSpeed * Time.deltaTime, scrollEnd );
 			while( _pendingWaves.Count > 0 && currentChunk >= StartChunk( _pendingWaves[0] ) ) {
 				LevelWaveDef entry = _pendingWaves[0];
