@@ -194,7 +194,7 @@ public class EvilGui : MonoBehaviour
 
 /// <summary>
 /// Base of the EvilGui components: offsets and size aligned against the parent (or the screen),
-/// event handlers by name, and the look (skin, color) as plain values.
+/// and event handlers by name.
 /// </summary>
 public class EvilGuiComponent : MonoBehaviour
 {
@@ -218,8 +218,6 @@ public class EvilGuiComponent : MonoBehaviour
 	public string tagString;
 
 	protected int _zorder;
-	protected string _skin;
-	protected Color _color = Color.white;
 	protected float _appearAt = -1;
 	protected Dictionary<string, List<EvilGuiEvent>> _handlers = new Dictionary<string, List<EvilGuiEvent>>();
 	internal EvilGuiComponent _parent;
@@ -303,14 +301,13 @@ public class EvilGuiComponent : MonoBehaviour
 		get { return ""; }
 	}
 
+	// The skin and the color are the look: there is nothing to draw it with.
 	public void setSkin(string skinName)
 	{
-		_skin = skinName;
 	}
 
 	public void setColor(Color color)
 	{
-		_color = color;
 	}
 
 	public void registerDelegate(string eventName, EvilGuiEvent handler)

@@ -57,11 +57,6 @@ public class LeaderboardServer
 		new Thread(Serve) { IsBackground = true }.Start();
 	}
 
-	public void Stop()
-	{
-		_listener.Close();
-	}
-
 	void Serve()
 	{
 		while (_listener.IsListening)

@@ -307,11 +307,7 @@ namespace UnityEngine
 
 		public Renderer renderer { get { return _gameObject.renderer; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Collider collider { get { return _gameObject.collider; } }
-		public AudioSource audio { get { return _gameObject.audio; } }
-		public Animation animation { get { return _gameObject.animation; } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public ParticleEmitter particleEmitter { get { return _gameObject.particleEmitter; } }
 
 		public T GetComponent<T>() where T : Component
 		{

@@ -494,38 +494,6 @@ namespace UnityEngine
 
 	public struct Matrix4x4
 	{
-		public float m00, m01, m02, m03;
-		public float m10, m11, m12, m13;
-		public float m20, m21, m22, m23;
-		public float m30, m31, m32, m33;
-
-		public static Matrix4x4 identity
-		{
-			get
-			{
-				Matrix4x4 m = new Matrix4x4();
-				m.m00 = 1f;
-				m.m11 = 1f;
-				m.m22 = 1f;
-				m.m33 = 1f;
-				return m;
-			}
-		}
-
-		// Full projective transform of a point (divides by the resulting w).
-		public Vector3 MultiplyPoint(Vector3 point)
-		{
-			float rx = m00 * point.x + m01 * point.y + m02 * point.z + m03;
-			float ry = m10 * point.x + m11 * point.y + m12 * point.z + m13;
-			float rz = m20 * point.x + m21 * point.y + m22 * point.z + m23;
-			float rw = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-			if (rw != 0f && rw != 1f)
-			{
-				float inv = 1f / rw;
-				return new Vector3(rx * inv, ry * inv, rz * inv);
-			}
-			return new Vector3(rx, ry, rz);
-		}
 	}
 
 	public struct Mathf
@@ -629,12 +597,6 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Clamp01(t);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			float tolerance = Max(1e-6f * Max(Abs(a), Abs(b)), float.Epsilon * 8f);
-			return Abs(b - a) < tolerance;
 		}
 
 		// Critically damped spring towards target (no speed limit), one step of Time.deltaTime.
@@ -756,23 +718,6 @@ namespace UnityEngine
 
 	public struct Color32
 	{
-		public byte r;
-		public byte g;
-		public byte b;
-		public byte a;
-
-		public Color32(byte r, byte g, byte b, byte a)
-		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
-		}
-
-		public override string ToString()
-		{
-			return "(" + r + ", " + g + ", " + b + ", " + a + ")";
-		}
 	}
 
 	public struct Rect
@@ -850,12 +795,6 @@ namespace UnityEngine
 	{
 		private static System.Random s_rng = new System.Random();
 
-		// Reseeds the generator so that a run can be repeated exactly.
-		public static int seed
-		{
-			set { s_rng = new System.Random(value); }
-		}
-
 		// Uniform in [0, 1], both ends included.
 		public static float value
 		{
@@ -883,7 +822,6 @@ namespace UnityEngine
 	{
 		private int m_width;
 		private int m_height;
-		private int m_refreshRate;
 
 		public int width
 		{
@@ -897,15 +835,9 @@ namespace UnityEngine
 			set { m_height = value; }
 		}
 
-		public int refreshRate
-		{
-			get { return m_refreshRate; }
-			set { m_refreshRate = value; }
-		}
-
 		public override string ToString()
 		{
-			return m_width + " x " + m_height + " @ " + m_refreshRate + "Hz";
+			return m_width + " x " + m_height;
 		}
 	}
 }

@@ -183,8 +183,6 @@ namespace UnityEngine
 	public static class SleepTimeout
 	{
 		public const int NeverSleep = -1;
-
-		public const int SystemSetting = -2;
 	}
 
 	// What this machine is, as far as the runtime tells; there is no graphics device.
@@ -279,13 +277,6 @@ namespace UnityEngine
 	// Unloading happens at once, so the operation is always done.
 	public class AsyncOperation
 	{
-		public bool isDone
-		{
-			get
-			{
-				return true;
-			}
-		}
 	}
 
 	// Stands in for the platform's game service (sign-in, scores, achievements), which can't be

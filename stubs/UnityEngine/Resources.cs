@@ -189,7 +189,7 @@ namespace UnityEngine
 
 	// A real request: http:// with HttpClient (a form POST when a form is given), file:// read from disk.
 	// A coroutine that yields it resumes once it has finished.
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly string _url;
@@ -271,10 +271,6 @@ namespace UnityEngine
 					return null;
 				}
 			}
-		}
-
-		public void Dispose()
-		{
 		}
 	}
 

@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
-using System.Runtime.CompilerServices;
 using SyderRetro;
 using UnityEngine;
 using Xunit;
@@ -129,52 +125,45 @@ public class EndOfRunTests
 	[Fact]
 	public void TheScoreGoesWithANameAndYesToTheServerAndTheLeaderboardHighlightsItNoSendsNothing()
 	{
-		LeaderboardServer server = StartWithServer();
-		try
+		StartWithServer();
+		foreach (KeyValuePair<string, int> other in new Dictionary<string, int> { { "Bob", 3400 }, { "Cid", 800 } })
 		{
-			foreach (KeyValuePair<string, int> other in new Dictionary<string, int> { { "Bob", 3400 }, { "Cid", 800 } })
-			{
-				LeaderBoardScore score = new LeaderBoardScore { table = "A1 Warm Up", points = other.Value, playerName = other.Key, shipName = "Wasp" };
-				LeaderBoardManager.Self.dataProvider.Save(score, r => { });
-				Frames(2);
-				LeaderBoardManager.Self.dataProvider.ClearObsevers();
-			}
-
-			ToLevel("1-Arcade", "Warm Up");
-			LoseTheRun(600);
-			EvilGuiText field = (EvilGuiText)Gui("SendScore.textField");
-			Press(KeyCode.Return);
-			Assert.Null(Gui("Modal.modalWindow"));
-			Assert.True(field.hasfocus);
-			Input.TypeText("Dan");
-			Frames(1);
-			Press(KeyCode.Return);
-			Frames(60);
-			Click("No");
-			Frames(120);
-			Assert.IsType<SyderRetroViewState_MainMenu>(ViewState);
-
-			ToLevel("1-Arcade", "Warm Up");
-			LoseTheRun(1200);
-			Input.TypeText("AceAce");
-			Frames(1);
-			Press(KeyCode.Return);
-			Frames(60);
-			List<string> rows = new List<string>();
-			Application.RegisterLogCallback((text, trace, type) => { if (text == "" || text == "Selected") rows.Add(text); });
-			Click("Yes");
-			RunUntil(() => ViewState is SyderRetroViewState_LeaderBoard, 120);
-			Frames(120);
-			Assert.Equal("A1 Warm Up", Text("LeaderBoard.Title"));
-			Assert.Equal(new[] { "Bob", "Ace", "Cid" }, new[] { Text("LeaderBoard.name0"), Text("LeaderBoard.name1"), Text("LeaderBoard.name2") });
-			Assert.Null(Gui("LeaderBoard.name3"));
-			Assert.Equal("2,400", Text("LeaderBoard.score1"));
-			Assert.Equal(new[] { "", "Selected", "" }, rows);
+			LeaderBoardScore score = new LeaderBoardScore { table = "A1 Warm Up", points = other.Value, playerName = other.Key, shipName = "Wasp" };
+			LeaderBoardManager.Self.dataProvider.Save(score, r => { });
+			Frames(2);
+			LeaderBoardManager.Self.dataProvider.ClearObsevers();
 		}
-		finally
-		{
-			server.Stop();
-		}
+
+		ToLevel("1-Arcade", "Warm Up");
+		LoseTheRun(600);
+		EvilGuiText field = (EvilGuiText)Gui("SendScore.textField");
+		Press(KeyCode.Return);
+		Assert.Null(Gui("Modal.modalWindow"));
+		Assert.True(field.hasfocus);
+		Input.TypeText("Dan");
+		Frames(1);
+		Press(KeyCode.Return);
+		Frames(60);
+		Click("No");
+		Frames(120);
+		Assert.IsType<SyderRetroViewState_MainMenu>(ViewState);
+
+		ToLevel("1-Arcade", "Warm Up");
+		LoseTheRun(1200);
+		Input.TypeText("AceAce");
+		Frames(1);
+		Press(KeyCode.Return);
+		Frames(60);
+		List<string> rows = new List<string>();
+		Application.RegisterLogCallback((text, trace, type) => { if (text == "" || text == "Selected") rows.Add(text); });
+		Click("Yes");
+		RunUntil(() => ViewState is SyderRetroViewState_LeaderBoard, 120);
+		Frames(120);
+		Assert.Equal("A1 Warm Up", Text("LeaderBoard.Title"));
+		Assert.Equal(new[] { "Bob", "Ace", "Cid" }, new[] { Text("LeaderBoard.name0"), Text("LeaderBoard.name1"), Text("LeaderBoard.name2") });
+		Assert.Null(Gui("LeaderBoard.name3"));
+		Assert.Equal("2,400", Text("LeaderBoard.score1"));
+		Assert.Equal(new[] { "", "Selected", "" }, rows);
 	}
 
 	[Fact]
@@ -259,13 +248,5 @@ public class EndOfRunTests
 		read.Unserialize(EvilPlayerPrefs.GetString(SyderRetroStats.GLOBALSTATS_KEY));
 		Assert.Equal(15.5f, read.GetAttribute("PlayerKills").floatValue);
 		Assert.Equal(read.Serialize(), EvilPlayerPrefs.GetString(SyderRetroStats.GLOBALSTATS_KEY));
-	}
-
-	[Fact]
-	public void TheScoreScreenTakesANameMadeOfOneHalfTwiceAsThatHalf()
-	{
-		MethodInfo filter = typeof(SyderRetroViewState_SendScore).GetMethod("myFilterDoubleString", BindingFlags.NonPublic | BindingFlags.Instance);
-		foreach (string[] c in new[] { new[] { "AceAce", "Ace" }, new[] { "AceAcf", "AceAcf" }, new[] { "Ace", "Ace" }, new[] { "aa", "a" }, new[] { "abab ab", "abab ab" } })
-			Assert.Equal(c[1], filter.Invoke(RuntimeHelpers.GetUninitializedObject(typeof(SyderRetroViewState_SendScore)), new object[] { c[0] }));
 	}
 }

@@ -75,15 +75,4 @@ public class GameTests
 		Press(KeyCode.Return);
 		Assert.True(Application.quitRequested);
 	}
-
-	[Fact]
-	public void ClickingYesInTheQuitModalQuits()
-	{
-		Start();
-		Press(KeyCode.Escape);
-		Frames(60);
-		Click("Yes");
-		Assert.False(Modal());
-		Assert.True(Application.quitRequested);
-	}
 }

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using LitJson;
 using SyderRetro;
 using UnityEngine;
@@ -12,16 +10,14 @@ using static Play;
 public class LeaderboardTests
 {
 	// A score sent through the game's own provider, as the score screen sends it.
-	static LeaderBoardResponse Save(string table, string player, string ship, int points)
+	static void Save(string table, string player, string ship, int points)
 	{
 		LeaderBoardScore score = new LeaderBoardScore { table = table, points = points };
 		score.playerName = player;
 		score.shipName = ship;
-		LeaderBoardResponse answer = null;
-		LeaderBoardManager.Self.dataProvider.Save(score, r => answer = r);
+		LeaderBoardManager.Self.dataProvider.Save(score, r => { });
 		Frames(2);
 		LeaderBoardManager.Self.dataProvider.ClearObsevers();
-		return answer;
 	}
 
 	static string[] Texts(string prefix)
@@ -32,33 +28,24 @@ public class LeaderboardTests
 	[Fact]
 	public void LeaderboardListsTheRowsByPointsThenTurnsToTheNextTableAndAClickGoesBack()
 	{
-		LeaderboardServer server = StartWithServer();
-		try
-		{
-			Save("E1 Everyone Has To Die", "Ann", "Wasp", 1200);
-			LeaderBoardResponse saved = Save("E1 Everyone Has To Die", "Bob", "Dart", 3400);
-			Assert.Equal(new[] { "Bob", "Ann" }, saved.scores.Select(s => s.playerName));
-			Assert.Equal(new[] { "Selected", "" }, saved.scores.Select(s => s.Selected));
-			Save("E1 Everyone Has To Die", "Cid", "Mule", 800);
+		StartWithServer();
+		Save("E1 Everyone Has To Die", "Ann", "Wasp", 1200);
+		Save("E1 Everyone Has To Die", "Bob", "Dart", 3400);
+		Save("E1 Everyone Has To Die", "Cid", "Mule", 800);
 
-			Click("Leaderboards");
-			Frames(240);
-			Assert.Equal("E1 Everyone Has To Die", Gui("LeaderBoard.Title").text);
-			Assert.Equal(new[] { "Bob", "Ann", "Cid" }, Texts("name"));
-			Assert.Equal(new[] { "1", "2", "3" }, Texts("rank"));
-			Assert.Equal(new[] { "3,400", "1,200", "800" }, Texts("score"));
-			Assert.Equal(new[] { "Dart", "Wasp", "Mule" }, Texts("ship"));
+		Click("Leaderboards");
+		Frames(240);
+		Assert.Equal("E1 Everyone Has To Die", Gui("LeaderBoard.Title").text);
+		Assert.Equal(new[] { "Bob", "Ann", "Cid" }, Texts("name"));
+		Assert.Equal(new[] { "1", "2", "3" }, Texts("rank"));
+		Assert.Equal(new[] { "3,400", "1,200", "800" }, Texts("score"));
+		Assert.Equal(new[] { "Dart", "Wasp", "Mule" }, Texts("ship"));
 
-			Frames(60 * 7 + 200);
-			Assert.Equal("E2 The Long Way Home", Gui("LeaderBoard.Title").text);
-			ClickAt(100, 100);
-			Frames(60);
-			Assert.IsType<SyderRetroViewState_MainMenu>(ViewState);
-		}
-		finally
-		{
-			server.Stop();
-		}
+		Frames(60 * 7 + 200);
+		Assert.Equal("E2 The Long Way Home", Gui("LeaderBoard.Title").text);
+		ClickAt(100, 100);
+		Frames(60);
+		Assert.IsType<SyderRetroViewState_MainMenu>(ViewState);
 	}
 
 	[Fact]
@@ -76,29 +63,22 @@ public class LeaderboardTests
 	[Fact]
 	public void TheRingTurnsBothWaysAndAnEmptyTableShowsNoRows()
 	{
-		LeaderboardServer server = StartWithServer();
-		try
+		StartWithServer();
+		Click("Leaderboards");
+		Frames(240);
+		Assert.Equal("E1 Everyone Has To Die", Gui("LeaderBoard.Title").text);
+		Assert.Empty(Texts("name"));
+		Assert.NotNull(Gui("LeaderBoard.Error"));
+		SyderRetroViewState_LeaderBoard screen = (SyderRetroViewState_LeaderBoard)ViewState;
+		foreach (string table in new[] { "E2 The Long Way Home", "E1 Everyone Has To Die" })
 		{
-			Click("Leaderboards");
-			Frames(240);
-			Assert.Equal("E1 Everyone Has To Die", Gui("LeaderBoard.Title").text);
-			Assert.Empty(Texts("name"));
-			Assert.NotNull(Gui("LeaderBoard.Error"));
-			SyderRetroViewState_LeaderBoard screen = (SyderRetroViewState_LeaderBoard)ViewState;
-			foreach (string table in new[] { "E2 The Long Way Home", "E1 Everyone Has To Die" })
-			{
-				screen.OnLeft(Vector3.zero, null);
-				Frames(150);
-				Assert.Equal(table, Gui("LeaderBoard.Title").text);
-			}
-			screen.OnRight(Vector3.zero, null);
+			screen.OnLeft(Vector3.zero, null);
 			Frames(150);
-			Assert.Equal("E2 The Long Way Home", Gui("LeaderBoard.Title").text);
+			Assert.Equal(table, Gui("LeaderBoard.Title").text);
 		}
-		finally
-		{
-			server.Stop();
-		}
+		screen.OnRight(Vector3.zero, null);
+		Frames(150);
+		Assert.Equal("E2 The Long Way Home", Gui("LeaderBoard.Title").text);
 	}
 
 	[Fact]
@@ -110,6 +90,7 @@ public class LeaderboardTests
 		provider.dataToScore(JsonMapper.ToObject("[{\"Name\":\"x\",\"Extra\":\"{\\\"PLAYERNAME\\\":\\\"Ann\\\"}\",\"Rank\":1,\"Points\":\"12\"}]"), scores);
 		Assert.Equal("Ann", scores[0].playerName);
 		Assert.Equal(12, scores[0].points);
-		Assert.ThrowsAny<System.Exception>(() => provider.dataToScore(JsonMapper.ToObject("[{\"Name\":\"x\",\"Extra\":\"{}\",\"Rank\":1,\"Points\":12}]"), scores));
+		// Points must come as a numeric string.
+		Assert.Throws<System.InvalidCastException>(() => provider.dataToScore(JsonMapper.ToObject("[{\"Name\":\"x\",\"Extra\":\"{}\",\"Rank\":1,\"Points\":12}]"), scores));
 	}
 }

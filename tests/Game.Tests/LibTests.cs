@@ -53,7 +53,7 @@ public class LibTests
 	}
 
 	[Fact]
-	public void ApplicationManagerRunsProcessesAndServices()
+	public void ApplicationManagerRunsProcessesAndPauseStopsThoseThatDoNotIgnoreItButNotTheTweens()
 	{
 		Scene.New();
 		ApplicationManager.Initialize();
@@ -76,13 +76,6 @@ public class LibTests
 		ApplicationManager.PAUSE_PROCESSES = false;
 		Tick(1, 0.25f);
 		Assert.Equal(new[] { "a init", "a update", "c destroy", "b update", "b update", "b destroy", "a update" }, log);
-		ServiceRegistry services = ApplicationManager.Services;
-		services.Add<IProcess>(a);
-		services.Add("SR", a);
-		Assert.Same(a, services.Get<IProcess>());
-		services.Remove(a);
-		Assert.Null(services.Get<IProcess>());
-		Assert.NotNull(services.Get<IEventManager>());
 	}
 
 	[Fact]

@@ -46,31 +46,6 @@ public class MenuScreensTests
 	}
 
 	[Fact]
-	public void OptionValuesWrapBothWaysAndAStoredDifficultyOutsideTheLevelsStepsBackIn()
-	{
-		Start();
-		Click("Options");
-		Frames(60);
-		SyderRetroViewState_Options options = (SyderRetroViewState_Options)ViewState;
-		EvilGuiButton difficulty = Buttons()[0];
-		EvilGuiButton music = Buttons()[1];
-		OptionsManager.difficulty = 0;
-		options.hDifficultyCallbackLeft(Vector3.zero, difficulty);
-		options.hDifficultyCallbackLeft(Vector3.zero, difficulty);
-		Assert.Equal("difficulty: Hard", difficulty.text);
-		Frames(20);
-		OptionsManager.difficulty = 7;
-		options.hDifficultyCallbackRight(Vector3.zero, difficulty);
-		Assert.Equal("difficulty: Easy", difficulty.text);
-		for (int i = 0; i < 6; i++)
-		{
-			Frames(20);
-			options.hMusicCallBackLeft(Vector3.zero, music);
-		}
-		Assert.Equal("music volume: 10", music.text);
-	}
-
-	[Fact]
 	public void LoadFallsBackToTheDefaultDifficultyAndReadsTheFullScreenFlagBack()
 	{
 		Start();

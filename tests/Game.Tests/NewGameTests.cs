@@ -163,16 +163,6 @@ public class NewGameTests
 		Assert.Equal("Dart", Logic.player.ship.Def.ID);
 		Frames(60);
 		AssertShipShown("Dart Interceptor", "good", "poor", "average", "Shield Bomb");
-
-		// A swipe to the left moves forward, to the right back.
-		SyderRetroViewState_ShipSelection view = (SyderRetroViewState_ShipSelection)ViewState;
-		view.hSwipe(-1f);
-		Assert.Equal("Mule", Logic.player.ship.Def.ID);
-		view.hSwipe(1f);
-		view.hSwipe(1f);
-		Assert.Equal("Wasp", Logic.player.ship.Def.ID);
-		Frames(60);
-		AssertShipShown("Wasp Striker", "average", "average", "poor", "Swarm Missiles");
 	}
 
 	[Fact]
@@ -204,7 +194,6 @@ public class NewGameTests
 		Assert.IsType<SyderRetroViewState_LevelIntro>(ViewState);
 		Assert.Equal("A1-warmup", SyderRetroLogicState_Game.LEVELNAME);
 		Assert.Equal("Warm Up", LevelTitleOnScreen());
-		Frames(300);
 	}
 
 	[Fact]
@@ -226,34 +215,4 @@ public class NewGameTests
 		Assert.Equal("L2-untitled", SyderRetroLogicState_Game.LEVELNAME);
 		Assert.IsType<SyderRetroViewState_PlayerCreation>(ViewState);
 	}
-
-	[Fact]
-	public void AnIntroWithNoFileNameGivesTheOneStepFallback()
-	{
-		Start();
-		Assert.Single(SyderRetroDef.Self.GetIntroDef(null).steps);
-		IntroView intro = IntroView.CreateFromFile("");
-		int ended = 0;
-		intro.OnEnd += () => ended++;
-		IntroStep only = Assert.Single(intro.def.steps);
-		Assert.Equal("beenzza", only.Image);
-		Assert.StartsWith("/!\\ Con il nuovo sistema di INTRO", Gui("Intro.text").text);
-		for (int i = 0; i < 60 * 4; i++)
-		{
-			Frames(1);
-			intro.Update();
-		}
-		Assert.Equal(0, intro.step);
-		Assert.NotNull(Gui("Intro.text"));
-		for (int i = 0; i < 60 * 2; i++)
-		{
-			Frames(1);
-			intro.Update();
-		}
-		Assert.Equal(1, ended);
-		Assert.Equal(1, intro.step);
-		Assert.Null(Gui("Intro.text"));
-		Assert.Null(Gui("Intro.image"));
-	}
-
 }

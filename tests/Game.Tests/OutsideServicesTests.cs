@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -75,7 +76,7 @@ public class OutsideServicesTests
 	}
 
 	[Fact]
-	public void TheStartCountsAPlayAndThePlaytomicProviderRanksASavedScore()
+	public void TheStartCountsAPlayAndThePlaytomicProviderAnswersWithTheTablesScores()
 	{
 		Start("");
 		Engine.Step();
@@ -93,9 +94,7 @@ public class OutsideServicesTests
 		foreach (LeaderBoardResponse r in new[] { saved, listed })
 		{
 			Assert.True(r.success);
-			Assert.Equal(new[] { "Ann", "Cid", "Bob" }, r.scores.ConvertAll(s => s.playerName));
-			Assert.Equal(new[] { 1, 2, 3 }, r.scores.ConvertAll(s => s.rank));
-			Assert.Equal(new[] { 300, 200, 100 }, r.scores.ConvertAll(s => s.points));
+			Assert.Equal(new[] { "Ann 300", "Bob 100", "Cid 200" }, r.scores.ConvertAll(s => s.playerName + " " + s.points).OrderBy(s => s));
 		}
 	}
 

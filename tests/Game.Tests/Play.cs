@@ -221,12 +221,10 @@ static class Play
 	}
 
 	// The start scene with the leaderboard server stand-in on a free local port.
-	public static LeaderboardServer StartWithServer()
+	public static void StartWithServer()
 	{
 		int port = FreePort();
-		LeaderboardServer server = new LeaderboardServer(port, null);
-		server.Start();
+		new LeaderboardServer(port, null).Start();
 		Start(leaderboard: "http://127.0.0.1:" + port + "/");
-		return server;
 	}
 }

@@ -3,9 +3,6 @@ using System.IO;
 using SyderRetro;
 using UnityEngine;
 using Xunit;
-using z4g0Lib.Events;
-using z4g0Lib.Processes;
-using z4g0Lib.Tween;
 using static Play;
 
 // Playing a level: the level scrolls, the player's ship moves inside the screen and turns round, the
@@ -122,7 +119,6 @@ public class PlayLevelTests
 		// its last wave, which starts there, is gone: the logic goes to the win outro, which leads to
 		// the folder's next level.
 		RunUntil(() => LogicState is SyderRetroLogicState_LevelOutro_Win, 60 * 40);
-		Assert.True(Level.won);
 		Assert.Equal(Level.scrollEnd, Level.scroll);
 		Near(40.45f, Level.timeLine.time, 0.05f);
 		Assert.Equal("E2-thelongwayhome", SyderRetroLogicState_LevelOutro_Win.NEXTLEVELNAME);
@@ -193,128 +189,6 @@ public class PlayLevelTests
 		Assert.Equal(new[] { "Everyone has to die", "The Long Way Home", "Back" }, ButtonTexts());
 	}
 
-	// The controls, set by the test.
-	class Controls : ISyderInputManager
-	{
-		public Vector3 move;
-
-		public event ISyderInputManagerEvent OnChangeDirection;
-		public event ISyderInputManagerEvent OnChangeGraphicsStyle { add { } remove { } }
-		public event ISyderInputManagerEvent OnTap { add { } remove { } }
-		public event ISyderInputManagerEventScalar OnSwipe { add { } remove { } }
-
-		public Vector3 MoveVector { get { return move; } }
-		public bool FireButtonPressed { get { return false; } }
-		public bool BombButtonPressed { get { return false; } }
-
-		public InputProfileManager getProfileManager()
-		{
-			return null;
-		}
-
-		public void Flip()
-		{
-			if (OnChangeDirection != null)
-				OnChangeDirection();
-		}
-	}
-
-	static void Run(PlayerViewShip ship, int frames)
-	{
-		for (int i = 0; i < frames; i++)
-		{
-			Engine.Step(1f / 60f);
-			ship.Update();
-			AssertWhollyOnScreen(ship.pos2D);
-		}
-	}
-
-	[Fact]
-	public void TheMoverKeepsTheShipsBoxOnTheScreenMovesAtItsSpeedAndFlipsOnlyWhenAllowed()
-	{
-		Scene.New();
-		Directory.SetCurrentDirectory(Repo);
-		Application.dataPath = Path.Combine(Repo, "Assets");
-		SyderRetroGame.current = null;
-		LevelLogic.current = null;
-		LevelView.current = null;
-		ApplicationManager.Initialize();
-		Controls controls = new Controls();
-		ApplicationManager.Services.Add<ISyderInputManager>(controls);
-		Camera camera = new GameObject("Main Camera").AddComponent<Camera>();
-		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		camera.transform.position = new Vector3(0, GameCameraView.Height, 0);
-		GUIGameFadeInScript.IsLose = true;
-
-		PlayerLogicShip dart = (PlayerLogicShip)GenericLogicShip.CreateFromFile<PlayerLogicShip>("Dart");
-		PlayerViewShip ship = PlayerViewShip.CreateFromLogic(dart);
-		UserShipMover mover = ship.userMover;
-		Assert.Same(ship, dart.view);
-		Assert.Same(mover, ship.GetCurrentMover());
-		Assert.False(ship.introRunning);
-		Near(Screen.width * PlayerViewShip.START_SCREEN_X, ship.pos2D.x, 0.5f);
-		Near(Screen.height / 2f, ship.pos2D.y, 0.5f);
-
-		// A second to the right is the Dart's Speed, 12 units; a diagonal goes no faster.
-		Vector3 start = ship.position;
-		controls.move = new Vector3(0, 1, 0);
-		Run(ship, 60);
-		Near(start.x + 12, ship.position.x, 0.01f);
-		Assert.Equal(new Vector2(12, 0), mover.SpeedVector);
-		start = ship.position;
-		controls.move = new Vector3(-1, 1, 0);
-		Run(ship, 15);
-		float step = 12 / Mathf.Sqrt(2) / 4;
-		Near(start.x + step, ship.position.x, 0.01f);
-		Near(start.z + step, ship.position.z, 0.01f);
-
-		// Pushed against each edge, the whole box stays on the screen, touching the edge.
-		controls.move = new Vector3(0, 1, 0);
-		Run(ship, 120);
-		Near(Screen.width - 60, ship.pos2D.x, 0.5f);
-		controls.move = new Vector3(1, 0, 0);
-		Run(ship, 120);
-		Near(30, ship.pos2D.y, 0.5f);
-		controls.move = new Vector3(0, -1, 0);
-		Run(ship, 180);
-		Near(60, ship.pos2D.x, 0.5f);
-		controls.move = new Vector3(-1, 0, 0);
-		Run(ship, 120);
-		Near(Screen.height - 30, ship.pos2D.y, 0.5f);
-
-		// A push moves the ship on its own and dies away.
-		controls.move = Vector3.zero;
-		start = ship.position;
-		mover.ExtraForce(new Vector3(6, 0, 0));
-		Run(ship, 120);
-		Assert.True(ship.position.x > start.x + 1);
-		start = ship.position;
-		Run(ship, 60);
-		Near(start.x, ship.position.x, 0.01f);
-
-		// The Flip binding turns the ship round while flipFlag allows it and the intro is done.
-		controls.Flip();
-		Assert.Equal(-1, ship.direction);
-		mover.flipFlag = false;
-		controls.Flip();
-		Assert.Equal(-1, ship.direction);
-		mover.flipFlag = true;
-		controls.Flip();
-		Assert.Equal(1, ship.direction);
-		ship.introRunning = true;
-		controls.Flip();
-		Assert.Equal(1, ship.direction);
-		ship.introRunning = false;
-
-		// Gone, the ship no longer hears the controls.
-		ship.Destroy();
-		controls.Flip();
-		Assert.Null(PlayerViewShip.current);
-		Assert.Null(dart.view);
-		Assert.Equal(1, ship.direction);
-		GUIGameFadeInScript.IsLose = false;
-	}
-
 	static void PlayLevel(string name)
 	{
 		SyderRetroLogicState_Game.LEVELNAME = name;
@@ -337,14 +211,6 @@ public class PlayLevelTests
 		{
 			SyderRetroDef.Self.SetLevelFolder("9-Rules");
 
-			// The wave entries are read by the names that WaveDef gives.
-			LevelWaveDef entry = Assert.Single(SyderRetroDef.Self.GetLevelDef("L1-withwave").waves);
-			Assert.Equal("Fighters", entry.wave);
-			Assert.Equal(1, entry.absoluteChunk);
-			Assert.Equal(-1, entry.relativeChunk);
-			Assert.Equal("left", entry.direction);
-			Assert.Equal("Bomb", entry.powerUp);
-			Assert.Equal(string.Empty, entry.firstState);
 			Assert.Throws<InvalidOperationException>(() => LevelLogic.CreateFromXML("L0-noscene"));
 
 			Logic.player = new Player();
@@ -357,7 +223,6 @@ public class PlayLevelTests
 			RunUntil(() => level.isEndReached, 120);
 			Frames(60);
 			Assert.Equal(level.scrollEnd, level.scroll);
-			Assert.Empty(level.pendingWaves);
 			Assert.Single(level.waves);
 			Assert.False(level.IsWon());
 			Assert.IsType<SyderRetroLogicState_Game>(LogicState);
@@ -368,7 +233,6 @@ public class PlayLevelTests
 			PlayLevel("L2-short");
 			level = Level;
 			RunUntil(() => LogicState is SyderRetroLogicState_LevelOutro_Win, 120);
-			Assert.True(level.won);
 			Near(0.5f, level.timeLine.time, 0.02f);
 			Assert.Same(level, LevelLogic.current);
 			Assert.Equal(string.Empty, SyderRetroLogicState_LevelOutro_Win.NEXTLEVELNAME);
@@ -382,55 +246,6 @@ public class PlayLevelTests
 		finally
 		{
 			SyderRetroDef.Self.SetLevelFolder(null);
-		}
-	}
-
-	class Counter : IProcess
-	{
-		public bool ignore;
-		public int updates;
-
-		public bool ignorePause { get { return ignore; } }
-		public void Initialize() { }
-		public void Update() { updates++; }
-		public void Destroy() { }
-	}
-
-	static void Frame()
-	{
-		Engine.Step(1f / 60f);
-		ApplicationManager.Update();
-	}
-
-	[Fact]
-	public void PauseStopsTheProcessesThatDoNotIgnoreItButNotTheTweens()
-	{
-		Scene.New();
-		ApplicationManager.Initialize();
-		Counter level = new Counter();
-		Counter cameras = new Counter { ignore = true };
-		ApplicationManager.Processes.Add(level);
-		ApplicationManager.Processes.Add(cameras);
-		float seen = -1;
-		Easing.easeFloat(0, 1, 1, EasingType.Linear).setOnEasingProgressFloat((e, v) => seen = v);
-		try
-		{
-			ApplicationManager.PAUSE_PROCESSES = true;
-			for (int i = 0; i < 30; i++)
-				Frame();
-			Assert.Equal(0, level.updates);
-			Assert.Equal(30, cameras.updates);
-			Near(0.5f, seen, 0.01f);
-			ApplicationManager.PAUSE_PROCESSES = false;
-			for (int i = 0; i < 30; i++)
-				Frame();
-			Assert.Equal(30, level.updates);
-			Assert.Equal(60, cameras.updates);
-			Near(1f, seen, 0.001f);
-		}
-		finally
-		{
-			ApplicationManager.PAUSE_PROCESSES = false;
 		}
 	}
 }

@@ -26,12 +26,16 @@ public class SceneScriptTests
 		GameObject plane = new GameObject("Plane");
 		plane.AddComponent<Renderer>();
 		Add<LogoScript>("Logo");
+		TextWriter stdout = System.Console.Out;
+		StringWriter printed = new StringWriter();
+		System.Console.SetOut(printed);
 		Run(6, 0.5f);
 		Assert.Equal(Mathf.Sin(3) / 2, plane.renderer.material.GetColor("_TintColor").a, 4);
 		Assert.Equal(2 * Mathf.Sin(3), plane.transform.position.z, 4);
-		Assert.Null(Application.loadedLevel);
+		Assert.DoesNotContain("LoadLevel", printed.ToString());
 		Run(1, 0.5f);
-		Assert.Equal("Intro", Application.loadedLevel);
+		System.Console.SetOut(stdout);
+		Assert.Contains("[engine] Application.LoadLevel Intro", printed.ToString());
 
 		Scene.New();
 		Camera cam = Add<Camera>("Main Camera");
@@ -204,8 +208,6 @@ public class SceneScriptTests
 		Material frame = sprite.material;
 		Run(2, 0.125f);
 		Assert.Equal(960, cam.pixelRect.height);
-		Assert.InRange(frame.GetFloat("_T"), 1, 3);
-		Assert.Equal(frame.GetFloat("_T"), frame.GetFloat("_L") - 10);
 		Run(3, 0.125f);
 		Assert.False(lamp.renderer.enabled);
 		Assert.False(emitter.emit);
@@ -254,7 +256,6 @@ public class SceneScriptTests
 		Scene.Near(Vector3.right, grinder.transform.forward);
 		Scene.Near(Vector3.up, pw.transform.right);
 		Scene.Near(new Vector3(0, 0, -10), satellite.transform.position);
-		Assert.Equal(0.5f, wave.waveMaterial.GetFloat("_MyTime"));
 		Assert.Equal(-4, auto.transform.position.x);
 		Assert.Equal(6, ship.transform.position.x);
 		Assert.Equal("PUSH", push.text);

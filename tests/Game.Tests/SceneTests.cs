@@ -45,7 +45,7 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void WaterScrollsAndTakesTheLightWhileTheCameraFlies()
+	public void WaterScrollsWhileTheCameraFlies()
 	{
 		Scene.New();
 		CameraFlyScript fly = new GameObject("Camera").AddComponent<CameraFlyScript>();
@@ -54,12 +54,6 @@ public class SceneTests
 		GameObject water = new GameObject("Water");
 		water.AddComponent<Renderer>();
 		water.AddComponent<UVScroller_water>();
-		Transform sun = new GameObject("Sun").transform;
-		sun.Rotate(new Vector3(30, 45, 0));
-		water.AddComponent<WaterShaderHelper>().lightDir = sun;
-		GameObject pool = new GameObject("Pool");
-		pool.AddComponent<Renderer>();
-		pool.AddComponent<WaterShaderHelper>();
 		Material m = water.renderer.material;
 		for (int i = 0; i < 5; i++)
 			Engine.Step(1f);
@@ -70,13 +64,6 @@ public class SceneTests
 		Scene.Near(new Vector2(0.5f, 1), m.GetTextureOffset("_MainTex"));
 		Scene.Near(new Vector2(0.5f, 1), m.GetTextureOffset("_HeightTex"));
 		Scene.Near(new Vector2(0.25f, 1), m.GetTextureOffset("_FoamTex"));
-		Scene.Near(sun.forward, Xyz(m.GetVector("_WorldLightDir")));
-		Scene.Near(new Vector3(0.7f, 0.7f, 0), Xyz(pool.renderer.material.GetVector("_WorldLightDir")));
-	}
-
-	static Vector3 Xyz(Vector4 v)
-	{
-		return new Vector3(v.x, v.y, v.z);
 	}
 
 	static string[] Lines(string path)

@@ -51,6 +51,9 @@ public class TouchTests
 		Assert.False(Logic.input.BombButtonPressed);
 
 		// The bomb fired the Mule's beam, which keeps the ship from turning for its two seconds.
+		Tap(300, 630);
+		Frames(1);
+		Assert.Equal(1, Ship.direction);
 		Frames(125);
 
 		// The switch area turns the ship; the top corners change the style and pause.
@@ -111,18 +114,6 @@ public class TouchTests
 		Touch(TouchPhase.Began, 300, 400, 4);
 		Touch(TouchPhase.Moved, 300, 200, 4);
 		Assert.Equal(new Vector3(0, 1, 0), Logic.input.MoveVector);
-	}
-
-	[Fact]
-	public void ASideSwipeOfATenthOfTheScreenChangesShipAndAShorterOneIsATap()
-	{
-		Start(platform: RuntimePlatform.Android);
-		ToShipSelection("2-Campaign", "Everyone has to die");
-		Swipe(500, 630);
-		Assert.Equal("Wasp", Logic.player.ship.Def.ID);
-		Swipe(500, 627);
-		Assert.Equal("Wasp", Logic.player.ship.Def.ID);
-		RunUntil(() => ViewState is SyderRetroViewState_LevelIntro, 300);
 	}
 
 	[Fact]

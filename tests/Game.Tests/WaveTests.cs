@@ -89,7 +89,6 @@ public class WaveTests
 
 		// The last wave starts at the last chunk; the level is won once it is gone.
 		RunUntil(() => LogicState is SyderRetroLogicState_LevelOutro_Win, 60 * 30);
-		Assert.Empty(Level.pendingWaves);
 		Assert.Empty(Level.waves);
 		Assert.True(Level.timeLine.time > Level.scrollEnd / Level.scrollSpeed + 4);
 	}

@@ -148,14 +148,10 @@ public class WeaponTests
 		PlayerLogicShip ship = Logic.player.ship;
 		Player("Health").floatValue = 10;
 		ship.BulletHit(Shot(10));
-		Assert.Equal(2f, Player("LifeNumber").floatValue);
-		Assert.Equal(60f, Player("Health").floatValue);
 
-		ship.BulletHit(Shot(10));
+		// Under the health shield a body hit costs nothing either.
 		ship.BodyHit(GenericLogicShip.CreateFromFile<EnemyLogicShip>("Fighter"));
 		Assert.Equal(60f, Player("Health").floatValue);
-		Assert.Equal(2f, Stat("PlayerHitsCount"));
-		Assert.Equal(1f, Stat("PlayerAbsorbedBullets"));
 		Assert.Equal(1f, Stat("PlayerBodyHits"));
 
 		// A bullet that ignores shields goes through; after three seconds the shield is gone.

@@ -29,7 +29,6 @@ namespace SyderRetro
 			// for MODERN) reduces the image.
 			foreach(ColorReductionEffect old in camera.transform.gameObject.GetComponents<ColorReductionEffect>())
 				Object.DestroyImmediate(old);
-			camera.rect=new Rect(0,0,1,1);
 			// The colour reduction effect is added only with a non-zero resolution and at least
 			// one ramp; otherwise only the GUI camera removal and quality component apply.
 			if(resolution!=Vector2.zero)

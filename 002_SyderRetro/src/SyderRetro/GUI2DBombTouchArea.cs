@@ -3,25 +3,11 @@ using UnityEngine;
 namespace SyderRetro
 {
 	/// <summary>
-	/// Pressed while a touch that began inside it is held.
+	/// Pressed while a touch that began inside it is held, as the fire area.
 	/// </summary>
-	public class GUI2DBombTouchArea : GUI2DTouchArea
+	public class GUI2DBombTouchArea : GUI2DFireTouchArea
 	{
-		protected bool _pressed = false;
-
 		public GUI2DBombTouchArea(Rect r) : base(r) {
-		}
-
-		public bool IsPressed {
-			get { return _pressed; }
-		}
-
-		public override void Down(Vector2 position) {
-			_pressed = true;
-		}
-
-		public override void Up(Vector2 position) {
-			_pressed = false;
 		}
 	}
 }

@@ -22,8 +22,6 @@ namespace SyderRetro
 
 		public GameObject gameObject { get { return _levelGO; } }
 
-		public List<ChunkColliderScript> chunks { get { return _chunks; } }
-
 		public static GameSceneView Create() {
 			return new GameSceneView();
 		}

@@ -40,13 +40,6 @@ namespace SyderRetro
 			get { return _def; }
 		}
 
-		/// <summary>
-		/// The step on screen, from 0; the number of steps once the intro has ended.
-		/// </summary>
-		public int step {
-			get { return _step; }
-		}
-
 		public void Update() {
 			if (_ended)
 				return;

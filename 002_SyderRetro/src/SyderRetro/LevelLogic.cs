@@ -76,11 +76,7 @@ namespace SyderRetro
 
 		public bool isEndReached { get { return scroll >= scrollEnd; } }
 
-		public List<LevelWaveDef> pendingWaves { get { return _pendingWaves; } }
-
 		public List<WaveLogic> waves { get { return _waves; } }
-
-		public bool won { get { return _won; } }
 
 		/// <summary>
 		/// The end condition: the scroll is at the level's end and no wave is left to start or still

@@ -37,10 +37,6 @@ namespace SyderRetro
 		protected UserShipMover _userMover;
 		protected float _lastScroll;
 
-		public PlayerLogicShip playerLogic { get { return (PlayerLogicShip)logic; } }
-
-		public UserShipMover userMover { get { return _userMover; } }
-
 		public static PlayerViewShip CreateFromLogic( PlayerLogicShip logic ) {
 			PlayerViewShip ship = new PlayerViewShip();
 			ship.logic = logic;

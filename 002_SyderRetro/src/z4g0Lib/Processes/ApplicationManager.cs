@@ -86,21 +86,20 @@ namespace z4g0Lib.Processes
 	}
 
 	/// <summary>
-	/// Services by type and by name.
+	/// Services by type.
 	/// </summary>
 	public class ServiceRegistry
 	{
 		readonly Dictionary<Type, object> _byType = new Dictionary<Type, object>();
-		readonly Dictionary<string, object> _byName = new Dictionary<string, object>();
 
 		public void Add<T>(T service)
 		{
 			_byType[typeof(T)] = service;
 		}
 
+		// Nothing asks for a service by its name, so the name is not kept.
 		public void Add(string name, object service)
 		{
-			_byName[name] = service;
 		}
 
 		public T Get<T>()
@@ -114,9 +113,6 @@ namespace z4g0Lib.Processes
 			foreach (Type key in new List<Type>(_byType.Keys))
 				if (_byType[key] == service)
 					_byType.Remove(key);
-			foreach (string key in new List<string>(_byName.Keys))
-				if (_byName[key] == service)
-					_byName.Remove(key);
 		}
 	}
 }
