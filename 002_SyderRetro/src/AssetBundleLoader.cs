@@ -60,6 +60,7 @@ public class AssetBundleLoader : MonoBehaviour {
 
 		Debug.Log("WWW finished");
 		assetBundle = www.assetBundle;
+		www.Dispose();
 
 		if (assetBundle != null)
 		{

@@ -70,7 +70,6 @@ public class ColorReductionEffect : MonoBehaviour {
             if(pixelatedTexture != null) pixelatedTexture.Release();
                 
             pixelatedTexture          = new RenderTexture(wid,hei,0,RenderTextureFormat.ARGB32);
-            pixelatedTexture          = RenderTexture.GetTemporary(wid,hei);
             
             pixelatedTexture.anisoLevel = 0;
             // Point filtering and no mips keep the pixels hard-edged when the small texture is
@@ -126,6 +125,8 @@ public class ColorReductionEffect : MonoBehaviour {
 		if (m_Material) {
 			DestroyImmediate(m_Material);
 		}
+		// Made again by the engine when it is next drawn to.
+		if (pixelatedTexture != null) pixelatedTexture.Release();
 	}
      
     // Called by camera to apply image effect

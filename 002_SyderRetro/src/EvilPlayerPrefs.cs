@@ -186,15 +186,23 @@ public class EvilPlayerPrefs
         if (debug)
             EvilLogger.log("Streamreader created (" + _path + "/" + _fname + ")");
         string _datatoread = sr.ReadToEnd();
-        if (debug)
-            EvilLogger.log("datatoread");
-        // Replaces the whole dictionary, including anything set before loading.
-        data = JsonMapper.ToObject<Dictionary<string, string>>(_datatoread);
-        if (debug)
-            EvilLogger.log("JSoned");
         sr.Close();
         if (debug)
             EvilLogger.log("Closed");
+        if (debug)
+            EvilLogger.log("datatoread");
+        // Replaces the whole dictionary, including anything set before loading; a file that is
+        // empty or not whole JSON leaves it as it is.
+        try
+        {
+            data = JsonMapper.ToObject<Dictionary<string, string>>(_datatoread) ?? data;
+        }
+        catch (JsonException)
+        {
+            EvilLogger.log("FILE IS NOT JSON", LogMode.error);
+        }
+        if (debug)
+            EvilLogger.log("JSoned");
     }
 
 	public static void Save()

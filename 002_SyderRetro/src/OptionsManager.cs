@@ -84,11 +84,10 @@ public class OptionsManager
 		int i = 0;
 		foreach(string q in QualitySettings.names)
 		{
-			// Names starting with "m_" are hidden, and the index counts only visible names. That
-			// index is compared with the engine's level, which counts all names.
+			// Names starting with "m_" are hidden, and the index counts only visible names.
 			if(!q.StartsWith("m_"))
 			{
-				if(i==QualitySettings.GetQualityLevel())
+				if(q==QualitySettings.names[QualitySettings.GetQualityLevel()])
 					startingQuality = i;
 				
 				retval.Add(q);

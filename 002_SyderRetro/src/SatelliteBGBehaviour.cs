@@ -18,6 +18,6 @@ public class SatelliteBGBehaviour : MonoBehaviour
 	{
 		// The rotation axis (x, y, z) runs through the origin; w is the speed in degrees per
 		// second.
-		myTransform.RotateAround(new Vector3(x,y,z), w * Time.deltaTime);
+		myTransform.RotateAround(Vector3.zero, new Vector3(x,y,z), w * Time.deltaTime);
 	}
 }

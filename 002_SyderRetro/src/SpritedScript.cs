@@ -138,7 +138,7 @@ public class SpritedScript : MonoBehaviour {
 		// Frames are derived from total elapsed time rather than stepped, so a long frame skips
 		// sprites instead of slowing the animation.
 		currentSprite = (int)(totalElapsed/dTime) + loopFrameStart;
-		if(spritesNum!=1&&currentSprite<spritesNum)
+		if(spritesNum!=1&&currentSprite<spritesNum&&currentSprite<loopFrameEnd)
 			mySetSprite();
 
 	}//END UPDATE
@@ -146,9 +146,6 @@ public class SpritedScript : MonoBehaviour {
 	void mySetSprite(){
 		myMaterial.SetFloat(@"_T",myRects[currentSprite].x);
 		myMaterial.SetFloat(@"_L",myRects[currentSprite].y);
-		// mySetSprite advances currentSprite after showing it, which the end-of-range check in
-		// Update relies on.
-		currentSprite++;
 	}
 
 	//New Pooling Methodology some fields must be resetted before the update

@@ -14,7 +14,7 @@ public class Tester : MonoBehaviour {
     void Start() {
 		EvilLogger.log("TESTER START");
 		EvilLogger.log("DataPath: "+(Application.dataPath));
-		EvilLogger.log("StreamingAssetDataPath: "+(Application.dataPath));
+		EvilLogger.log("StreamingAssetDataPath: "+(Application.streamingAssetsPath));
         EvilLogger.log("PersistentDataPath: "+(Application.persistentDataPath));
         EvilLogger.log("TemporaryCachePath: "+(Application.temporaryCachePath));
 		

@@ -104,7 +104,7 @@ public class particle_minimap : MonoBehaviour {
 
 	///>>>>>>>>>>>>>REGISTRA
 	public int registerMe(int _instanceCounter){
-		if(idleIDList.Count<1){Debug.Log(@"------OUT OF MINIMAP PARTICLES-----");}
+		if(idleIDList.Count<1){Debug.Log(@"------OUT OF MINIMAP PARTICLES-----"); return -1;}
 		int myID = idleIDList[0];
 		idleIDList.RemoveAt(0);
 		aliveIDList.Add(myID);
@@ -113,6 +113,7 @@ public class particle_minimap : MonoBehaviour {
 
 	///>>>>>>>>>>>>>DEREGISTRA
 	public void deregisterME(int _instanceCounter, int _myID){
+		if(_myID<0) return;
 		idleIDList.Add(_myID);
 		aliveIDList.Remove(_myID);
 		part[_myID].position = restPosition;
@@ -122,7 +123,7 @@ public class particle_minimap : MonoBehaviour {
 
 	public void moveMe(int _myID,Vector3 _Pos){
 		//Test di invalidità
-		if(part==null) return;
+		if(part==null || _myID<0) return;
 
 		// Scales level position to HUD size and offsets from the HUD corner; z is further shifted
 		// down by half the HUD height.

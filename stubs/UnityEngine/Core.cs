@@ -79,6 +79,11 @@ namespace UnityEngine
 				Engine.DestroyNow(obj);
 		}
 
+		// No scene is ever unloaded here (LoadLevel only prints), so every object already lasts.
+		public static void DontDestroyOnLoad(Object target)
+		{
+		}
+
 		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject)
@@ -533,11 +538,11 @@ namespace UnityEngine
 			_localRotation = _localRotation * Quaternion.Euler(eulerAngles);
 		}
 
-		// Degrees, about an axis through the world origin.
-		public void RotateAround(Vector3 axis, float angle)
+		// Degrees, about an axis through a world point.
+		public void RotateAround(Vector3 point, Vector3 axis, float angle)
 		{
 			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = q * position;
+			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
 

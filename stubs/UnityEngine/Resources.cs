@@ -189,7 +189,7 @@ namespace UnityEngine
 
 	// A real request: http:// with HttpClient (a form POST when a form is given), file:// read from disk.
 	// A coroutine that yields it resumes once it has finished.
-	public class WWW
+	public class WWW : IDisposable
 	{
 		static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 		readonly string _url;
@@ -255,6 +255,11 @@ namespace UnityEngine
 				Wait();
 				return _error;
 			}
+		}
+
+		// The request holds nothing once it has finished.
+		public void Dispose()
+		{
 		}
 
 		public AssetBundle assetBundle

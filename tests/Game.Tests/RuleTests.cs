@@ -64,6 +64,7 @@ public class RuleTests
 		loaded.Unserialize(saved.Serialize());
 		Assert.Equal(4.75f, loaded.GetFloat("Speed", 0));
 		Assert.Equal(12f, loaded.GetAttribute(AttributeDef.PLAYER_KILLS).floatValue);
+		Assert.Equal(12f, loaded.GetFloat(AttributeDef.PLAYER_KILLS, 0));
 		Assert.Equal(saved.Serialize(), loaded.Serialize());
 	}
 

@@ -32,6 +32,12 @@ public class TouchTests
 		ThroughIntro();
 		RunUntil(() => !Ship.introRunning, 300);
 
+		// A finger that went down elsewhere does not turn the ship where it lifts.
+		Touch(TouchPhase.Began, 800, 540);
+		Touch(TouchPhase.Ended, 300, 630);
+		Frames(1);
+		Assert.Equal(1, Ship.direction);
+
 		// A drag up in the move area (the lower right quarter) takes the ship up.
 		float y = Ship.pos2D.y;
 		Touch(TouchPhase.Began, 800, 540);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -109,7 +110,7 @@ public class WaveTests
 		File.WriteAllText(Path.Combine(waves, "TCircle.xml"), Wave("",
 			"<Formation ID=\"C\" Template=\"Circle\" TemplateParams=\"CircleRadius=2;CircleDegree=180;CircleDirection=-1\" />",
 			"Drone", "Min=\"2\" Max=\"2\" DifficultyFactor=\"1\""));
-		File.WriteAllText(Path.Combine(waves, "THeld.xml"), Wave("Duration=\"1\"",
+		File.WriteAllText(Path.Combine(waves, "THeld.xml"), Wave("Duration=\"1.0\"",
 			"<Formation ID=\"Out\" Template=\"Line\" TemplateParams=\"FormationDistance=3\" /><Formation ID=\"In\" Template=\"Line\" TemplateParams=\"FormationOffsetX=-8\" />",
 			"Fighter", "Min=\"1\" Max=\"1\" DifficultyFactor=\"1\""));
 		File.WriteAllText(Path.Combine(waves, "THeldSeen.xml"), "<WaveDef Base=\"THeld\" CheckLifetimeFromPlayerContact=\"true\" />");
@@ -118,6 +119,11 @@ public class WaveTests
 		File.WriteAllText(Path.Combine(folder, "W1.xml"), "<Level Title=\"Waves\" Scene=\"E1\" Scroll=\"1\" Length=\"3\">"
 			+ "<Wave wave=\"TLine\" absoluteChunk=\"0\" /><Wave wave=\"TCircle\" direction=\"right\" />"
 			+ "<Wave wave=\"THeld\" /><Wave wave=\"THeldSeen\" /></Level>");
+		// On a system whose numbers take a decimal comma the data still reads as written.
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
 		Start(assets);
 		try
 		{
@@ -156,7 +162,7 @@ public class WaveTests
 			// Built on THeld, THeldSeen has its formations and duration, and its own contact rule.
 			WaveLogic held = Level.waves[2], seen = Level.waves[3];
 			Assert.Same(held.waveDef.info, seen.waveDef.info);
-			Assert.Equal("1", seen.waveDef.duration);
+			Assert.Equal("1.0", seen.waveDef.duration);
 			Assert.False(held.waveDef.durationCheckOnlyIfAlreadyViewed);
 			Assert.True(seen.waveDef.durationCheckOnlyIfAlreadyViewed);
 
@@ -181,6 +187,7 @@ public class WaveTests
 		finally
 		{
 			SyderRetroDef.Self.SetLevelFolder(null);
+			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 		}
 	}
 }

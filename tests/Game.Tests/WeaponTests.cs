@@ -69,7 +69,8 @@ public class WeaponTests
 		Input.SetKey(KeyCode.X, false);
 		Frames(40);
 		Assert.Empty(BulletFactory.Self._activeBullets);
-		Assert.Equal(2f, Stat("PlayerBulletsFired"));
+		// Held half a second, the Dart's gun fires one every 0.2 s.
+		Assert.Equal(3f, Stat("PlayerBulletsFired"));
 
 		// The Dart's bomb is a blast round it, which shields it while it lasts.
 		Press(KeyCode.Z);

@@ -93,7 +93,7 @@ namespace SyderRetro
 			// value.
 			if(type=="Float"){
 				// Throws if valueString is not a parseable number.
-				_originalFloatValue = float.Parse(def.valueString);
+				_originalFloatValue = float.Parse(def.valueString, System.Globalization.CultureInfo.InvariantCulture);
 				this.floatValue = _originalFloatValue;
 			}
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 namespace SyderRetro
 {
 	public class AttributesGroupLogic
@@ -43,9 +44,7 @@ namespace SyderRetro
 				tmpDef.valueString = "0";
 				AttributeLogic newAttribute = AttributeLogic.CreateFromDef(tmpDef);
 				newAttribute.floatValue = 0;
-				// The new attribute goes only into _all, not _floats, so GetFloat still returns
-				// the default for it.
-				_all[attributeName]=newAttribute;
+				AddAttribute(newAttribute);
 			}
 			return _all[attributeName];
 		}
@@ -129,17 +128,17 @@ namespace SyderRetro
 		//parse values
 		public void AddToAttribute(string attributeName, string val)
 		{
-			this.GetAttribute(attributeName).floatValue+=float.Parse(val);
+			this.GetAttribute(attributeName).floatValue+=float.Parse(val, CultureInfo.InvariantCulture);
 		}
 
 		public void SubFromAttribute(string attributeName, string val)
 		{
-			this.GetAttribute(attributeName).floatValue-=float.Parse(val);
+			this.GetAttribute(attributeName).floatValue-=float.Parse(val, CultureInfo.InvariantCulture);
 		}
 		
 		public void MulAttribute(string attributeName, string val)
 		{
-			this.GetAttribute(attributeName).floatValue*=float.Parse(val);
+			this.GetAttribute(attributeName).floatValue*=float.Parse(val, CultureInfo.InvariantCulture);
 		}
 		
 		public void DivAttribute(string attributeName, string val)
@@ -149,12 +148,12 @@ namespace SyderRetro
 			{
 				return;
 			}
-			this.GetAttribute(attributeName).floatValue/=float.Parse(val);
+			this.GetAttribute(attributeName).floatValue/=float.Parse(val, CultureInfo.InvariantCulture);
 		}
 
 		public void SetAttribute(string attributeName, string val)
 		{
-			this.GetAttribute(attributeName).floatValue=float.Parse(val);
+			this.GetAttribute(attributeName).floatValue=float.Parse(val, CultureInfo.InvariantCulture);
 		}
 		
 		public string Serialize()

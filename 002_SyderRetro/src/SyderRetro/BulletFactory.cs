@@ -130,6 +130,7 @@ namespace SyderRetro
 				kvp.Value.freePool ();
 			}
 			_pools.Clear ();
+			_activeBullets.Clear();
 
             onScreenDebug();
 		}

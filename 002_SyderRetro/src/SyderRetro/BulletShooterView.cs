@@ -176,14 +176,14 @@ namespace SyderRetro
 			if (_freqTime > shotFrequency + delay + err)
 			{
 				// Carries the overshoot over into the next period. Example: frequency 1, delay 0,
-				// timer 1.2 gives -0.2, so the next shot comes 1.2s later.
-				_freqTime = delay - (_freqTime - (shotFrequency + delay));
+				// timer 1.2 gives 0.2, so the next shot comes 0.8s later.
+				_freqTime = delay + (_freqTime - (shotFrequency + delay));
 				
-				// Clamps the timer so that a long stall cannot queue more than one period of
-				// delay.
-				if (_freqTime < -shotFrequency)
+				// The timer runs while not firing, so after a stall of a period or more the next
+				// period starts whole.
+				if (_freqTime > delay + shotFrequency)
 				{
-					_freqTime = -shotFrequency;
+					_freqTime = delay;
 				}
 				
 				return true;

@@ -26,7 +26,7 @@ namespace SyderRetro
 			string[] parts = csv.Split( ',' );
 			float[] values = new float[parts.Length];
 			for( int i = 0; i < parts.Length; i++ )
-				values[i] = float.Parse( parts[i].Trim() );
+				values[i] = float.Parse( parts[i].Trim(), System.Globalization.CultureInfo.InvariantCulture );
 			return values;
 		}
 

@@ -11,10 +11,9 @@ namespace SyderRetro
 	{
 		protected Rect _rectangle;
 		/// <summary>
-		/// Holds the finger id or mouse button that owns the current press, and -1 after release.
-		/// Before the first press it is 0, so it matches finger 0 or mouse button 0.
+		/// Holds the finger id or mouse button that owns the current press, and -1 when none does.
 		/// </summary>
-		protected int _touchUniqueID;
+		protected int _touchUniqueID = -1;
 		
 		public GUI2DTouchArea(Rect rectangle)
 		{

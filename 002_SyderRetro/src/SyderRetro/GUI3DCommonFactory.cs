@@ -97,12 +97,9 @@ namespace SyderRetro
             return TextBase2D(x, y, size, msg, "DefaultTextCenter2D");
         }
 
-        /// <summary>
-        /// The name says right, but this uses the centre-left prefab.
-        /// </summary>
         public static GUI3DTextPrefab2D TextMiddleRight2D(float x, float y, float size, string msg)
         {
-            return TextBase2D(x, y, size, msg, "DefaultTextCenterLeft2D");
+            return TextBase2D(x, y, size, msg, "DefaultTextCenterRight2D");
         }
 
         public static GUI3DTextPrefab2D TextBase2D(float x, float y, float size, string msg, string prefabName)

@@ -231,6 +231,7 @@ namespace SyderRetro{
 			if( debug ){ EvilLogger.log("GET ONE NULL >" + path, LogMode.warning); }
 
 			foundGO = LoadCommonPrefab( prefabName );
+			if( foundGO == null ){ return null; }
 			
 			// When we LoadPrefab we need to set the path
 			PoolInstanceScript pis = foundGO.GetComponent<PoolInstanceScript>();

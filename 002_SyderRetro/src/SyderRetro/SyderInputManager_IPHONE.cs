@@ -109,7 +109,7 @@ namespace SyderRetro
 		
 		protected void DestroyGameMobileInputHud() {
 			if( _styleArea != null ) {
-				_styleArea.OnUp -= hBack;
+				_styleArea.OnUp -= hStyle;
 				_styleArea.Destroy();
 				_styleArea = null;
 			}

@@ -132,7 +132,7 @@ namespace SyderRetro
 				_backArea = null;
 			}
 			if( _styleArea != null ) {
-				_styleArea.OnUp -= hBack;
+				_styleArea.OnUp -= hStyle;
 				_styleArea.Destroy();
 				_styleArea = null;
 			}

@@ -69,6 +69,7 @@ public class SyderRetroAudio
 	        _musicSourceGO.audio.priority = 0;
 	        _musicSourceGO.audio.loop = true;
 	        _musicSourceGO.audio.dopplerLevel = 0.0f;
+	        GameObject.DontDestroyOnLoad(_musicSourceGO);
     	}
     	
         _musicAudioSource = _musicSourceGO.GetComponent<AudioSource>();
@@ -89,6 +90,7 @@ public class SyderRetroAudio
             // which has priority 0.
             asc.priority                = 250;
             _go.name                    = "_Sfx_" + i;
+            GameObject.DontDestroyOnLoad(_go);
 
             _sfxAudioSources.Add (_go.audio);
         }

@@ -397,7 +397,7 @@ namespace SyderRetro {
 
 		/// <summary>
 		/// Returns the name added right after the given one. An unknown name gives index -1, so the
-		/// first name of the folder comes back.
+		/// first name of the folder comes back; past the last name it is empty.
 		/// </summary>
 		public string GetNextLevelName( string folderName, string name ) {
 			
@@ -406,7 +406,7 @@ namespace SyderRetro {
 			} 
 			
 			int nind = _levelsNameByFolder[folderName].IndexOf( name );
-			return _levelsNameByFolder[folderName][nind+1];
+			return nind+1 < _levelsNameByFolder[folderName].Count ? _levelsNameByFolder[folderName][nind+1] : string.Empty;
 			
 		}
 

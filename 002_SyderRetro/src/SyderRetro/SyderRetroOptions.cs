@@ -42,8 +42,8 @@ namespace SyderRetro
         }
 		public float Value {
 			get {			
-				// Single.Parse uses the current culture and throws on null or malformed text.
-				return Single.Parse(valueString);
+				// Throws on null or malformed text.
+				return Single.Parse(valueString, System.Globalization.CultureInfo.InvariantCulture);
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using z4g0Lib.Events;
 using z4g0Lib.Processes;
 
@@ -85,7 +86,7 @@ namespace SyderRetro{
 			// Duration, if any...
 			if( !string.IsNullOrEmpty( waveDef.duration ) ){			
 				_ignoreDuration = false;
-				_duration = float.Parse( waveDef.duration );
+				_duration = float.Parse( waveDef.duration, CultureInfo.InvariantCulture );
 			}
 			
 			// Initialize shipLogics, from the ShipRef definitions.

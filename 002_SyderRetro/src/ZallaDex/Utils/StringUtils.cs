@@ -17,9 +17,9 @@ namespace ZallaDex.Utils
 			string[] splitted = v.Split(new char[] { ',' });
 			if(splitted.Length != 3) return Vector3.zero;
 			return new Vector3(
-				float.Parse(splitted[0]),
-				float.Parse(splitted[1]),
-				float.Parse(splitted[2]));
+				float.Parse(splitted[0], System.Globalization.CultureInfo.InvariantCulture),
+				float.Parse(splitted[1], System.Globalization.CultureInfo.InvariantCulture),
+				float.Parse(splitted[2], System.Globalization.CultureInfo.InvariantCulture));
 		}
 		
 		public static string objectToXML<T>(T inputObject)
