@@ -132,8 +132,8 @@ public class GameCenterManager : MonoBehaviour
 		_achievement.ReportProgress( (bool success )=>{
 			if(success)
 			{
-				// Marked as earned after any successful report, even for partial progress.
-				activeAchievements[id]=true;
+				if(_achievement.percentCompleted>=100)
+					activeAchievements[id]=true;
 				Debug.Log ("Successfully reported progress");
 			}
 			else GameCenterConnectionError("Failed to report progress");

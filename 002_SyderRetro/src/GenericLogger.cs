@@ -127,6 +127,12 @@ public class FileLogger : GenericLogger
 		// Flushed on every line so the file stays complete if the game stops abruptly.
 		file.Flush();
 	}
+
+	void OnDestroy()
+	{
+		if(file!=null)
+			file.Close();
+	}
 }
 
 public class OnScreenLogger : GenericLogger

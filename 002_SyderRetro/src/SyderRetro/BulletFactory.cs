@@ -156,10 +156,10 @@ namespace SyderRetro
 				foreach (PoolDef poolDef in preload.BulletPools)
 				{
 					Type t = ReflectionUtils.GetTypeUsingAssembly("SyderRetro." + "Bullet_"+ poolDef.className, this);
-					if (t != null)
+					// A type that already has a pool keeps it, with the bullets it handed out.
+					if (t != null && !_pools.ContainsKey(t))
 					{
 						int count = int.Parse(poolDef.NumberOfInstance);
-						// Replaces any existing pool for this type without destroying its items.
 						_pools[t] = new BulletPool(count, t);
 					}
 				}

@@ -94,7 +94,7 @@ namespace SyderRetro
 			}
 
 			// Create bullet using factory
-			Bullet bullet = BulletFactory.Self.GetBullet(_bulletViewClass) as Bullet; 
+			Bullet bullet = _bulletViewClass == null ? null : BulletFactory.Self.GetBullet(_bulletViewClass) as Bullet; 
 
 			if (bullet == null)
 			{

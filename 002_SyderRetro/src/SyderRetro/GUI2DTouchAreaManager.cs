@@ -55,8 +55,6 @@ namespace SyderRetro
 				foreach(GUI2DTouchArea area in _areas)
 				{
 					bool isin = area.Contains(pos);
-					// Canceled touches match none of these branches, so an area that owns one
-					// stays pressed.
 					if(touch.phase == TouchPhase.Began)
 					{
 						if(isin)
@@ -74,7 +72,8 @@ namespace SyderRetro
 						area.TouchStayOrMoved(touch);	
 					}
 					
-					if(touch.phase == TouchPhase.Ended)
+					// A touch the system cancels ends as if lifted.
+					if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
 					{
 						if(isin)
 						{

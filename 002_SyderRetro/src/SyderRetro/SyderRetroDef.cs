@@ -153,6 +153,7 @@ namespace SyderRetro {
 					_shipsByID[xta.key] = xmlLoader.LoadFromString<GenericShipDef>( xta.xmlString,xta.key);
 					_shipsByID[xta.key].Initialize();				
 				} catch {
+					_shipsByID.Remove(xta.key);
                     Debug.LogError("FUCKED SHIP PRELOAD: "+ xta.key);
 				}
 			}
@@ -164,6 +165,7 @@ namespace SyderRetro {
 					_wavesByID[xta.key] = xmlLoader.LoadFromString<WaveDef>( xta.xmlString,xta.key);
 					_wavesByID[xta.key].Initialize();
 				} catch {
+					_wavesByID.Remove(xta.key);
                     Debug.LogError("FUCKED WAVE PRELOAD:"+ xta.key);
 				}
 			}
