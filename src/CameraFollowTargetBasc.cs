@@ -39,14 +39,14 @@ public class CameraFollowTargetBasc : MonoBehaviour
 	void Update ()
 	{
 		
-		Vector2 v = Camera.main.WorldToScreenPoint(target.position);
-		Vector2 v2 = Camera.main.WorldToViewportPoint(target.position);
+		Vector2 screenPos = Camera.main.WorldToScreenPoint(target.position);
+		Vector2 viewportPos = Camera.main.WorldToViewportPoint(target.position);
 		// Target's horizontal viewport offset from centre, from -1 at the left edge to 1 at the
 		// right.
-		float off = (v2.x-.5f)*2;
+		float off = (viewportPos.x-.5f)*2;
 			
 
-		float off2 = target.position.z/14;
+		float zRoll = target.position.z/14;
 		
 		float speed;
 		
@@ -62,8 +62,8 @@ public class CameraFollowTargetBasc : MonoBehaviour
 		oldTime = Time.time;
 		
 
-		float yy = target.position.x+speed;
-		float newX = Mathf.SmoothDamp(transform.position.x, yy, ref speedTT, 0.5f);
+		float aheadX = target.position.x+speed;
+		float newX = Mathf.SmoothDamp(transform.position.x, aheadX, ref speedTT, 0.5f);
 		
 		// Height grows with the target's distance from the screen centre: at the edge, off=±1 adds
 		// 3 units to the base of 55.
@@ -76,7 +76,7 @@ public class CameraFollowTargetBasc : MonoBehaviour
 		transform.rotation = Quaternion.Euler(90+target.position.z*angleMUL , 
 		                                      0, 
 		                                      -(((off+1)*Mathf.Sin(Time.time)+.25f)*0.2f) 
-		                                      + off2              
+		                                      + zRoll              
 		                                     );
 		
 		if(_zoomTarget.y>0)

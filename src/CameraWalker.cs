@@ -6,7 +6,7 @@ public class CameraWalker : MonoBehaviour
 	
 	private float v=0;
 	private bool positioning = false;
-	Vector3 p;
+	Vector3 startPos;
 	Vector3 currentPos;
 	
 	Vector3 currentV;
@@ -29,7 +29,7 @@ public class CameraWalker : MonoBehaviour
 	{
 		// The random points are picked around the camera's start position, not the position it has
 		// slid to.
-		p = Camera.main.transform.position;
+		startPos = Camera.main.transform.position;
 		
 		sliding = true;
 	}
@@ -54,9 +54,9 @@ public class CameraWalker : MonoBehaviour
 				// Each axis is picked within ±k; the next point is chosen only once the camera has
 				// arrived.
 				newpos = new Vector3(
-					UnityEngine.Random.Range(p.x - k, p.x + k),
-					UnityEngine.Random.Range(p.y - k, p.y + k),
-					UnityEngine.Random.Range(p.z - k, p.z + k));
+					UnityEngine.Random.Range(startPos.x - k, startPos.x + k),
+					UnityEngine.Random.Range(startPos.y - k, startPos.y + k),
+					UnityEngine.Random.Range(startPos.z - k, startPos.z + k));
 				positioning = true;
 				
 			}

@@ -7,7 +7,7 @@ public class CameraWalkerMultiTarget : MonoBehaviour
 	
 	private float v=0;
 	private bool positioning = false;
-	Vector3 p;
+	Vector3 startPos;
 	Vector3 currentPos;
 	
 	Vector3 currentV;
@@ -29,7 +29,7 @@ public class CameraWalkerMultiTarget : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		p = Camera.main.transform.position;
+		startPos = Camera.main.transform.position;
 		
 		sliding = true;
 		// startAfter is forced to 0, so the slide ends on the first frame and the inspector value
@@ -58,9 +58,9 @@ public class CameraWalkerMultiTarget : MonoBehaviour
 			if ( ! positioning )
 			{
 				newpos = new Vector3(
-					UnityEngine.Random.Range(p.x - k, p.x + k),
-					UnityEngine.Random.Range(p.y - k, p.y + k),
-					UnityEngine.Random.Range(p.z - k, p.z + k));
+					UnityEngine.Random.Range(startPos.x - k, startPos.x + k),
+					UnityEngine.Random.Range(startPos.y - k, startPos.y + k),
+					UnityEngine.Random.Range(startPos.z - k, startPos.z + k));
 
 				// A random target is picked; the same one can come up twice in a row.
 				currentObj = UnityEngine.Random.Range(0, lookatObjects.Length);

@@ -20,7 +20,7 @@ public class ColorReductionEffect : MonoBehaviour {
     public float    luminosity;
     public float    useMonoRamp;
     
-    bool            _do         = false;
+    bool            _redraw     = false;
     
     RenderTexture   pixelatedTexture;
     
@@ -102,10 +102,10 @@ public class ColorReductionEffect : MonoBehaviour {
         
         // With fps at 0, 1f/fps is infinity, so the frame is never marked for redraw.
         if(elapsed >= (1f/fps)){
-            _do = true;
+            _redraw = true;
             elapsed = 0;
         }else{
-            _do = false;
+            _redraw = false;
         }
     }
 
@@ -136,7 +136,7 @@ public class ColorReductionEffect : MonoBehaviour {
         reductionMaterial.SetFloat("_UseMonoRamp", useMonoRamp);
         
         // When CapFPS is on and this is not a redraw frame, the last reduced frame is shown again.
-        if(_do || !CapFPS){
+        if(_redraw || !CapFPS){
             Graphics.Blit(source, pixelatedTexture, reductionMaterial);
         }
         

@@ -26,19 +26,19 @@ public class LevelEditorHelper : MonoBehaviour {
 		}
 	}
 
-	private void drawChunk(int num)
+	private void drawChunk(int index)
 	{
 		// Chunk i spans x from i*chunkWidth to (i+1)*chunkWidth; with chunkWidth 20, chunk 3 is
 		// centred at x=70.
-		Vector3 textPos = new Vector3(chunkWidth*num + chunkWidth/2.0f, 5.0f, 0.0f);
-		Vector3 fencePos = new Vector3(chunkWidth*num, 5.0f, 0.0f);
+		Vector3 textPos = new Vector3(chunkWidth*index + chunkWidth/2.0f, 5.0f, 0.0f);
+		Vector3 fencePos = new Vector3(chunkWidth*index, 5.0f, 0.0f);
 		
 		// Alternating colours keep neighbouring chunks apart when their wire boxes share an edge.
-		Gizmos.color = (num%2==0) ? Color.red : Color.green;
+		Gizmos.color = (index%2==0) ? Color.red : Color.green;
 		Gizmos.DrawWireCube(textPos, new Vector3(chunkWidth,10.0f,chunkHeight));
-		TextGizmo.Instance.DrawText(Camera.current, textPos, num);
+		TextGizmo.Instance.DrawText(Camera.current, textPos, index);
 		// Every tenth chunk also gets a zero-width box at its left edge, drawn as a marker line.
-		if(num%10==0)
+		if(index%10==0)
 			Gizmos.DrawWireCube(fencePos, new Vector3(0, 10.0f, chunkHeight * 1.5f));
 
 
