@@ -14,10 +14,10 @@ public class EvilLib
 	{
 		// One entry per tenth of a degree: index 900 holds sin(90°).
 		sin360 = new float[3600];
-		float degreesPerRadian = Mathf.PI / 180f;
+		float radiansPerDegree = Mathf.PI / 180f;
 		for (int i = 0; i < 3600; i++)
 		{
-			sin360[i] = (float)Math.Sin((i / 10f) * degreesPerRadian);
+			sin360[i] = (float)Math.Sin((i / 10f) * radiansPerDegree);
 		}
 	}
 	

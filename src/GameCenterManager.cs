@@ -46,11 +46,11 @@ public class GameCenterManager : MonoBehaviour
 			if(achievements != null && achievements.Length>0) 
 			{
 				_achievementsEnabled=true;
-				foreach(UnityEngine.SocialPlatforms.IAchievement _a in achievements)
+				foreach(UnityEngine.SocialPlatforms.IAchievement achievement in achievements)
 				{
-					Debug.Log ("Parsing Achievement"+_a.id);
-					if(_a.completed)
-						activeAchievements[_a.id]=true; 
+					Debug.Log ("Parsing Achievement"+achievement.id);
+					if(achievement.completed)
+						activeAchievements[achievement.id]=true; 
 				}
 			}
 		});

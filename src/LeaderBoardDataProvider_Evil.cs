@@ -47,18 +47,18 @@ public class LeaderBoardDataProvider_Evil : MonoBehaviour, ILeaderBoardDataProvi
 		score.Points = lbrScore.points;
         // Game center table ids use underscores where the table name has spaces.
         GameCenterManager.Self.ReportScore(lbrScore.table.Replace(" ","_"), lbrScore.points);
-		WWWForm webEndpoint = new WWWForm();
-		webEndpoint.AddField("Name", lbrScore.playerName+lbrScore.uniqueID);
-		webEndpoint.AddField("CustomData", JsonMapper.ToJson(lbrScore.customData));
+		WWWForm form = new WWWForm();
+		form.AddField("Name", lbrScore.playerName+lbrScore.uniqueID);
+		form.AddField("CustomData", JsonMapper.ToJson(lbrScore.customData));
 		// This and the following fields are the form the endpoint reads; the list request sends
 		// the same set except Name, CustomData and Points.
-		webEndpoint.AddField("Points", lbrScore.points);
-		webEndpoint.AddField("Mode", "Save");
-		webEndpoint.AddField("Game", GameOptions.Self.gameName);
-		webEndpoint.AddField("Version", GameOptions.Self.gameVersion);
-		webEndpoint.AddField("Table", lbrScore.table);
-		webEndpoint.AddField("NumRows", LeaderBoardManager.Self.leaderBoardNRows);
-		WWW webObject = new WWW(GameOptions.Self.leaderboards_endpointURL, webEndpoint);
+		form.AddField("Points", lbrScore.points);
+		form.AddField("Mode", "Save");
+		form.AddField("Game", GameOptions.Self.gameName);
+		form.AddField("Version", GameOptions.Self.gameVersion);
+		form.AddField("Table", lbrScore.table);
+		form.AddField("NumRows", LeaderBoardManager.Self.leaderBoardNRows);
+		WWW webObject = new WWW(GameOptions.Self.leaderboards_endpointURL, form);
 		yield return webObject;
 		LeaderBoardResponse lbr = new LeaderBoardResponse();
 		// Unity's WWW reports success with a null or empty error.
@@ -100,13 +100,13 @@ public class LeaderBoardDataProvider_Evil : MonoBehaviour, ILeaderBoardDataProvi
 	private IEnumerator ListScores (LeaderBoardList lbList)
 	{
 		
-		WWWForm webEndpoint = new WWWForm();
-		webEndpoint.AddField("Table", lbList.table);
-		webEndpoint.AddField("Game", GameOptions.Self.gameName);
-		webEndpoint.AddField("Version", GameOptions.Self.gameVersion);
-		webEndpoint.AddField("Mode", "List");
-		webEndpoint.AddField("NumRows", LeaderBoardManager.Self.leaderBoardNRows);
-		WWW webObject = new WWW(GameOptions.Self.leaderboards_endpointURL, webEndpoint);
+		WWWForm form = new WWWForm();
+		form.AddField("Table", lbList.table);
+		form.AddField("Game", GameOptions.Self.gameName);
+		form.AddField("Version", GameOptions.Self.gameVersion);
+		form.AddField("Mode", "List");
+		form.AddField("NumRows", LeaderBoardManager.Self.leaderBoardNRows);
+		WWW webObject = new WWW(GameOptions.Self.leaderboards_endpointURL, form);
 		yield return webObject;
 		LeaderBoardResponse lbr = new LeaderBoardResponse();
 		if (webObject.error == null || webObject.error==string.Empty)
