@@ -114,12 +114,12 @@ public class Shipperer : MonoBehaviour {
 			bulletObj.name = "bullet";
 			BulletClass bc = new BulletClass();
 			bc.bulletTransform = bulletObj.transform;
-			TrailRenderer me = bc.bulletTransform.GetComponent<TrailRenderer>();
+			TrailRenderer trail = bc.bulletTransform.GetComponent<TrailRenderer>();
 			// Every bullet comes from the same prefab, so the widths read from the last one are
 			// used to restore any trail after its fade shrinks it to zero.
-			myStartWidth = me.startWidth;
-			myEndWidth = me.endWidth;
-			bc.trailRenderer = me;
+			myStartWidth = trail.startWidth;
+			myEndWidth = trail.endWidth;
+			bc.trailRenderer = trail;
 			bullets.Add(bc);
 		}
 		
@@ -128,16 +128,16 @@ public class Shipperer : MonoBehaviour {
 		if(explosionPrefabs.Length>0){
 		for(int i=0;i<totalBullets;i++){
 			ExplosionClass ex = new ExplosionClass();
-			// The int overload of Random.Range excludes the upper bound, so rox is always a valid
-			// prefab index.
-			int rox = Random.Range(0,explosionPrefabs.Length); //Jus BETWEEN !
-			GameObject explosionObj = Instantiate(explosionPrefabs[rox],restPosition,Quaternion.identity) as GameObject;
+			// The int overload of Random.Range excludes the upper bound, so prefabIndex is always in
+			// range.
+			int prefabIndex = Random.Range(0,explosionPrefabs.Length); //Jus BETWEEN !
+			GameObject explosionObj = Instantiate(explosionPrefabs[prefabIndex],restPosition,Quaternion.identity) as GameObject;
 			ex.myParticleSystems = explosionObj.GetComponentsInChildren<ParticleSystem>();
 			// Particle systems are fetched before deactivating, since GetComponentsInChildren
 			// skips inactive children by default.
 			explosionObj.active = false;
 			explosionObj.transform.parent = transform.parent;
-			explosionObj.name = explosionPrefabs[rox].name+"("+rox+")";
+			explosionObj.name = explosionPrefabs[prefabIndex].name+"("+prefabIndex+")";
 				
 			foreach(ParticleSystem pp in ex.myParticleSystems){
 				pp.Stop();
@@ -150,10 +150,10 @@ public class Shipperer : MonoBehaviour {
 		
 		//THIS IS THE GREAT NEED			
 		//Creating waypoints shared among the ships
-		int wpl = originWaypointTransform.childCount;
+		int waypointCount = originWaypointTransform.childCount;
 		// Fewer than two waypoints only logs; ships would then get a path with zero or one point.
-		if(wpl<2){Debug.Log("Shipperer waypoint error");}
-		originWaypoints = new Transform[wpl];
+		if(waypointCount<2){Debug.Log("Shipperer waypoint error");}
+		originWaypoints = new Transform[waypointCount];
 		for(int k=0;k<originWaypointTransform.childCount;k++){
 			originWaypoints[k]=originWaypointTransform.GetChild(k);
 		}
@@ -169,7 +169,7 @@ public class Shipperer : MonoBehaviour {
 			shipObj.name = "ship";
 			ShipClass sc = new ShipClass();
 			sc.shipTransform = shipObj.transform;
-			sc.waypoints = new Transform[wpl];
+			sc.waypoints = new Transform[waypointCount];
 			sc.currentRandomPause = Random.Range(0,randomPauseMax);
 			sc.currentRandomRate = Random.Range(shootRateMin,shootRateMax);
 			generateWaypointsForShip(sc);
@@ -203,7 +203,7 @@ public class Shipperer : MonoBehaviour {
 	/// factor between 1 and depthDampener.
 	/// </summary>
 	void generateWaypointsForShip(ShipClass _ship){
-		float cm= Random.Range(1f,depthDampener);
+		float depthFactor= Random.Range(1f,depthDampener);
 		
 		for(int i=0;i<_ship.waypoints.Length;i++){
 			GameObject wp = new GameObject("Waypoint");
@@ -219,7 +219,7 @@ public class Shipperer : MonoBehaviour {
 			
 			wp.transform.position = new Vector3(ax+originWaypoints[i].position.x, 
 												ay+originWaypoints[i].position.y,
-												(az+originWaypoints[i].position.z)/cm); 
+												(az+originWaypoints[i].position.z)/depthFactor); 
 			wp.transform.rotation = originWaypoints[i].transform.rotation;
 			
 			
@@ -332,17 +332,17 @@ public class Shipperer : MonoBehaviour {
 	void Update () {
 		
 		if((debug)&&(ships!=null)){
-			string axaxax = string.Empty;
+			string easingStates = string.Empty;
 			for(int i=0;i<ships.Count;i++){
 				if(ships[i]!=null){
 				if(ships[i].myEasing==null){
-					axaxax += i + " NULL\n";
+					easingStates += i + " NULL\n";
 				}else{
-				    axaxax += i + " ALIVE\n";
+				    easingStates += i + " ALIVE\n";
 				}
 				}
 			} 
-			debugText.setText(axaxax );
+			debugText.setText(easingStates );
 			
 		}
 		

@@ -61,11 +61,11 @@ public class SpritedScript : MonoBehaviour {
 		}
 
 		//LOOPED --LOOPED --LOOPED --LOOPED --LOOPED --LOOPED --LOOPED --LOOPED --LOOPED --LOOPED --
-		int dsd = loopFrameEnd-loopFrameStart;
-		if(dsd>0){
+		int loopFrameCount = loopFrameEnd-loopFrameStart;
+		if(loopFrameCount>0){
 			// Frame time spreads animDuration over the loop range when one is set, else over the
 			// whole sheet, e.g. 2s over 16 frames is 0.125s each.
-			dTime = animDuration / dsd;
+			dTime = animDuration / loopFrameCount;
 		}else{
 			dTime = animDuration/spritesNum;				//Avanza di un frame ogni dTime
 		}
@@ -76,9 +76,9 @@ public class SpritedScript : MonoBehaviour {
 
 		if(myYAtGeneration!=0){
 			// Scale is inversely proportional to spawn height: a y of -35 gives -70/-35*2 = 4.
-			float fff = -70/myYAtGeneration;
-			fff*=2;
-			transform.localScale = new Vector3(fff,fff,fff);
+			float scale = -70/myYAtGeneration;
+			scale*=2;
+			transform.localScale = new Vector3(scale,scale,scale);
 		}
 
 		// Zero end frame means the full sheet, but this runs after the start frame was picked, so
