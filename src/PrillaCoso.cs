@@ -22,7 +22,7 @@ public class PrillaCoso : MonoBehaviour {
 	}
 	
 	private float myX;
-	private float myYScale;
+	private float myZScale;
 	
 	private GameObject coso;
 	
@@ -43,11 +43,10 @@ public class PrillaCoso : MonoBehaviour {
 			myX = transform.position.x - xVel * Time.deltaTime;
 			transform.position = new Vector3(myX, transform.position.y, transform.position.z);
 		}else{
-			// This is the z scale of COSO, despite the name myYScale.
-			myYScale = (coso.transform.localScale.z - yVel * Time.deltaTime);
-			coso.transform.localScale = new Vector3(coso.transform.localScale.x, coso.transform.localScale.y, myYScale);
+			myZScale = (coso.transform.localScale.z - yVel * Time.deltaTime);
+			coso.transform.localScale = new Vector3(coso.transform.localScale.x, coso.transform.localScale.y, myZScale);
 			
-			if(myYScale <= 0){
+			if(myZScale <= 0){
 				doneTmp = true;
 				coso.transform.localScale = new Vector3(0,0,0);
 			}
