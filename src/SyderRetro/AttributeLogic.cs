@@ -19,10 +19,10 @@ namespace SyderRetro
 		
 		public static AttributeLogic CreateFromDef(AttributeDef def)
 		{
-			AttributeLogic i = new AttributeLogic();
-			i.def = def;
-			i.Initialize();
-			return i;
+			AttributeLogic attribute = new AttributeLogic();
+			attribute.def = def;
+			attribute.Initialize();
+			return attribute;
 		}
 		
 		public float floatValue

@@ -10,17 +10,17 @@ namespace SyderRetro
 
 		public static AttributesGroupLogic CreateFromDef(AttributeGroupDef def)
 		{
-			AttributesGroupLogic i = new AttributesGroupLogic();
+			AttributesGroupLogic group = new AttributesGroupLogic();
 			if(def!=null)
 			{
 				// A null def yields an empty group rather than failing.
-				foreach(var tmpConf in def.attributeList)
+				foreach(var attributeDef in def.attributeList)
 				{
-					AttributeLogic attr = AttributeLogic.CreateFromDef(tmpConf);
-					i.AddAttribute (attr);
+					AttributeLogic attr = AttributeLogic.CreateFromDef(attributeDef);
+					group.AddAttribute (attr);
 				}
 			}
-			return i;
+			return group;
 		}
 		
 		protected void AddAttribute (AttributeLogic attributeInstance)
@@ -54,14 +54,14 @@ namespace SyderRetro
 			return _all.ContainsKey(attributeName);
 		}
 
-		public string GetString(string attributeName, string val)
+		public string GetString(string attributeName, string defaultValue)
 		{
 			if(_all.ContainsKey(attributeName))
 			{
 				// Returns the def text, not the current value.
 				return GetAttribute(attributeName).def.valueString;
 			}else{
-				return val;
+				return defaultValue;
 			}
 		}
 
@@ -102,9 +102,9 @@ namespace SyderRetro
 			}
 		}
 		
-		public void CopyFrom(AttributesGroupLogic otherAttriubuteGroup)
+		public void CopyFrom(AttributesGroupLogic otherAttributeGroup)
 		{
-			foreach(AttributeLogic otherAttribute in otherAttriubuteGroup._all.Values)
+			foreach(AttributeLogic otherAttribute in otherAttributeGroup._all.Values)
 			{
 				// Reads the other attribute's def name; an attribute without a def would fail
 				// here.
@@ -117,9 +117,9 @@ namespace SyderRetro
 		/// Adds values onto existing ones, e.g. 3 here plus 4 there gives 7; missing names start
 		/// from 0.
 		/// </summary>
-		public void CopyFromAddingFloatValues(AttributesGroupLogic otherAttriubuteGroup)
+		public void CopyFromAddingFloatValues(AttributesGroupLogic otherAttributeGroup)
 		{
-			foreach(AttributeLogic otherAttribute in otherAttriubuteGroup._all.Values)
+			foreach(AttributeLogic otherAttribute in otherAttributeGroup._all.Values)
 			{
 				string attributeName = otherAttribute.def.name;
 				this.GetAttribute(attributeName).AddFloat(otherAttribute.floatValue);
@@ -158,14 +158,14 @@ namespace SyderRetro
 		
 		public string Serialize()
 		{
-			string mStr = string.Empty;
+			string serialized = string.Empty;
 			foreach(AttributeLogic att in this._all.Values)
 			{
 				// Output looks like "kills=3;time=12.5;". Numbers use the current culture, so
 				// Unserialize on another culture may misread them.
-				mStr+=att.name+"="+att.floatValue+";";
+				serialized+=att.name+"="+att.floatValue+";";
 			}
-			return mStr;
+			return serialized;
 		}
 		
 		public void Unserialize (string str)

@@ -35,11 +35,11 @@ namespace SyderRetro
 
 		
 		// this is just an increase of the pool, once done the pool will remain of this increased size
-		// if 'num' is 2 for example, then 2 objects will be created
-		public void increasePool(int num)
+		// if 'count' is 2 for example, then 2 objects will be created
+		public void increasePool(int count)
 		{
 			// Each new item is initialized and then released, so it enters the pool inactive.
-			for(int i=0; i<num; i++)
+			for(int i=0; i<count; i++)
 			{
 				IBullet createdObject = Activator.CreateInstance(_ipoolableImplementationClass) as IBullet;
 				createdObject.Initialize();
@@ -129,9 +129,9 @@ namespace SyderRetro
 		/// </summary>
 		public void ReleaseAll()
 		{
-			IBullet[] list = _used.ToArray();
+			IBullet[] usedBullets = _used.ToArray();
 			
-			foreach(IBullet bullet in list)
+			foreach(IBullet bullet in usedBullets)
 			{
 				bullet.Release();
 			}

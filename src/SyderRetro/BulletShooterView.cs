@@ -85,7 +85,7 @@ namespace SyderRetro
 		/// <summary>
 		/// Returns null when the weapon is not ready or no bullet could be taken from the pool.
 		/// </summary>
-		public Bullet Fire(int _a)
+		public Bullet Fire(int shooterIndex)
 		{
             if (!CheckFreq())
 			{
@@ -110,7 +110,7 @@ namespace SyderRetro
             bullet.UpdateShooter();
             
             // Each bullet has a lifetime, in the bullet, different for each type.
-            bullet.SetBulletDef(_bulletDef, _a);
+            bullet.SetBulletDef(_bulletDef, shooterIndex);
 
 			bullet.collisionTag = weaponOwner.owner.collisionTag;
 			bullet.AddCollider();
