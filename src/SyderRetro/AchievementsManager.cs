@@ -4,7 +4,7 @@ namespace SyderRetro
 	{
 		private static AchievementsManager _instance;
 		private AchievementLogic globalAchievements;
-		private AchievementLogic levelAchievemenets;
+		private AchievementLogic levelAchievements;
 
 		public static AchievementsManager Self {
 			get {
@@ -30,12 +30,12 @@ namespace SyderRetro
 		/// </summary>
 		public void StartLevel()
 		{
-			levelAchievemenets = AchievementLogic.CreateFromFile("LevelAchievements");
+			levelAchievements = AchievementLogic.CreateFromFile("LevelAchievements");
 		}
 		
 		public void StopLevel()
 		{
-			z4g0Lib.Processes.ApplicationManager.Stop(this.levelAchievemenets);
+			z4g0Lib.Processes.ApplicationManager.Stop(this.levelAchievements);
 		}
 	}
 	
