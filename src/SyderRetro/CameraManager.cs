@@ -101,14 +101,14 @@ namespace SyderRetro
 			string choice=string.Empty;
 			// Walks in dictionary order: after finding the current style, the next key is chosen;
 			// if the current one is last, choice stays set and it wraps to START_GFXSTYLE.
-			foreach(string key1 in _gfxStyles.Keys)
+			foreach(string key in _gfxStyles.Keys)
 			{
-				GFXStyle gfx=_gfxStyles[key1];
+				GFXStyle gfx=_gfxStyles[key];
 				if(_choosenGFX==gfx)
-					choice=key1;
+					choice=key;
 				else if(choice!=string.Empty)
 				{
-					Choose(key1);
+					Choose(key);
 					choice=string.Empty;
 					break;
 				}

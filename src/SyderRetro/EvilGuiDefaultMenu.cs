@@ -26,13 +26,13 @@ namespace SyderRetro
 		{
 			// Create builds the mobile subclass, not this class, and calls Initialize only after
 			// all fields are set.
-			EvilGuiDefaultMenu_MOBILE out1=new EvilGuiDefaultMenu_MOBILE();
-			out1.buttonList=buttonList;
-			out1.titleString = titleString;
-			out1.tickerCreate=tickerCreate;
-			out1.tickerDestroy=tickerDestroy;
-			out1.Initialize();
-			return out1;
+			EvilGuiDefaultMenu_MOBILE menu=new EvilGuiDefaultMenu_MOBILE();
+			menu.buttonList=buttonList;
+			menu.titleString = titleString;
+			menu.tickerCreate=tickerCreate;
+			menu.tickerDestroy=tickerDestroy;
+			menu.Initialize();
+			return menu;
 		}
 		
 		#region IProcess Interface

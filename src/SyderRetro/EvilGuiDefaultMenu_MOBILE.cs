@@ -24,13 +24,13 @@ namespace SyderRetro
 			int startY = 0;
 
 			// icon
-			Texture2D debug = ResourcesManager.Self.LoadGUITexture("syderarcadelogo");
+			Texture2D logoTexture = ResourcesManager.Self.LoadGUITexture("syderarcadelogo");
 			int imageHeight = size * 2 - space;
 			// Width keeps the logo's aspect ratio. Height 254 on a 2:1 texture gives width 508.
-			int imageWidth = Mathf.RoundToInt(imageHeight * (debug.width / (float)debug.height));
+			int imageWidth = Mathf.RoundToInt(imageHeight * (logoTexture.width / (float)logoTexture.height));
 			
 			startY += space;
-			EvilGuiImage logo = EvilGuiImage.create(_guiName + ".logo", debug, 0, startY, imageWidth, imageHeight, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
+			EvilGuiImage logo = EvilGuiImage.create(_guiName + ".logo", logoTexture, 0, startY, imageWidth, imageHeight, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
 			logo.Update();
 			
 			
@@ -108,16 +108,15 @@ namespace SyderRetro
 			bt.registerDelegate("onMouseUp",buttonLogic.onMouseUp);
 
 			// lefties
-			Texture2D left = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
-			// The texture names are crossed on purpose: the "_r" detail sits on the right edge and
-			// the "_l" detail on the left.
-			Texture2D right = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
+			Texture2D rightDetail = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
+			// The "_r" detail sits on the right edge and the "_l" detail on the left.
+			Texture2D leftDetail = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
 			int imageHeight = (int)bt.h;
 			// The decorations match the button's height and keep the texture's aspect ratio.
-			int imageWidth = Mathf.RoundToInt(imageHeight * (left.width / (float)left.height));
+			int imageWidth = Mathf.RoundToInt(imageHeight * (rightDetail.width / (float)rightDetail.height));
 
-			EvilGuiImage.create(_guiName + "." + buttonLogic.title + "_right", left, -imageWidth/2, 0, imageWidth, imageHeight, bt, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
-			EvilGuiImage.create(_guiName + "." + buttonLogic.title + "_left", right, -imageWidth/2, 0, imageWidth, imageHeight, bt, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			EvilGuiImage.create(_guiName + "." + buttonLogic.title + "_right", rightDetail, -imageWidth/2, 0, imageWidth, imageHeight, bt, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			EvilGuiImage.create(_guiName + "." + buttonLogic.title + "_left", leftDetail, -imageWidth/2, 0, imageWidth, imageHeight, bt, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
 
 			if(buttonLogic.locked)
 			{

@@ -77,20 +77,20 @@ namespace SyderRetro
 
         public static IGUIScale9 BackGroundFrame(Rect rect, GUI3DGadget parent)
         {
-            GUI3DScale9GL gx = GUI3DGadget.CreateScale9GL( "S9_Background", ResourcesManager.Self.LoadGUITexture("bgframe"),
+            GUI3DScale9GL frame = GUI3DGadget.CreateScale9GL( "S9_Background", ResourcesManager.Self.LoadGUITexture("bgframe"),
                                                         new Rect(4.0f, 4.0f, 9.0f, 9.0f), GUI3DGadget.SCREEN3D.scale9BorderFactor,
                                                         new Vector3(0.0f, 0.0f, 0.0f), Vector3.zero, Vector3.one, parent);
-            gx.GameObject.transform.localPosition = Vector3.zero;
-            gx.GameObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
+            frame.GameObject.transform.localPosition = Vector3.zero;
+            frame.GameObject.transform.localRotation = Quaternion.Euler(0.0f, 0.0f, 0.0f);
             // The width and height are divided by 3, apparently to match this frame's scale9
             // units. A 300x90 rect becomes 100x30.
-            gx.Set2DRect(new Rect(rect.x, rect.y, rect.width / 3.0f, rect.height / 3.0f));
+            frame.Set2DRect(new Rect(rect.x, rect.y, rect.width / 3.0f, rect.height / 3.0f));
             
             // Assigns Scale back to itself, presumably so its setter runs again.
-            gx.Scale = gx.Scale;
+            frame.Scale = frame.Scale;
             // Lowers the render queue by 10 so the frame draws behind the content on its parent.
-            gx.GameObject.renderer.material.renderQueue -= 10;
-            return gx;
+            frame.GameObject.renderer.material.renderQueue -= 10;
+            return frame;
         }
         public static GUI3DTextPrefab2D TextCenter2D(float x, float y, float size, string msg)
         {

@@ -176,11 +176,11 @@ namespace SyderRetro
 		/// and those that a shield absorbed.
 		/// </summary>
 		public void BulletHit(Bullet bullet) {
-			bool player = this is PlayerLogicShip;
-			if (player)
+			bool isPlayer = this is PlayerLogicShip;
+			if (isPlayer)
 				SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_HITSCOUNT, 1);
 			if (shielded && !bullet.myDef.ignoreShieldCollision) {
-				if (player)
+				if (isPlayer)
 					SyderRetroStats.Self.LevelStatAdd(AttributeDef.PLAYER_ABSORBEDBULLETS, 1);
 				return;
 			}
