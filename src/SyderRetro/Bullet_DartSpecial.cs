@@ -204,7 +204,7 @@ namespace SyderRetro
         /// </summary>
         public override bool IgnoreShipCollisionCheck(GenericViewShip collidedShip)
         {
-            Vector2 sPos = (Vector2)collidedShip.pos2D;
+            Vector2 sPos = collidedShip.pos2D;
 
             if (sPos.x < -_screenOutBorder  || sPos.x > Screen.width + _screenOutBorder)
             {

@@ -111,7 +111,7 @@ namespace SyderRetro
 			Texture2D rightDetail = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
 			// The "_r" detail sits on the right edge and the "_l" detail on the left.
 			Texture2D leftDetail = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
-			int imageHeight = (int)bt.h;
+			int imageHeight = bt.h;
 			// The decorations match the button's height and keep the texture's aspect ratio.
 			int imageWidth = Mathf.RoundToInt(imageHeight * (rightDetail.width / (float)rightDetail.height));
 

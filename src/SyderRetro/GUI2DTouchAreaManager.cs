@@ -36,7 +36,7 @@ namespace SyderRetro
 		public static Vector3 FixInputPosition(Vector2 position)
 		{
 			// Returns the position unchanged, only widened to Vector3.
-			return (Vector3)position;
+			return position;
 		}
 		
 		public bool ignorePause{get{return false;}}
