@@ -47,8 +47,7 @@ namespace SyderRetro
 
         public static GUI3DTextPrefab Title(string msg)
         {
-            GUI3DTextPrefab tp = Title(msg, 0.0f);
-            return tp;
+            return Title(msg, 0.0f);
         }
 
         public static GUI3DTextPrefab Title(string msg, float yOffset)
