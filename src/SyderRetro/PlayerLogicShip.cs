@@ -81,8 +81,8 @@ namespace SyderRetro{
 			// shield; from 1 down to 0, the game is lost.
 			if(life.floatValue >= 1 ){
 				DispatchOnDestroy();
-				ShieldLogic_Base st = new ShieldLogic_Base("Shield_Health");
-				st.AddToShip(this); 
+				ShieldLogic_Base shield = new ShieldLogic_Base("Shield_Health");
+				shield.AddToShip(this); 
 			}else{
 				Release();
 				SyderRetroGame.current.logic.LoseDo();

@@ -176,19 +176,19 @@ namespace SyderRetro
 			get{
 				// Reading consumes the press: the flag is cleared, so a second read in the same
 				// frame returns false.
-				bool out1=MobileControls.bombPress;
+				bool bombPressed=MobileControls.bombPress;
 				MobileControls.bombPress = false;
 				
-				return(out1);
+				return(bombPressed);
 			}
 		}
 		
 		protected void UpdateDoubleTap() {
 			// The flip flag is cleared before the event is raised, so each press raises
 			// OnChangeDirection once.
-			bool tmpdt=MobileControls.flipPress;
+			bool flipPressed=MobileControls.flipPress;
 			MobileControls.flipPress = false;
-			if( tmpdt ) {
+			if( flipPressed ) {
 				if( OnChangeDirection != null )
 					OnChangeDirection();
 			}

@@ -208,19 +208,19 @@ namespace SyderRetro {
 		public List<XMLTextAsset> PreloadText( string path ) {
             
 			Debug.Log("PRELOADTEXT: "+path);
-			List<XMLTextAsset> lst = new List<XMLTextAsset>();
-			UnityEngine.Object[] objs=null;
+			List<XMLTextAsset> textAssets = new List<XMLTextAsset>();
+			UnityEngine.Object[] loadedAssets=null;
 			try {
-				objs = Resources.LoadAll( path, typeof( TextAsset ) );
+				loadedAssets = Resources.LoadAll( path, typeof( TextAsset ) );
             }catch( Exception e ) {
                 Debug.Log( e.Message );
             }
-			foreach (UnityEngine.Object o in objs) {
+			foreach (UnityEngine.Object o in loadedAssets) {
 				TextAsset ta =(TextAsset)o;
 				XMLTextAsset xta = new XMLTextAsset( ta.name.ToLower(),path,ta.text );                
-				lst.Add( xta );
+				textAssets.Add( xta );
 			}
-			return lst;
+			return textAssets;
 		}
 		
 
@@ -313,12 +313,12 @@ namespace SyderRetro {
 		public IntroDef GetIntroDef( string introDefFile ) {
 			if( string.IsNullOrEmpty( introDefFile ) ) {
 				
-				IntroDef d = new IntroDef();
-				d.steps = new IntroStep[1];
-				d.steps[0] = new IntroStep();
-				d.steps[0].Image="beenzza";
-				d.steps[0].Text="/!\\ Con il nuovo sistema di INTRO nella definizione del livello non serve piÃ¹ l'attributo 'Descriptions' e va sostituito con l'attributo 'Intro' valorizzato con il nome di un file di definizione di un intro (vedi sotto Defs/Intros/)";
-				return d;
+				IntroDef placeholder = new IntroDef();
+				placeholder.steps = new IntroStep[1];
+				placeholder.steps[0] = new IntroStep();
+				placeholder.steps[0].Image="beenzza";
+				placeholder.steps[0].Text="/!\\ Con il nuovo sistema di INTRO nella definizione del livello non serve piÃ¹ l'attributo 'Descriptions' e va sostituito con l'attributo 'Intro' valorizzato con il nome di un file di definizione di un intro (vedi sotto Defs/Intros/)";
+				return placeholder;
 			}
 			string key = introDefFile.Trim().ToLower();
 			
@@ -407,8 +407,8 @@ namespace SyderRetro {
 				_levelsNameByFolder[folderName] = new List<string>();
 			} 
 			
-			int nind = _levelsNameByFolder[folderName].IndexOf( name );
-			return nind+1 < _levelsNameByFolder[folderName].Count ? _levelsNameByFolder[folderName][nind+1] : string.Empty;
+			int index = _levelsNameByFolder[folderName].IndexOf( name );
+			return index+1 < _levelsNameByFolder[folderName].Count ? _levelsNameByFolder[folderName][index+1] : string.Empty;
 			
 		}
 
@@ -436,13 +436,13 @@ namespace SyderRetro {
 			string xmltitle = levelTextAssetString;
 			if( xmltitle !=null ) {
 				string tofind ="Title=\"";
-				int n = xmltitle.IndexOf(tofind );
-				if( n > 0 ) {
-					n+= tofind.Length;
-					xmltitle= xmltitle.Substring(n);
-					int f = xmltitle.IndexOf("\"");
-					if( f > 0 ) {
-						string str = xmltitle.Substring(0,f); 
+				int titleStart = xmltitle.IndexOf(tofind );
+				if( titleStart > 0 ) {
+					titleStart+= tofind.Length;
+					xmltitle= xmltitle.Substring(titleStart);
+					int titleEnd = xmltitle.IndexOf("\"");
+					if( titleEnd > 0 ) {
+						string str = xmltitle.Substring(0,titleEnd); 
 						return str;
 					}
 				}

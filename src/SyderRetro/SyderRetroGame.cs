@@ -78,12 +78,12 @@ namespace SyderRetro
 			view.Destroy();
 		}
 		
-		public void Pause2(string cacca) {
+		public void Pause2(string ignored) {
 			paused = true;
 			ApplicationManager.PAUSE_PROCESSES = true;	
 		}
 		
-		public void Resume2(string cacca) {
+		public void Resume2(string ignored) {
 			paused = false;
 			ApplicationManager.PAUSE_PROCESSES = false;	
 		}

@@ -71,15 +71,15 @@ namespace SyderRetro{
 		/// </summary>
 		public SyderRetroLogicState Change(System.Type stateClass){
 			IState a = StateManager.Change(stateClass);
-			SyderRetroLogicState b = (SyderRetroLogicState) (object)a;
-			if(b._previousState == null){
-				b._previousState = GetPreviousState();
+			SyderRetroLogicState newState = (SyderRetroLogicState) (object)a;
+			if(newState._previousState == null){
+				newState._previousState = GetPreviousState();
 			}
 			if(_nextState == null){
-				_nextState = b;
+				_nextState = newState;
 			}
 			_parentGamelogic.DispatchChangeState();
-			return b;
+			return newState;
 		}
 		/// <summary>
 		/// By default the state that starts a change becomes the target's previous state.
