@@ -52,7 +52,7 @@ namespace SyderRetro{
 						if(shipDef.BombChargeAnimation != null){
 							ShipGfxScript.CreateFromDef(view,shipDef.BombChargeAnimation);
 						}
-						((PlayerViewShip)((object)view)).BombUp();
+						((PlayerViewShip)view).BombUp();
 					}
 				}
 			}else{

@@ -315,8 +315,7 @@ namespace SyderRetro{
 				return null;
 			}
 			
-			GameObject specialEffectGO = UnityEngine.Object.Instantiate (prefabGO) as GameObject;
-			return specialEffectGO;
+			return UnityEngine.Object.Instantiate (prefabGO) as GameObject;
 		}
 
 		/// <summary>

@@ -442,8 +442,7 @@ namespace SyderRetro {
 					xmltitle= xmltitle.Substring(titleStart);
 					int titleEnd = xmltitle.IndexOf("\"");
 					if( titleEnd > 0 ) {
-						string str = xmltitle.Substring(0,titleEnd); 
-						return str;
+						return xmltitle.Substring(0,titleEnd);
 					}
 				}
 			}

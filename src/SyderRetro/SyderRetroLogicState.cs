@@ -70,8 +70,7 @@ namespace SyderRetro{
 		/// SyderRetroLogicState. Any other state type will throw.
 		/// </summary>
 		public SyderRetroLogicState Change(System.Type stateClass){
-			IState a = StateManager.Change(stateClass);
-			SyderRetroLogicState newState = (SyderRetroLogicState) (object)a;
+			SyderRetroLogicState newState = (SyderRetroLogicState) StateManager.Change(stateClass);
 			if(newState._previousState == null){
 				newState._previousState = GetPreviousState();
 			}
