@@ -41,7 +41,7 @@ namespace SyderRetro
 		private bool arriving;
 		private float currentAngle;
 		private float wantedAngle;
-		private float v1;
+		private float vAngle;
 		private float v2;
 		private float v3;
 		private Vector3 _newCameraPos;
@@ -92,25 +92,25 @@ namespace SyderRetro
 			_nOfShips = _playerShipsNames.Length;
 			// Integer division: with 7 ships this gives 51, not 51.43; it throws when the list is
 			// empty.
-			float num = 360 / _nOfShips;
-			int num2 = 0;
-			float num3 = 51f;
+			float anglePerShip = 360 / _nOfShips;
+			int shipIndex = 0;
+			float rowLength = 51f;
 			// Ships are spaced evenly along negative x across 51 units; with 3 ships the step is
 			// -51/4 = -12.75, and the first ship already sits one step in.
-			float num4 = -(num3 / (_playerShipsNames.Length + 1));
-			Vector3 vector = new Vector3(num4, 8.2f, 0f);
+			float shipStepX = -(rowLength / (_playerShipsNames.Length + 1));
+			Vector3 shipPos = new Vector3(shipStepX, 8.2f, 0f);
 			foreach (string name in _playerShipsNames)
 			{
 				GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(name);
-				string name2 = "ShipSelector_" + shipDef.PrefabName + "2";
+				string prefabName = "ShipSelector_" + shipDef.PrefabName + "2";
 				// Ship prefabs are loaded in config order, so _shipsGOs[i] matches
 				// _playerShipsNames[i]; Update and the GUI rely on that pairing.
-				UnityEngine.GameObject gameObject = ResourcesManager.Self.LoadViewPlayerShipPreafabForShipSelector(name2);
-				gameObject.transform.position = vector;
-				gameObject.transform.eulerAngles = new Vector3(0f, 45f, 0f);
-				vector += new Vector3(num4, 0f, 0f);
-				_shipsGOs.Add(gameObject);
-				num2++;
+				UnityEngine.GameObject shipGO = ResourcesManager.Self.LoadViewPlayerShipPreafabForShipSelector(prefabName);
+				shipGO.transform.position = shipPos;
+				shipGO.transform.eulerAngles = new Vector3(0f, 45f, 0f);
+				shipPos += new Vector3(shipStepX, 0f, 0f);
+				_shipsGOs.Add(shipGO);
+				shipIndex++;
 			}
 			QuadFaderScript.CreateFadeIn();
 			// The camera starts far out and very wide (140 degrees) and eases to 40 over about 5 s
@@ -122,25 +122,25 @@ namespace SyderRetro
 			UnityEngine.Camera.main.transform.position = currentPos;
 			UnityEngine.Camera.main.fov = currentFov;
 			arriving = true;
-			int num5 = 32;
-			int num6 = UnityEngine.Screen.height / 8;
-			titleBG = EvilGuiButton.create(_guiName + ".titleBG", Localization.Self.Get("Select Ship"), 0, 0, UnityEngine.Screen.width / 2, Mathf.RoundToInt((float)num6 * 1.3f), null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle);
+			int titleY = 32;
+			int baseHeight = UnityEngine.Screen.height / 8;
+			titleBG = EvilGuiButton.create(_guiName + ".titleBG", Localization.Self.Get("Select Ship"), 0, 0, UnityEngine.Screen.width / 2, Mathf.RoundToInt((float)baseHeight * 1.3f), null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle);
 			titleBG.labelScript.setFontSize(titleBG.h);
 			titleBG.setSkin("ButtonSimpleMenuMobile");
-			UnityEngine.Texture2D texture2D = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
-			UnityEngine.Texture2D texture2D2 = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
-			int num7 = titleBG.h;
+			UnityEngine.Texture2D rightDetailTexture = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
+			UnityEngine.Texture2D leftDetailTexture = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
+			int titleHeight = titleBG.h;
 			// Keeps the texture's aspect ratio at the title's height.
-			int num8 = Mathf.RoundToInt((float)num7 * ((float)((UnityEngine.Texture)texture2D).width / (float)((UnityEngine.Texture)texture2D).height));
-			EvilGuiImage.create(_guiName + ".title_right", (UnityEngine.Texture)texture2D, -num8 / 2, 0, num8, num7, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
-			EvilGuiImage.create(_guiName + ".title_left", (UnityEngine.Texture)texture2D2, -num8 / 2, 0, num8, num7, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			int detailWidth = Mathf.RoundToInt((float)titleHeight * ((float)((UnityEngine.Texture)rightDetailTexture).width / (float)((UnityEngine.Texture)rightDetailTexture).height));
+			EvilGuiImage.create(_guiName + ".title_right", (UnityEngine.Texture)rightDetailTexture, -detailWidth / 2, 0, detailWidth, titleHeight, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			EvilGuiImage.create(_guiName + ".title_left", (UnityEngine.Texture)leftDetailTexture, -detailWidth / 2, 0, detailWidth, titleHeight, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
 			titleBG.zorder = titleBG.zorder;
 			titleBG.registerDelegate("onMouseUp", hSelectShip);
-			int num9 = Mathf.RoundToInt((float)num6 * 1.6f);
-			btNext = EvilGuiImage.create(_guiName + ".next", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_r"), 1000, 0, num9, num9, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			int arrowSize = Mathf.RoundToInt((float)baseHeight * 1.6f);
+			btNext = EvilGuiImage.create(_guiName + ".next", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_r"), 1000, 0, arrowSize, arrowSize, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
 			btNext.registerDelegate("onMouseUp", hNext);
 			btNext.zorder = btNext.zorder - 3;
-			btPrev = EvilGuiImage.create(_guiName + ".prev", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_l"), 1000, 0, num9, num9, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			btPrev = EvilGuiImage.create(_guiName + ".prev", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_l"), 1000, 0, arrowSize, arrowSize, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
 			btPrev.registerDelegate("onMouseUp", hBack);
 			// Prev is placed three below Next's already lowered zorder.
 			btPrev.zorder = btNext.zorder - 3;
@@ -178,7 +178,7 @@ namespace SyderRetro
 					}
 				});
 			});
-			Easing.easeFloat(num5 - 100, num5, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			Easing.easeFloat(titleY - 100, titleY, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
 			{
 				if (titleBG != null)
 				{
@@ -192,13 +192,13 @@ namespace SyderRetro
 			base.Update();
 			// _selectedIndex must stay in 0.._nOfShips-1; Back and Forward wrap it, and every
 			// per-frame access indexes _shipsGOs with it.
-			UnityEngine.GameObject gameObject = _shipsGOs[_selectedIndex];
+			UnityEngine.GameObject selectedShipGO = _shipsGOs[_selectedIndex];
 			// A fresh random offset is rolled only on the frame the selection changes, so the
 			// camera settles on one framing per ship instead of jittering every frame.
 			if (_selectedIndex != _oldSelectedIndex)
 			{
-				float num = 5f;
-				randomPos = new Vector3(UnityEngine.Random.Range(0f - num, num), UnityEngine.Random.Range((0f - num) / 2f, num / 2f), UnityEngine.Random.Range((0f - num) * 1.5f, num * 1.5f));
+				float jitter = 5f;
+				randomPos = new Vector3(UnityEngine.Random.Range(0f - jitter, jitter), UnityEngine.Random.Range((0f - jitter) / 2f, jitter / 2f), UnityEngine.Random.Range((0f - jitter) * 1.5f, jitter * 1.5f));
 			}
 			_oldSelectedIndex = _selectedIndex;
 			wantedTarget = _shipsGOs[_selectedIndex].transform.position;
@@ -211,22 +211,22 @@ namespace SyderRetro
 			}
 			else if (!choosen)
 			{
-				int num2 = UnityEngine.Random.Range(0, 4);
-				if (num2 == 0)
+				int cameraShot = UnityEngine.Random.Range(0, 4);
+				if (cameraShot == 0)
 				{
 					_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(-40f, 0f, 40f);
 				}
-				else if (num2 == 1)
+				else if (cameraShot == 1)
 				{
 					_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(20f, -5f, 40f);
 				}
-				else if (num2 == 2)
+				else if (cameraShot == 2)
 				{
 					_newCameraPos = _shipsGOs[_selectedIndex].transform.position + new Vector3(-100f, 0f, -20f);
 					wantedFov = 30f;
 					wantedFovTime = 4f;
 				}
-				else if (num2 == 3)
+				else if (cameraShot == 3)
 				{
 					// Unlike the other three shots, this one is a fixed world position, not
 					// relative to the ship.
@@ -236,7 +236,7 @@ namespace SyderRetro
 				wantedPos = _newCameraPos;
 				choosen = true;
 			}
-			// SmoothDamp keeps its velocity in vFov, vlook, vpos and v1 between frames; these
+			// SmoothDamp keeps its velocity in vFov, vlook, vpos and vAngle between frames; these
 			// fields must not be reset mid-move or the motion jumps.
 			currentFov = Mathf.SmoothDamp(currentFov, wantedFov, ref vFov, wantedFovTime);
 			currentTarget = Vector3.SmoothDamp(currentTarget, wantedTarget, ref vlook, 0.5f);
@@ -286,7 +286,7 @@ namespace SyderRetro
 				started = true;
 				return;
 			}
-			currentAngle = Mathf.SmoothDamp(currentAngle, wantedAngle, ref v1, 1f);
+			currentAngle = Mathf.SmoothDamp(currentAngle, wantedAngle, ref vAngle, 1f);
 			_shipsGOs[_selectedIndex].transform.eulerAngles = new Vector3(currentAngle, _shipsGOs[_selectedIndex].transform.eulerAngles.y, _shipsGOs[_selectedIndex].transform.eulerAngles.z);
 			// Adds a slow roll of 2 degrees per second while launching.
 			_shipsGOs[_selectedIndex].transform.localEulerAngles = new Vector3(_shipsGOs[_selectedIndex].transform.localEulerAngles.x, _shipsGOs[_selectedIndex].transform.localEulerAngles.y, _shipsGOs[_selectedIndex].transform.localEulerAngles.z - UnityEngine.Time.deltaTime * 2f);
@@ -335,41 +335,41 @@ namespace SyderRetro
 		/// </summary>
 		protected void UpdateSelecteShipGUI()
 		{
-			string text = _playerShipsNames[_selectedIndex];
-			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(text);
-			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(text);
+			string selectedShipName = _playerShipsNames[_selectedIndex];
+			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(selectedShipName);
+			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(selectedShipName);
 			string noLocalized = shipDef.Name;
 			noLocalized = Localization.Self.Get(noLocalized);
 			UpdateShipInfo(Localization.Self.Get("Speed"), Localization.Self.Get(shipDef.Info.Speed));
 			UpdateShipInfo(Localization.Self.Get("Armor"), Localization.Self.Get(shipDef.Info.Armor));
 			UpdateShipInfo(Localization.Self.Get("Weapon"), Localization.Self.Get(shipDef.Info.Weapon));
 			UpdateShipInfo(Localization.Self.Get("Special"), Localization.Self.Get(shipDef.Info.Special));
-			string text2 = Localization.Self.Get(shipDef.Info.FullName);
-			shipName.setText(text2);
-			shipName.gameObject.GetComponent<TextTypingFxNEWGUIScript>().restart(text2);
+			string fullName = Localization.Self.Get(shipDef.Info.FullName);
+			shipName.setText(fullName);
+			shipName.gameObject.GetComponent<TextTypingFxNEWGUIScript>().restart(fullName);
 		}
 
 		protected void CreateSelecteShipGUI()
 		{
-			string text = _playerShipsNames[_selectedIndex];
-			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(text);
-			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(text);
+			string selectedShipName = _playerShipsNames[_selectedIndex];
+			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(selectedShipName);
+			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(selectedShipName);
 			string noLocalized = shipDef.Name;
 			noLocalized = Localization.Self.Get(noLocalized);
 			// Any earlier instance of this GUI is removed first so the labels are not created
 			// twice.
 			EvilGui.instance().destroyGui(_selectedShipGUI);
-			int num = 32;
-			int num2 = UnityEngine.Screen.height / 8;
-			int num3 = Mathf.RoundToInt((float)num2 * 1.3f) + 4;
-			int num4 = UnityEngine.Screen.width - 64;
-			int num5 = UnityEngine.Screen.height;
-			// num5 and num6 are computed but unused by the panels shown; the height is clamped to
-			// 200..1024.
-			num5 = Mathf.FloorToInt((float)num5 * 1.2f);
-			num5 = Mathf.Clamp(num5, 200, 1024);
-			int num6 = num5 / 2;
-			mainPanel = EvilGuiPanel.create(_selectedShipGUI + ".footerMainPanel", num, num3, num4, num2, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Left);
+			int panelX = 32;
+			int panelHeight = UnityEngine.Screen.height / 8;
+			int panelY = Mathf.RoundToInt((float)panelHeight * 1.3f) + 4;
+			int panelWidth = UnityEngine.Screen.width - 64;
+			int clampedHeight = UnityEngine.Screen.height;
+			// clampedHeight and halfHeight are computed but unused by the panels shown; the height is
+			// clamped to 200..1024.
+			clampedHeight = Mathf.FloorToInt((float)clampedHeight * 1.2f);
+			clampedHeight = Mathf.Clamp(clampedHeight, 200, 1024);
+			int halfHeight = clampedHeight / 2;
+			mainPanel = EvilGuiPanel.create(_selectedShipGUI + ".footerMainPanel", panelX, panelY, panelWidth, panelHeight, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Left);
 			mainPanel.setSkin("ButtonSimpleMenuMobile");
 			DrawShipInfo(mainPanel, Localization.Self.Get("Speed"), Localization.Self.Get(shipDef.Info.Speed), 0, 0);
 			DrawShipInfo(mainPanel, Localization.Self.Get("Armor"), Localization.Self.Get(shipDef.Info.Armor), 1, 0);
@@ -377,7 +377,7 @@ namespace SyderRetro
 			DrawShipInfo(mainPanel, Localization.Self.Get("Special"), Localization.Self.Get(shipDef.Info.Special), 1, 1);
 			shipName = EvilGuiLabel.create(_selectedShipGUI + ".footerMainPanelTitle", Localization.Self.Get(shipDef.Info.FullName), 0, UnityEngine.Screen.height / 32, null, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
 			shipName.setSkin("menufont72");
-			shipName.setFontSize(num2);
+			shipName.setFontSize(panelHeight);
 			shipName.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
 			shipName.gameObject.AddComponent<TextTypingFxNEWGUIScript>();
 			Easing.easeFloat(-20f, 24f, 1f, EasingType.OutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
@@ -387,7 +387,7 @@ namespace SyderRetro
 					portrait.x = (int)val;
 				}
 			});
-			Easing.easeFloat(num3 + 256, num3, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+			Easing.easeFloat(panelY + 256, panelY, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
 			{
 				if (mainPanel != null)
 				{
@@ -418,27 +418,27 @@ namespace SyderRetro
 				color = new UnityEngine.Color(0.4f, 0.666f, 0f);
 				break;
 			}
-			int num = parent.w / 2;
-			int num2 = parent.h / 2;
-			int num3 = parent.h / 4;
+			int halfWidth = parent.w / 2;
+			int halfHeight = parent.h / 2;
+			int fontSize = parent.h / 4;
 			// Lays out a 2x2 grid: px picks the left or right half and py the top or bottom half;
 			// the top row gets an extra 8 px offset.
-			EvilGuiLabel evilGuiLabel = EvilGuiLabel.create(_selectedShipGUI + "." + key + "_" + px + "_" + py + "_Label", key, num * px + 32, num2 * py + 8 * (1 - py), parent, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
-			evilGuiLabel.setSkin("karnivore28");
-			evilGuiLabel.setFontSize(num3);
-			evilGuiLabel.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
-			evilGuiLabel.setColor(new UnityEngine.Color(0f, 0.662f, 0.925f));
-			evilGuiLabel.Update();
+			EvilGuiLabel keyLabel = EvilGuiLabel.create(_selectedShipGUI + "." + key + "_" + px + "_" + py + "_Label", key, halfWidth * px + 32, halfHeight * py + 8 * (1 - py), parent, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			keyLabel.setSkin("karnivore28");
+			keyLabel.setFontSize(fontSize);
+			keyLabel.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			keyLabel.setColor(new UnityEngine.Color(0f, 0.662f, 0.925f));
+			keyLabel.Update();
 			// The value label is a child of its key label, placed 16 px after it.
-			EvilGuiLabel evilGuiLabel2 = EvilGuiLabel.create(_selectedShipGUI + "." + key + "_" + px + "_" + py + "_Value", val, evilGuiLabel.w + 16, 0, evilGuiLabel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
-			evilGuiLabel2.setSkin("karnivore28");
-			evilGuiLabel2.setFontSize(num3);
-			evilGuiLabel2.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
-			evilGuiLabel2.setColor(color);
+			EvilGuiLabel valueLabel = EvilGuiLabel.create(_selectedShipGUI + "." + key + "_" + px + "_" + py + "_Value", val, keyLabel.w + 16, 0, keyLabel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			valueLabel.setSkin("karnivore28");
+			valueLabel.setFontSize(fontSize);
+			valueLabel.setAlignment(EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Left);
+			valueLabel.setColor(color);
 			// labels is keyed by the localized heading, which UpdateShipInfo must pass unchanged
 			// or the lookup throws.
-			labels[key] = evilGuiLabel2;
-			evilGuiLabel2.gameObject.AddComponent<TextTypingFxNEWGUIScript>();
+			labels[key] = valueLabel;
+			valueLabel.gameObject.AddComponent<TextTypingFxNEWGUIScript>();
 		}
 
 		protected void UpdateShipInfo(string key, string val)
@@ -515,7 +515,7 @@ namespace SyderRetro
 			EasingOut(true);
 		}
 
-		protected void EasingOut(bool prev_or_next_state)
+		protected void EasingOut(bool toPreviousState)
 		{
 			// Guards against a second fade, which would stack black screens and fire the state
 			// change twice.
@@ -532,7 +532,7 @@ namespace SyderRetro
 					// most 10.
 					pnl.y += (int)val * 10;
 				}
-				int num = -(int)(val * 30f);
+				int slide = -(int)(val * 30f);
 				if (titleBG != null)
 				{
 					// These shifts add to the position each frame, so elements speed up as val
@@ -569,7 +569,7 @@ namespace SyderRetro
 					blackScreen.setColor(new UnityEngine.Color(0f, 0f, 0f, val));
 				}
 			});
-			if (prev_or_next_state)
+			if (toPreviousState)
 			{
 				easing.setOnEasingComplete(delegate
 				{
@@ -607,11 +607,11 @@ namespace SyderRetro
 			// A black cover is left on top at zorder 1000 so the scene change is hidden;
 			// Initialize destroys the GUI named ShipSelectionTransition when this state is entered
 			// again.
-			EvilGuiPanel evilGuiPanel = EvilGuiPanel.create("ShipSelectionTransition.plane", -4, -20, UnityEngine.Screen.width + 8, UnityEngine.Screen.height + 20);
-			evilGuiPanel.setSkin("IntroFadeIn");
-			evilGuiPanel.setColor(UnityEngine.Color.black);
-			evilGuiPanel.zorder = 1000;
-			evilGuiPanel.Update();
+			EvilGuiPanel cover = EvilGuiPanel.create("ShipSelectionTransition.plane", -4, -20, UnityEngine.Screen.width + 8, UnityEngine.Screen.height + 20);
+			cover.setSkin("IntroFadeIn");
+			cover.setColor(UnityEngine.Color.black);
+			cover.zorder = 1000;
+			cover.Update();
 			base.Destroy();
 		}
 	}
