@@ -57,8 +57,8 @@ namespace SyderRetro
 				if (!_lbr.success || _lbr.scores == null)
 				{
 					_lbr.scores = new List<LeaderBoardScore>();
-					EvilGuiLabel Error = EvilGuiLabel.create(GUINAME+".Error", Localization.Self.Get("LEADERBOARD NOT AVAILABLE"), 0, 128, mainPanel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
-					Error.setSkin("MiddleTitle");
+					EvilGuiLabel errorLabel = EvilGuiLabel.create(GUINAME+".Error", Localization.Self.Get("LEADERBOARD NOT AVAILABLE"), 0, 128, mainPanel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
+					errorLabel.setSkin("MiddleTitle");
 				}
 				
 				title = EvilGuiLabel.create(GUINAME+".Title", leaderBoardTitle, 0, 48 , mainPanel, EvilGuiComponent.Align.Top, EvilGuiComponent.Align.Middle);
@@ -71,13 +71,13 @@ namespace SyderRetro
 					}
 				});
 				
-				int x = 0;
+				int rowIndex = 0;
 				
-				foreach (LeaderBoardScore key in _lbr.scores)
+				foreach (LeaderBoardScore score in _lbr.scores)
 				{
-					new LeaderBoardRowGUI(this, key, x);
+					new LeaderBoardRowGUI(this, score, rowIndex);
 					
-					x++;
+					rowIndex++;
 				}	
 			}
 			
@@ -136,14 +136,14 @@ namespace SyderRetro
 			/// Pulses the highlighted row from orange to blue every 0.5 s, forever; only removing
 			/// the "LBGUI" easing group ends the loop.
 			/// </summary>
-			public void slampa(EvilGuiPanel _panel, float c20){
+			public void slampa(EvilGuiPanel _panel, float colorDecrement){
 				Easing.easeVector3(new Vector3(1f,0.7f,0f), new Vector3(0.015f, 0.655f, 0.913f), 0.5f, EasingType.InOutCubic,"LBGUI").setOnEasingProgressVector3((ease, val) => {
 					_panel.setColor(new Color(val.x,val.y,val.z));
 				}).setOnEasingComplete(()=>{
 					Easing.easeVector3(new Vector3(1f,0.7f,0f), new Vector3(0.015f, 0.655f, 0.913f), 0.5f, EasingType.InOutCubic,"LBGUI").setOnEasingProgressVector3((es, val) => {
 						_panel.setColor(new Color(val.x,val.y,val.z));
 					}).setOnEasingComplete(()=>{
-						slampa(_panel, c20);
+						slampa(_panel, colorDecrement);
 					}).setDelay(0.5f);
 				});
 				

@@ -64,12 +64,12 @@ namespace SyderRetro
             ((SyderRetroLogicState_MainMenu)logic).OnQuit += CreateSureToQuitModal;
 
             // Button order here is the order shown on screen.
-            List<MenuButton> lb = new List<MenuButton>();
-            lb.Add(MenuButton.create(Localization.Self.Get("Menu_NewGame"), hNewGameNEWGUI));
-            lb.Add(MenuButton.create(Localization.Self.Get("Menu_Options"), hOptionsNEWGUI));
-            lb.Add(MenuButton.create(Localization.Self.Get("Menu_Credits"), hCreditsNEWGUI));
-            lb.Add(MenuButton.create(Localization.Self.Get("Menu_Leaderboards"), hLeaderBoard));
-            menu = EvilGuiDefaultMenu.Create(Localization.Self.Get("MainMenu"), lb, true, false);
+            List<MenuButton> menuButtons = new List<MenuButton>();
+            menuButtons.Add(MenuButton.create(Localization.Self.Get("Menu_NewGame"), hNewGameNEWGUI));
+            menuButtons.Add(MenuButton.create(Localization.Self.Get("Menu_Options"), hOptionsNEWGUI));
+            menuButtons.Add(MenuButton.create(Localization.Self.Get("Menu_Credits"), hCreditsNEWGUI));
+            menuButtons.Add(MenuButton.create(Localization.Self.Get("Menu_Leaderboards"), hLeaderBoard));
+            menu = EvilGuiDefaultMenu.Create(Localization.Self.Get("MainMenu"), menuButtons, true, false);
         }
 
         public override void Update()
