@@ -60,7 +60,7 @@ namespace SyderRetro
 		{
 			// Tells listeners the level has loaded; the ship intro path only plays when the
 			// fade-in isn't the losing one.
-			IEventManager evMng =(IEventManager)ApplicationManager.Services.Get<IEventManager>() as IEventManager;
+			IEventManager evMng = ApplicationManager.Services.Get<IEventManager>();
 			evMng.WriteEvent(LevelLogic.current, "LOADED");
 			
 			if(!GUIGameFadeInScript.IsLose){

@@ -156,8 +156,8 @@ namespace SyderRetro
 				int nameOffset = 0;
 				int numOffset = -4;
 				// Rows darken with rank: index 3 gives colorDecrement 0.2 and gradientDown 0.1.
-				float colorDecrement = ((float)_index)/(15f);
-				float gradientDown = ((float)_index)/(30f);
+				float colorDecrement = _index/15f;
+				float gradientDown = _index/30f;
 				
 				Debug.Log (_lbrs.Selected);
 				 
@@ -194,8 +194,8 @@ namespace SyderRetro
 				
 				// Staggers each row's entry by index/leaderBoardNRows seconds; with 10 rows, row 5
 				// waits 0.5 s. The row then lands at index*65+128 px.
-				Easing.easeFloat(0.0f, 1.0f, (((float)_index)/(float)LeaderBoardManager.Self.leaderBoardNRows), EasingType.Linear).setOnEasingComplete(()=>{
-					Easing.easeFloat(rowPanel.y, ((float)_index*(float)ROWH)+128, 1.0f, EasingType.InOutQuintic).setOnEasingProgressFloat((es, val) => {
+				Easing.easeFloat(0.0f, 1.0f, ((float)_index/LeaderBoardManager.Self.leaderBoardNRows), EasingType.Linear).setOnEasingComplete(()=>{
+					Easing.easeFloat(rowPanel.y, ((float)_index*ROWH)+128, 1.0f, EasingType.InOutQuintic).setOnEasingProgressFloat((es, val) => {
 						if (rowPanel != null)
 						{
 							rowPanel.y = (int) val;

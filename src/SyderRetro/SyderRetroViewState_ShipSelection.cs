@@ -85,7 +85,7 @@ namespace SyderRetro
 			ResourcesManager.Self.DestroyViewLevelPrefab();
 			base.Initialize();
 			logic.OnBack += hGoToPreviousState;
-			_input = ApplicationManager.Services.Get<ISyderInputManager>() as ISyderInputManager;
+			_input = ApplicationManager.Services.Get<ISyderInputManager>();
 			_input.OnSwipe += hSwipe;
 			_input.OnTap += hTap;
 			_playerShipsNames = (SyderRetroDef.Self.Config.PlayerShipsString.Split(new char[1] { ',' }));
@@ -124,23 +124,23 @@ namespace SyderRetro
 			arriving = true;
 			int titleY = 32;
 			int baseHeight = UnityEngine.Screen.height / 8;
-			titleBG = EvilGuiButton.create(_guiName + ".titleBG", Localization.Self.Get("Select Ship"), 0, 0, UnityEngine.Screen.width / 2, Mathf.RoundToInt((float)baseHeight * 1.3f), null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle);
+			titleBG = EvilGuiButton.create(_guiName + ".titleBG", Localization.Self.Get("Select Ship"), 0, 0, UnityEngine.Screen.width / 2, Mathf.RoundToInt(baseHeight * 1.3f), null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Middle);
 			titleBG.labelScript.setFontSize(titleBG.h);
 			titleBG.setSkin("ButtonSimpleMenuMobile");
 			UnityEngine.Texture2D rightDetailTexture = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_r");
 			UnityEngine.Texture2D leftDetailTexture = ResourcesManager.Self.LoadGUITexture("mobile_buttons_detail_l");
 			int titleHeight = titleBG.h;
 			// Keeps the texture's aspect ratio at the title's height.
-			int detailWidth = Mathf.RoundToInt((float)titleHeight * ((float)((UnityEngine.Texture)rightDetailTexture).width / (float)((UnityEngine.Texture)rightDetailTexture).height));
-			EvilGuiImage.create(_guiName + ".title_right", (UnityEngine.Texture)rightDetailTexture, -detailWidth / 2, 0, detailWidth, titleHeight, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
-			EvilGuiImage.create(_guiName + ".title_left", (UnityEngine.Texture)leftDetailTexture, -detailWidth / 2, 0, detailWidth, titleHeight, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			int detailWidth = Mathf.RoundToInt(titleHeight * ((float)rightDetailTexture.width / rightDetailTexture.height));
+			EvilGuiImage.create(_guiName + ".title_right", rightDetailTexture, -detailWidth / 2, 0, detailWidth, titleHeight, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			EvilGuiImage.create(_guiName + ".title_left", leftDetailTexture, -detailWidth / 2, 0, detailWidth, titleHeight, titleBG, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
 			titleBG.zorder = titleBG.zorder;
 			titleBG.registerDelegate("onMouseUp", hSelectShip);
-			int arrowSize = Mathf.RoundToInt((float)baseHeight * 1.6f);
-			btNext = EvilGuiImage.create(_guiName + ".next", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_r"), 1000, 0, arrowSize, arrowSize, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
+			int arrowSize = Mathf.RoundToInt(baseHeight * 1.6f);
+			btNext = EvilGuiImage.create(_guiName + ".next", ResourcesManager.Self.LoadGUITexture("select_arrow_button_r"), 1000, 0, arrowSize, arrowSize, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Left);
 			btNext.registerDelegate("onMouseUp", hNext);
 			btNext.zorder = btNext.zorder - 3;
-			btPrev = EvilGuiImage.create(_guiName + ".prev", (UnityEngine.Texture)ResourcesManager.Self.LoadGUITexture("select_arrow_button_l"), 1000, 0, arrowSize, arrowSize, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
+			btPrev = EvilGuiImage.create(_guiName + ".prev", ResourcesManager.Self.LoadGUITexture("select_arrow_button_l"), 1000, 0, arrowSize, arrowSize, null, EvilGuiComponent.Align.Middle, EvilGuiComponent.Align.Right);
 			btPrev.registerDelegate("onMouseUp", hBack);
 			// Prev is placed three below Next's already lowered zorder.
 			btPrev.zorder = btNext.zorder - 3;
@@ -166,7 +166,7 @@ namespace SyderRetro
 			{
 				// Both arrows end at the same x; their opposite horizontal alignment is what
 				// places them on opposite sides.
-				Easing.easeFloat(1000f, (float)(UnityEngine.Screen.width - btPrev.w - 8), 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
+				Easing.easeFloat(1000f, UnityEngine.Screen.width - btPrev.w - 8, 0.3f, EasingType.InOutCubic).setOnEasingProgressFloat(delegate(Easing es, float val)
 				{
 					if (btNext != null)
 					{
@@ -198,7 +198,7 @@ namespace SyderRetro
 			if (_selectedIndex != _oldSelectedIndex)
 			{
 				float jitter = 5f;
-				randomPos = new Vector3(UnityEngine.Random.Range(0f - jitter, jitter), UnityEngine.Random.Range((0f - jitter) / 2f, jitter / 2f), UnityEngine.Random.Range((0f - jitter) * 1.5f, jitter * 1.5f));
+				randomPos = new Vector3(UnityEngine.Random.Range(-jitter, jitter), UnityEngine.Random.Range(-jitter / 2f, jitter / 2f), UnityEngine.Random.Range(-jitter * 1.5f, jitter * 1.5f));
 			}
 			_oldSelectedIndex = _selectedIndex;
 			wantedTarget = _shipsGOs[_selectedIndex].transform.position;
@@ -207,7 +207,7 @@ namespace SyderRetro
 				// The camera drifts on a slow circle (period about 31 seconds, from Time.time / 5)
 				// and sits 4 units higher per index, so ships further down the row are viewed from
 				// above.
-				wantedPos = new Vector3(_shipsGOs[_selectedIndex].transform.position.x - 5f + Mathf.Sin(UnityEngine.Time.time / 5f), _shipsGOs[_selectedIndex].transform.position.y + 5f + (float)_selectedIndex * 4f, _shipsGOs[_selectedIndex].transform.position.z + 15f + Mathf.Cos(UnityEngine.Time.time / 5f)) + randomPos;
+				wantedPos = new Vector3(_shipsGOs[_selectedIndex].transform.position.x - 5f + Mathf.Sin(UnityEngine.Time.time / 5f), _shipsGOs[_selectedIndex].transform.position.y + 5f + _selectedIndex * 4f, _shipsGOs[_selectedIndex].transform.position.z + 15f + Mathf.Cos(UnityEngine.Time.time / 5f)) + randomPos;
 			}
 			else if (!choosen)
 			{
@@ -282,7 +282,7 @@ namespace SyderRetro
 			// EasingOut does not call StartGame a second time.
 			if (_animStepEnd > 4f)
 			{
-				((SyderRetroLogicState_ShipSelection)(object)logic).StartGame();
+				((SyderRetroLogicState_ShipSelection)logic).StartGame();
 				started = true;
 				return;
 			}
@@ -336,7 +336,7 @@ namespace SyderRetro
 		protected void UpdateSelecteShipGUI()
 		{
 			string selectedShipName = _playerShipsNames[_selectedIndex];
-			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(selectedShipName);
+			((SyderRetroLogicState_ShipSelection)logic).ChangePlayerShip(selectedShipName);
 			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(selectedShipName);
 			string noLocalized = shipDef.Name;
 			noLocalized = Localization.Self.Get(noLocalized);
@@ -352,7 +352,7 @@ namespace SyderRetro
 		protected void CreateSelecteShipGUI()
 		{
 			string selectedShipName = _playerShipsNames[_selectedIndex];
-			((SyderRetroLogicState_ShipSelection)(object)logic).ChangePlayerShip(selectedShipName);
+			((SyderRetroLogicState_ShipSelection)logic).ChangePlayerShip(selectedShipName);
 			GenericShipDef shipDef = SyderRetroDef.Self.GetShipDef(selectedShipName);
 			string noLocalized = shipDef.Name;
 			noLocalized = Localization.Self.Get(noLocalized);
@@ -361,12 +361,12 @@ namespace SyderRetro
 			EvilGui.instance().destroyGui(_selectedShipGUI);
 			int panelX = 32;
 			int panelHeight = UnityEngine.Screen.height / 8;
-			int panelY = Mathf.RoundToInt((float)panelHeight * 1.3f) + 4;
+			int panelY = Mathf.RoundToInt(panelHeight * 1.3f) + 4;
 			int panelWidth = UnityEngine.Screen.width - 64;
 			int clampedHeight = UnityEngine.Screen.height;
 			// clampedHeight and halfHeight are computed but unused by the panels shown; the height is
 			// clamped to 200..1024.
-			clampedHeight = Mathf.FloorToInt((float)clampedHeight * 1.2f);
+			clampedHeight = Mathf.FloorToInt(clampedHeight * 1.2f);
 			clampedHeight = Mathf.Clamp(clampedHeight, 200, 1024);
 			int halfHeight = clampedHeight / 2;
 			mainPanel = EvilGuiPanel.create(_selectedShipGUI + ".footerMainPanel", panelX, panelY, panelWidth, panelHeight, null, EvilGuiComponent.Align.Bottom, EvilGuiComponent.Align.Left);
@@ -574,7 +574,7 @@ namespace SyderRetro
 				easing.setOnEasingComplete(delegate
 				{
 					SyderRetroViewState.GenericFadeIn();
-					((SyderRetroLogicState_ShipSelection)(object)logic).BackToMainMenu();
+					((SyderRetroLogicState_ShipSelection)logic).BackToMainMenu();
 				});
 			}
 			else
@@ -584,7 +584,7 @@ namespace SyderRetro
 					// Update may already have started the game after its 4 s launch.
 					if (!started)
 					{
-						((SyderRetroLogicState_ShipSelection)(object)logic).StartGame();
+						((SyderRetroLogicState_ShipSelection)logic).StartGame();
 					}
 				});
 			}
