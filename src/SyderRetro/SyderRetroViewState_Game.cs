@@ -60,8 +60,7 @@ namespace SyderRetro
 		{
 			// Tells listeners the level has loaded; the ship intro path only plays when the
 			// fade-in isn't the losing one.
-			IEventManager evMng = ApplicationManager.Services.Get<IEventManager>();
-			evMng.WriteEvent(LevelLogic.current, "LOADED");
+			ApplicationManager.Services.Get<IEventManager>().WriteEvent(LevelLogic.current, "LOADED");
 			
 			if(!GUIGameFadeInScript.IsLose){
 				UnityEngine.Object intro = Resources.Load("ShipIntroPathScript");

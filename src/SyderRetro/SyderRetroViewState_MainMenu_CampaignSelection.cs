@@ -56,8 +56,7 @@ namespace SyderRetro
             {
                 // The folder name rides along as the button's tag and is read back in
                 // hClickOnGameMode.
-                MenuButton b = MenuButton.create(Localization.Self.Get("GameMode_" + gameModeFolderName), hClickOnGameMode, gameModeFolderName);
-                menuButtons.Add(b);
+                menuButtons.Add(MenuButton.create(Localization.Self.Get("GameMode_" + gameModeFolderName), hClickOnGameMode, gameModeFolderName));
 
             }
             menuButtons.Add(MenuButton.create(Localization.Self.Get("Menu_Back"), hBackNEWGUI));

@@ -248,8 +248,7 @@ namespace SyderRetro
 			{
 				Back();
 			}
-			bool flag = AccessibilityManager.currentKeyb.OnRight();
-			if (flag)
+			if (AccessibilityManager.currentKeyb.OnRight())
 			{
 				Forward();
 			}
@@ -257,8 +256,7 @@ namespace SyderRetro
 			// a ship at once.
 			if (_viewTime > 0.5f && AccessibilityManager.currentKeyb.OnOk())
 			{
-				ShipSelEngineController component = _shipsGOs[_selectedIndex].GetComponent<ShipSelEngineController>();
-				component.TurnOn();
+				_shipsGOs[_selectedIndex].GetComponent<ShipSelEngineController>().TurnOn();
 				hTap();
 			}
 			if (!_readyGo)
