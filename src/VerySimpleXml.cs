@@ -8,13 +8,13 @@ public class VerySimpleXml {
 	}
 	
 	/// <summary>
-	/// Returns num tabs, but always at least one: Indent(0) and Indent(1) both give "\t", Indent(3)
+	/// Returns level tabs, but always at least one: Indent(0) and Indent(1) both give "\t", Indent(3)
 	/// gives "\t\t\t".
 	/// </summary>
-	public static string Indent (int num) {
+	public static string Indent (int level) {
 		string s = "\t";
 		
-		for (int i = 0; i < num-1; i++)
+		for (int i = 0; i < level-1; i++)
 			s += "\t";
 		
 		return s;
@@ -41,10 +41,10 @@ public class VerySimpleXml {
 	/// </summary>
 	public static string NodeValue (string line, string nodeName) {
 		string startNodeString = StartNode (nodeName);
-		string tmpEndNodeString = EndNode (nodeName);
+		string endNodeString = EndNode (nodeName);
 
 		int i0 = line.IndexOf (startNodeString) + startNodeString.Length;
-		int i1 = line.IndexOf(tmpEndNodeString);
+		int i1 = line.IndexOf(endNodeString);
 		
 		return line.Substring (i0, i1 - i0);
 	}

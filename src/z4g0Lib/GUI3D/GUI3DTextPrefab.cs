@@ -39,7 +39,7 @@ namespace z4g0Lib.GUI3D
 		/// </summary>
 		public void MakeBorders()
 		{
-			Renderer text = GameObject.renderer;
+			Renderer textRenderer = GameObject.renderer;
 			float pixel = SCREEN3D.scaleFactor.x / GameObject.transform.localScale.x;
 			Vector3[] offsets = { new Vector3(-pixel, 0.0f, 0.0f), new Vector3(pixel, 0.0f, 0.0f),
 								new Vector3(0.0f, -pixel, 0.0f), new Vector3(0.0f, pixel, 0.0f) };
@@ -48,7 +48,7 @@ namespace z4g0Lib.GUI3D
 				GameObject border = InstantiateText("Border", _prefabName);
 				border.GetComponent<TextMesh>().text = GameObject.GetComponent<TextMesh>().text;
 				border.renderer.material.color = Color.black;
-				border.renderer.material.renderQueue = text.material.renderQueue - 1;
+				border.renderer.material.renderQueue = textRenderer.material.renderQueue - 1;
 				border.transform.parent = GameObject.transform;
 				border.transform.localPosition = offset;
 				border.transform.localRotation = Quaternion.identity;
