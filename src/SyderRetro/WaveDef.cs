@@ -35,8 +35,7 @@ namespace SyderRetro
 		public List<string> ignoreRails {
 			get {
 				if( _ignoreRails==null) {
-					string[] str = ignoreRailsString.Split(new char[] {','});
-					_ignoreRails = new List<string>(str);
+					_ignoreRails = new List<string>(ignoreRailsString.Split(new char[] {','}));
 					if( ignoreRailsString.Trim()=="*") ignoreAllRails = true;
 				}
 				return _ignoreRails;

@@ -189,8 +189,7 @@ namespace SyderRetro{
 		/// </summary>
 		/// <returns><c>true</c>, if all ship destroyed was ared, <c>false</c> otherwise.</returns>
 		public bool AreAllShipDestroyed(){			
-			bool areAllDestroyed = _shipsLogics.Count == 0;			
-			return areAllDestroyed;
+			return _shipsLogics.Count == 0;
 		}
 		
 		/// <summary>

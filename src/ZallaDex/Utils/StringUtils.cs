@@ -35,14 +35,12 @@ namespace ZallaDex.Utils
 		
 		public static T XMLToObject<T>(string inputString)
 		{
-			T retval;
 			StringReader stringReader = new StringReader(inputString);
 			XmlTextReader xmlReader = new XmlTextReader(stringReader);
 			// With no resolver, external entities and DTDs in the input are not fetched.
 			xmlReader.XmlResolver = null;
 			XmlSerializer serializer = new XmlSerializer(typeof(T));
-			retval = (T)serializer.Deserialize(xmlReader);
-			return retval;
+			return (T)serializer.Deserialize(xmlReader);
 		}
 		
 	}
