@@ -259,7 +259,7 @@ namespace SyderRetro{
 		/// </summary>
 		/// <param name="eventName">Event name.</param>
 		public void FireWaveEvent( string eventName ){			
-			IEventManager eventManager = ApplicationManager.Services.Get<IEventManager>() as IEventManager;				
+			IEventManager eventManager = ApplicationManager.Services.Get<IEventManager>();				
 			foreach(  GenericLogicShip shipLogic in _shipsLogics ){							
 				eventManager.WriteEvent( shipLogic, eventName );
 			}			
