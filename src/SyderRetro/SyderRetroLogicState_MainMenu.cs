@@ -35,8 +35,7 @@ namespace SyderRetro{
 		//==================================================
 		//         GOTO...
 		//==================================================
-		public void GoToOptions(){
-			// Despite its name, this goes to player creation.
+		public void GoToPlayerCreation(){
 			Change(new SyderRetroLogicState_PlayerCreation(_parentGamelogic));
 		}
 		public void GoToCredits(){

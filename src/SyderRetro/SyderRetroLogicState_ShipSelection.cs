@@ -77,10 +77,9 @@ namespace SyderRetro{
 			base.Back();
 		}
 		//==================================================
-		//         BACKTOMAINMENU
+		//         BACKTOLEVELSELECTION
 		//==================================================
-		public void BackToMainMenu(){
-			// Despite its name, this goes to level selection.
+		public void BackToLevelSelection(){
 			Change(new SyderRetroLogicState_LevelSelection(_parentGamelogic));
 		}
 	}

@@ -572,7 +572,7 @@ namespace SyderRetro
 				easing.setOnEasingComplete(delegate
 				{
 					SyderRetroViewState.GenericFadeIn();
-					((SyderRetroLogicState_ShipSelection)logic).BackToMainMenu();
+					((SyderRetroLogicState_ShipSelection)logic).BackToLevelSelection();
 				});
 			}
 			else
